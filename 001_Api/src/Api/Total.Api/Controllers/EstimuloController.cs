@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Web.Http;
+using Total.Business;
+using Total.Models;
+using Total.Models.Peticiones;
+using Total.Models.Peticiones.Common;
+using Total.Models.Respuestas.Common;
+
+namespace Total.Api.Controllers
+{
+    public class EstimuloController : ApiController
+    {
+        [HttpPost]
+        public IHttpActionResult GetEstimulo(PeticionGenerica<DCPeticionEstimulo> Peticion)
+        {
+            RespuestaGenerica<Estimulo> resp = new RespuestaGenerica<Estimulo>();
+
+            try
+            {
+                DCPeticionEstimulo p = Peticion.Datos;
+                List<Estimulo> l = new List<Estimulo>();
+                EstimuloBusines b = new EstimuloBusines();
+                l = b.GetEstimulo(p.FechaInicial, p.FechaFinal, p.Estimulo87,p.Estimulo91);
+
+
+                resp.respuesta = l;
+                resp.exito = true;
+                resp.mensaje = "OK";
+
+            }
+
+            catch (Exception e)
+            {
+                resp.exito = false;
+                resp.mensaje = e.Message;
+                resp.codigo = CodigoID.ErrorSQL;
+            }
+
+            return Ok(resp);
+        }
+    }
+}

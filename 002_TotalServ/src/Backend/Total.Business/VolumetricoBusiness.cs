@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using Total.Data;
+using Total.Models;
+
+namespace Total.Business
+{
+    public class VolumetricoBusiness
+    {
+        #region Propiedades y Constructor
+
+        public DataRepository DataRepository { get; set; }
+        public VolumetricoRepository VolumetricoRepository { get; set; }
+        string ConnectionSringCentral = string.Empty;
+        string ConnectionSringTG = string.Empty;
+        public VolumetricoBusiness()
+        {
+            DataRepository = new DataRepository();
+            VolumetricoRepository = new VolumetricoRepository();
+        }
+
+        #endregion
+
+        public List<VolumetricoPendiente> GetVolumetricosPendientes()
+        {
+            ConnectionSringCentral = DataRepository.ConexioTG();
+            return VolumetricoRepository.GetVentasCredito(ConnectionSringCentral);
+        }
+
+    }
+
+}

@@ -1,0 +1,341 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Web.Configuration;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+using Total.Data;
+using Total.Models;
+using Total.Models.Common;
+using Total.Models.Respuestas.Common;
+using Total.Models.Respuestas.RespuestasProc;
+using Total.Models.Views;
+
+namespace Total.Business
+{
+    public class PapeletaBusiness
+    {
+        private string ConnectionSringCentral;
+        private string ConnectionSringTG;
+
+        public DataRepository DataRepository { get; set; }
+        public PapeletaRepository PapeletaRepository { get; set; }
+        public SeguridadRepository SeguridadRepository { get; set; }
+
+        public PapeletaBusiness()
+        {
+            DataRepository = new DataRepository();
+            PapeletaRepository = new PapeletaRepository();
+            SeguridadRepository = new SeguridadRepository();
+        }
+
+        public List<Models.Papeleta> GetRegistrosPapeletas(string fecha, int turno, int gasolinera)
+        {
+            this.ConnectionSringTG = DataRepository.ConexioTG();
+            return PapeletaRepository.GetRegistrosPapeletas(ConnectionSringTG, fecha, turno, gasolinera);
+        }
+
+        public RespuestaGenerica<PapeletaResponse> SetPapeleta(int codigoEstacion, int IdTipoImporte, string NumeroRemision, int turno, decimal tipoCambio, string selladora, int fajillas,
+                                                      string encargado, string fechaRegistro, string fechaValores, int IdUsuario, string Descripcion)
+        {
+            this.ConnectionSringTG = DataRepository.ConexioTG();
+            return PapeletaRepository.SetPapeleta(ConnectionSringTG, codigoEstacion, IdTipoImporte, NumeroRemision, turno, tipoCambio,
+                                                   encargado, selladora, fajillas, fechaRegistro, fechaValores, IdUsuario, Descripcion);
+        }
+
+        public List<PapeletasView> GetPapeletasReimpresion(int codigoEstacion, int? FolioPapeleta, int? turno, DateTime fechaInicio, DateTime fechaFin)
+        {
+            this.ConnectionSringTG = DataRepository.ConexioTG();
+            return PapeletaRepository.GetPapeletasReimpresion(ConnectionSringTG, codigoEstacion, FolioPapeleta, turno, fechaInicio, fechaFin);
+        }
+
+        public List<TipoImporte> GetTiposImporte()
+        {
+            this.ConnectionSringTG = DataRepository.ConexioTG();
+            return PapeletaRepository.GetTiposImporte(ConnectionSringTG);
+        }
+
+        public RespuestaGenerica<Models.Common.RespuestaProcedimiento> SetPapeletaRemision(int folioPapeleta, string numeroRemision, string notas)
+        {
+            this.ConnectionSringTG = DataRepository.ConexioTG();
+            return PapeletaRepository.SetPapeletaRemision(ConnectionSringTG, folioPapeleta, numeroRemision, notas);
+        }
+
+        //Genera PDFs de las papeletas
+        public RespuestaGenerica<string> ImprimirPapeleta(int FolioPapeleta)
+        {
+            #region  ImprimirPapeletaMN
+
+            var respuesta = new RespuestaGenerica<string>();
+            try
+            {
+                #region Variables
+                this.ConnectionSringTG = DataRepository.ConexioTG();
+                var ruta = WebConfigurationManager.AppSettings["RutaReportes"];
+                #endregion
+
+                var papeleta = this.PapeletaRepository.GetPapeleta(ConnectionSringTG, FolioPapeleta);
+
+                if (System.IO.File.Exists(ruta + "ImpresionPapeletaMonedaNacional.pdf"))
+                {
+                    System.IO.File.Delete(ruta + "ImpresionPapeletaMonedaNacional.pdf");
+                }
+                try
+                {
+                    if (papeleta != null)
+                    {
+                        Document doc = new Document();
+                        //Codigo para establecer margenes
+                        doc.SetMargins(0, 0, 70, 0);
+                        Font New_Roman_10 = new Font(Font.FontFamily.UNDEFINED, 10, Font.BOLD);
+
+                        //variable que sea igual a la ruta. no tiene que ser existente
+                        PdfWriter.GetInstance(doc, new System.IO.FileStream(ruta + "ImpresionPapeletaMonedaNacional.pdf", System.IO.FileMode.Create));
+                        doc.Open();
+
+
+                        Paragraph parrafo = new Paragraph();
+                        parrafo.SpacingAfter = 19;
+                        parrafo.Font = New_Roman_10;
+                        //Codigo en realizar por cada parrafo para imprimir
+                        parrafo.Add($"No. Cta: {papeleta.NumeroCuenta}" +
+                            $"                                                                                                  {papeleta.FolioPapeleta.ToString()}");
+                        doc.Add(parrafo);
+
+                        Paragraph datosPapeleta = new Paragraph();
+                        datosPapeleta.SpacingAfter = 5;
+                        datosPapeleta.Font = New_Roman_10;
+                        datosPapeleta.Add($"{papeleta.FechaValores}");
+                        doc.Add(datosPapeleta);
+
+                        doc.Add(new Paragraph($"Turno: {papeleta.Turno}             TC:{papeleta.TipoCambio}" +
+                                              $"                                                                         X", New_Roman_10));
+
+                        doc.Add(new Paragraph($"                               {papeleta.NombreEstacion}", New_Roman_10));
+
+                        Paragraph direccion = new Paragraph();
+                        direccion.SpacingBefore = 2;
+                        direccion.SpacingAfter = 2;
+                        direccion.Font = New_Roman_10;
+                        direccion.Add($"                {papeleta.DireccionEstacion}");
+                        doc.Add(direccion);
+
+                        doc.Add(new Paragraph($"              {"1(uno)"}", New_Roman_10));
+
+                        Paragraph datos;
+                        datos = new Paragraph();
+                        datos.SpacingBefore = 3;
+                        datos.Font = New_Roman_10;
+                        datos.Add(
+                            $"                            {papeleta.ImporteMN.Value.ToString("c")}");
+
+                        doc.Add(datos);
+
+                        doc.Add(new Paragraph(
+                            $"                               {papeleta.ImporteMNLetra.ToLower().Substring(0, papeleta.ImporteMNLetra.Length > 70 ? 70 : papeleta.ImporteMNLetra.Length)}",
+                            New_Roman_10));
+
+                        doc.Add(new Paragraph(
+                            $"------------------                                    "));
+
+                        doc.Add(new Paragraph(
+                             $"------------------                                    "));
+
+                        doc.Add(new Paragraph(
+                            $"                            {papeleta.ImporteMN.Value.ToString("c")}                {papeleta.ImporteMNLetra.ToLower().Substring(0, papeleta.ImporteMNLetra.Length > 70 ? 70 : papeleta.ImporteMNLetra.Length)}",
+                            New_Roman_10));
+
+                        doc.Add(new Paragraph(
+                            $"                              {papeleta.NombreBanco}",
+                            New_Roman_10));
+
+                        doc.Add(new Paragraph($"               {papeleta.DireccionBanco}",
+                            New_Roman_10));
+
+                        doc.Add(new Paragraph(
+                            $"                                   {"NA"}                                               {papeleta.Selladora}", New_Roman_10));
+
+                        Paragraph fajillas = new Paragraph();
+                        fajillas.SpacingBefore = 28;
+                        fajillas.Font = New_Roman_10;
+                        fajillas.Add(
+                             $@"                {papeleta.Encargado}                                                                         {papeleta.Fajillas.ToString()}");
+                        doc.Add(fajillas);
+
+                        //codigo para cerrar
+                        doc.Close();
+                    }
+                    else
+                    {
+                        respuesta.exito = false;
+                        respuesta.mensaje = $"No se encontró la papeleta con el folio {FolioPapeleta.ToString()}";
+                        this.SeguridadRepository.GuardarBitacoraErrores(ConnectionSringTG, "Impresión Papeleta", $"No se encontró la papeleta con el folio {FolioPapeleta.ToString()}", "", "");
+                        return respuesta;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    this.SeguridadRepository.GuardarBitacoraErrores(ConnectionSringTG, "Generacion de PDF de Papeleta", "Ocurrió un error al imprimir la papeleta", ex.Message, ex.StackTrace);
+                }
+
+                byte[] pdfBytes = File.ReadAllBytes(ruta + "ImpresionPapeletaMonedaNacional.pdf");
+                var papeletaPdfBase64 = Convert.ToBase64String(pdfBytes, 0, pdfBytes.Length);
+                respuesta.exito = true;
+                respuesta.respuesta.Add(papeletaPdfBase64);
+            }
+            catch (Exception ex)
+            {
+                respuesta.exito = false;
+                respuesta.mensaje = $"Ocurrió un error al imprimir la papeleta {ex.Message}";
+                this.SeguridadRepository.GuardarBitacoraErrores(ConnectionSringTG, "Impresión de Papeleta", "Ocurrió un error al imprimir la papeleta", ex.Message, ex.StackTrace);
+            }
+
+            #endregion    
+
+            return respuesta;
+        }
+
+
+
+        //Genera PDFs de las papeletas
+        public RespuestaGenerica<string> ImprimirPapeletadll(int FolioPapeleta)
+        {
+
+
+            #region  ImprimirPapeletaDolares
+
+            var respuesta = new RespuestaGenerica<string>();
+            try
+            {
+                #region Variables
+
+                this.ConnectionSringTG = DataRepository.ConexioTG();
+                var ruta = WebConfigurationManager.AppSettings["RutaReportes"];
+                #endregion
+
+                var papeleta = this.PapeletaRepository.GetPapeleta(ConnectionSringTG, FolioPapeleta);
+
+                if (System.IO.File.Exists(ruta + "ImpresionPapeletaDolares.pdf"))
+                {
+                    System.IO.File.Delete(ruta + "ImpresionPapeletaDolares.pdf");
+                }
+                try
+                {
+                    if (papeleta != null)
+                    {
+                        Document doc = new Document();
+                        //Codigo para establecer margenes
+                        doc.SetMargins(0, 0, 70, 0);
+                        Font New_Roman_10 = new Font(Font.FontFamily.UNDEFINED, 10, Font.BOLD);
+
+                        //variable que sea igual a la ruta. no tiene que ser existente
+                        PdfWriter.GetInstance(doc, new System.IO.FileStream(ruta + "ImpresionPapeletaDolares.pdf", System.IO.FileMode.Create));
+                        doc.Open();
+
+
+                        Paragraph parrafo = new Paragraph();
+                        parrafo.SpacingAfter = 19;
+                        parrafo.Font = New_Roman_10;
+                        //Codigo en realizar por cada parrafo para imprimir
+                        parrafo.Add($"No. Cta: {papeleta.NumeroCuenta}" +
+                            $"                                                                                                  {papeleta.FolioPapeleta.ToString()}");
+                        doc.Add(parrafo);
+
+                        Paragraph datosPapeleta = new Paragraph();
+                        datosPapeleta.SpacingAfter = 5;
+                        datosPapeleta.Font = New_Roman_10;
+                        datosPapeleta.Add($"{papeleta.FechaValores}");
+                        doc.Add(datosPapeleta);
+
+                        doc.Add(new Paragraph($"Turno: {papeleta.Turno}             TC:{papeleta.TipoCambio}" +
+                                              $"                                                                         X", New_Roman_10));
+
+                        doc.Add(new Paragraph($"                               {papeleta.NombreEstacion}", New_Roman_10));
+
+                        Paragraph direccion = new Paragraph();
+                        direccion.SpacingBefore = 2;
+                        direccion.SpacingAfter = 2;
+                        direccion.Font = New_Roman_10;
+                        direccion.Add($"                {papeleta.DireccionEstacion}");
+                        doc.Add(direccion);
+
+                        doc.Add(new Paragraph($"              {"1(uno)"}", New_Roman_10));
+
+                        Paragraph datos;
+                        datos = new Paragraph();
+                        datos.SpacingBefore = 3;
+                        datos.Font = New_Roman_10;
+                        doc.Add(new Paragraph(
+                           $"------------------                                    "));
+                        doc.Add(datos);
+
+                        doc.Add(new Paragraph(
+                           $"------------------                                    "));
+
+                        doc.Add(new Paragraph(
+                            $@"                     {papeleta.ImporteUSD.Value.ToString("c")}USD                                                     {papeleta.ImporteUSDLetra.ToLower().Substring(0, papeleta.ImporteUSDLetra.Length > 50 ? 50 : papeleta.ImporteUSDLetra.Length)}",
+                            New_Roman_10));
+
+                        doc.Add(new Paragraph(
+                            $@"------------------   {papeleta.ImporteUSDaMN.Value.ToString("c")}USD/MN                                  {papeleta.ImporteUSDaMNLetra.ToLower().Substring(0, papeleta.ImporteUSDaMNLetra.Length > 50 ? 50 : papeleta.ImporteUSDaMNLetra.Length)}",
+                            New_Roman_10));
+
+
+                        datos.SpacingBefore = 3;
+                        datos.Font = New_Roman_10;
+                        doc.Add(new Paragraph(
+                            $"                     {papeleta.ImporteUSDaMN.Value.ToString("c")}USD/MN                                  {papeleta.ImporteUSDaMNLetra.ToLower().Substring(0, papeleta.ImporteUSDaMNLetra.Length > 50 ? 50 : papeleta.ImporteUSDaMNLetra.Length)}",
+                            New_Roman_10));
+
+                        doc.Add(new Paragraph(
+                            $"                              {papeleta.NombreBanco}",
+                            New_Roman_10));
+
+                        doc.Add(new Paragraph($"               {papeleta.DireccionBanco}",
+                            New_Roman_10));
+
+                        doc.Add(new Paragraph(
+                            $"                                   {"NA"}                                               {papeleta.Selladora}", New_Roman_10));
+
+                        Paragraph fajillas = new Paragraph();
+                        fajillas.SpacingBefore = 28;
+                        fajillas.Font = New_Roman_10;
+                        fajillas.Add(
+                             $@"                {papeleta.Encargado}                                                                         {papeleta.Fajillas.ToString()}");
+                        doc.Add(fajillas);
+
+                        //codigo para cerrar
+                        doc.Close();
+                    }
+                    else
+                    {
+                        respuesta.exito = false;
+                        respuesta.mensaje = $"No se encontró la papeleta con el folio {FolioPapeleta.ToString()}";
+                        this.SeguridadRepository.GuardarBitacoraErrores(ConnectionSringTG, "Impresión Papeleta", $"No se encontró la papeleta con el folio {FolioPapeleta.ToString()}", "", "");
+                        return respuesta;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    this.SeguridadRepository.GuardarBitacoraErrores(ConnectionSringTG, "Generacion de PDF de Papeleta", "Ocurrió un error al imprimir la papeleta", ex.Message, ex.StackTrace);
+                }
+
+                byte[] pdfBytes = File.ReadAllBytes(ruta + "ImpresionPapeletaDolares.pdf");
+                var papeletaPdfBase64 = Convert.ToBase64String(pdfBytes, 0, pdfBytes.Length);
+                respuesta.exito = true;
+                respuesta.respuesta.Add(papeletaPdfBase64);
+            }
+            catch (Exception ex)
+            {
+                respuesta.exito = false;
+                respuesta.mensaje = $"Ocurrió un error al imprimir la papeleta {ex.Message}";
+                this.SeguridadRepository.GuardarBitacoraErrores(ConnectionSringTG, "Impresión de Papeleta", "Ocurrió un error al imprimir la papeleta", ex.Message, ex.StackTrace);
+            }
+            #endregion
+
+            return respuesta;
+        }
+
+    }
+
+}

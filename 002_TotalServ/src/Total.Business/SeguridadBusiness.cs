@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Xml.Linq;
+using Total.Data;
+using Total.Models;
+using Total.Models.Common;
+
+namespace Total.Business
+{
+    public class SeguridadBusiness
+    {
+        private string ConnectionSringCentral;
+        private string ConnectionSringTG;
+
+        public DataRepository DataRepository { get; set; }
+
+        public SeguridadRepository SeguridadRepository { get; set; }
+
+        public SeguridadBusiness()
+        {
+            DataRepository = new DataRepository();
+            SeguridadRepository = new SeguridadRepository();
+        }
+
+        public Datos_usuario Login(string Usuario, string Password)
+        {
+            this.ConnectionSringTG = DataRepository.ConexioTG();
+            return SeguridadRepository.Login(ConnectionSringTG, Usuario, Password);
+        }
+
+        public bool CambiarPassword(int Id, string Password)
+        {
+            this.ConnectionSringTG = DataRepository.ConexioTG();
+            return SeguridadRepository.CambiarPassword(ConnectionSringTG, Id, Password);
+        }
+
+        public List<MenuPermisos> GetMenuPermisos(int? IdPerfil, bool Permisos, bool NuevoPerfil = false)
+        {
+            this.ConnectionSringTG = DataRepository.ConexioTG();
+            return SeguridadRepository.GetMenuPermisos(ConnectionSringTG, IdPerfil, Permisos, NuevoPerfil);
+        }
+
+        public Models.Common.RespuestaProcedimiento SetPermisos(int IdPerfil, string NombrePerfil, bool SuperUser, bool AdminUser, bool PermiteConsultarUnaEstacion, bool PermiteConsultarMultiplesEstaciones, bool PermiteConsultarTodasEstaciones, List<MenuPermisos> Permisos)
+        {
+            string xml = this.PrepararXMLPermisos(Permisos);
+
+            this.ConnectionSringTG = DataRepository.ConexioTG();
+            return this.SeguridadRepository.SetPermisos(ConnectionSringTG, IdPerfil, NombrePerfil, SuperUser, AdminUser, PermiteConsultarUnaEstacion, PermiteConsultarMultiplesEstaciones, PermiteConsultarTodasEstaciones, xml);
+        }
+
+
+        public Models.RespuestaPerfil SetPerfil(int IdPerfil, string NombrePerfil, bool SuperUser, bool AdminUser, bool PermiteConsultarUnaEstacion, bool PermiteConsultarMultiplesEstaciones, bool PermiteConsultarTodasEstaciones, List<MenuPermisos> Permisos)
+        {
+            string xml = this.PrepararXMLPermisos(Permisos);
+
+            this.ConnectionSringTG = DataRepository.ConexioTG();
+            return this.SeguridadRepository.SetPerfil(ConnectionSringTG, IdPerfil, NombrePerfil, SuperUser, AdminUser, PermiteConsultarUnaEstacion, PermiteConsultarMultiplesEstaciones, PermiteConsultarTodasEstaciones, xml);
+        }
+
+        #region Módulos, SubModulos y Vistas
+        public List<Models.Modulo> GetModulos(int IdPerfil, int? IdModulo)
+        { 
+            this.ConnectionSringTG = DataRepository.ConexioTG();
+            return this.SeguridadRepository.GetModulos(this.ConnectionSringTG, IdPerfil, IdModulo);
+        }
+
+         public List<Models.SubModulo> GetSubModulos(int IdPerfil, int? IdModulo, int? IdSubModulo)
+        { 
+            this.ConnectionSringTG = DataRepository.ConexioTG();
+            return this.SeguridadRepository.GetSubModulos(this.ConnectionSringTG, IdPerfil, IdModulo, IdSubModulo);
+        }
+
+        public List<Models.Vista> GetVistas(int IdPerfil, int? IdVista)
+        {
+            this.ConnectionSringTG = DataRepository.ConexioTG();
+            return this.SeguridadRepository.GetVistas(this.ConnectionSringTG, IdPerfil, IdVista);
+        }
+
+        public Models.RespuestaModulo SetModulo(int? IdModulo, string Nombre)
+        {
+            this.ConnectionSringTG = DataRepository.ConexioTG();
+            return this.SeguridadRepository.SetModulo(this.ConnectionSringTG, Nombre, IdModulo);
+        }
+
+        public Models.RespuestaSubModulo SetSubModulo(int? IdSubModulo, string Nombre, int IdModulo, string RouteURL)
+        {
+            this.ConnectionSringTG = DataRepository.ConexioTG();
+            return this.SeguridadRepository.SetSubModulo(this.ConnectionSringTG, Nombre, IdModulo, RouteURL, IdSubModulo);
+        }
+
+        public Models.RespuestaVista SetVista(int? IdVista, string Nombre, int IdModulo, int IdSubModulo, string RouteURL)
+        {
+            this.ConnectionSringTG = DataRepository.ConexioTG();
+            return this.SeguridadRepository.SetVista(this.ConnectionSringTG, Nombre, IdModulo, IdSubModulo, RouteURL, IdVista);
+        }
+        #endregion
+
+        #region Private methods
+        private string PrepararXMLPermisos(List<MenuPermisos> Permisos) 
+        {
+            string xml = string.Empty;
+
+            try
+            {
+                xml = new XElement("DSXMLPermisos", from p in Permisos
+                                                    select new XElement("XMLPermisos",
+                                                                        new XElement("idModulo", p.idModulo),
+                                                                        new XElement("idSubModulo", p.idSubModulo),
+                                                                        new XElement("idVista", p.idVista),
+                                                                        new XElement("isChecked", p.isChecked),
+                                                                        new XElement("nivel", p.nivel))).ToString();
+            }
+            catch (Exception)
+            {
+            }
+
+            return xml;
+        }
+
+        #endregion
+    }
+}

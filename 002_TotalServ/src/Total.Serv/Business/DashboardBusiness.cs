@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using Total.Data;
+using Total.Models;
+
+namespace Total.Business
+{
+    public class DashboardBusiness
+    {
+        string ConnectionSringCentral;
+        string ConnectionSringTG;
+        public DataRepository DataRepository { get; set; }
+        public DashboardRepository DashboardRepository { get; set; }
+
+        public DashboardBusiness()
+        {
+            DataRepository = new DataRepository();
+            DashboardRepository = new DashboardRepository();
+        }
+
+        public List<DashboardGral> GetDashboardTanques()
+        {
+            ConnectionSringTG = DataRepository.ConexioTG();
+            var rta = DashboardRepository.GetDashboardTanquesGral(ConnectionSringTG);
+            List<DashboardGral> dashboard = new List<DashboardGral>();
+
+            foreach (Dashboard item in rta)
+            {
+                dashboard.Add(GetDashboardTGral(item.CodGas, item.NroTanque));
+            }
+            return dashboard;
+        }
+
+        public DashboardGral GetDashboardTGral(int CodGas, int NroTanque)
+        {
+            ConnectionSringTG = DataRepository.ConexioTG();
+            DashboardGral dashboard = new DashboardGral();
+            try
+            {
+                dashboard = DashboardRepository.GetDashboardGral(ConnectionSringTG, CodGas, NroTanque);
+            }
+            catch (Exception)
+            {
+            }
+
+            return dashboard;
+        }
+
+    }
+}

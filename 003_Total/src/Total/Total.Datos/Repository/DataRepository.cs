@@ -1,0 +1,28 @@
+namespace Total.Data
+{
+    public class DataRepository
+    {
+        public static string connectionString;
+
+        public string ConexionCentral()
+        {
+            connectionString = "SERVER=192.168.0.6;DATABASE=SG12;User id=operador; Password=PASSWORD_PLACEHOLDER;";
+
+            return connectionString;
+        }
+
+        public string ConexioTG()
+        {
+            connectionString = "SERVER=192.168.0.6;DATABASE=TG;User id=operador; Password=PASSWORD_PLACEHOLDER;";
+
+            return connectionString;
+        }
+
+        public string ConexionEstacion(string server, string bd)
+        {
+            connectionString = "SERVER=" + server + ";DATABASE=" + bd + ";User id=operador; Password=PASSWORD_PLACEHOLDER;";
+
+            return connectionString;
+        }
+    }
+}

@@ -1,0 +1,19 @@
+namespace Total.Models
+{
+    public class Logistica
+    {
+        public string Fecha { get; set; }
+        public int Turno { get; set; }
+        public int CodGasolinera { get; set; }
+        public string Estacion { get; set; }
+        public int CodProducto { get; set; }
+        public string Producto { get; set; }
+        public string VentasReales { get; set; }
+        public string InventarioFisico { get; set; }
+        public string InventarioAnterior { get; set; }
+        public string Compra { get; set; }
+        public string InventarioContable { get; set; }
+        public string Diferencia { get; set; }
+        public string Estado  { get; set; }  
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Collections.Generic;
+
+namespace Total.Models
+{
+    public class Perfil
+    {
+        public int Id { get; set; }
+        public string Nombre { get; set; }
+        public bool SuperUser { get; set; }
+        public bool AdminUser { get; set; }
+        public DateTime FechaRegistro { get; set; }
+        public bool PermiteConsultarUnaEstacion { get; set; }
+        public bool PermiteConsultarMultiplesEstaciones { get; set; }
+        public bool PermiteConsultarTodasEstaciones { get; set; }
+    }
+
+    public class PerfilPermisos: Perfil
+    {
+        public List<MenuPermisos> Permisos { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace Total.Models
+{
+    public class MovimientoSolicitud
+    {
+        public Movimiento Movimiento { get; set; }
+        public List<MovimientoDetalle> MovimientoDetalle { get; set; }
+
+        
+    }
+}

@@ -1,0 +1,7 @@
+namespace Total.Models
+{
+    public class SelectCambiosInv
+    {
+        public SelectCambios movimiento { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Total.Models.Common
+{
+    public class DatosBase
+    {
+        public int IdPerfil { get; set; }
+        
+    }
+}

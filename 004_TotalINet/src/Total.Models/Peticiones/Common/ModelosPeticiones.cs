@@ -1,0 +1,7 @@
+namespace Total.Models.Peticiones.Common
+{
+    public class PeticionGenerica<T>
+    {
+        public T Datos { get; set; }
+    }
+}
