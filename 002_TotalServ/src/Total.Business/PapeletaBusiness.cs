@@ -87,7 +87,7 @@ namespace Total.Business
                         Document doc = new Document();
                         //Codigo para establecer margenes
                         doc.SetMargins(0, 0, 70, 0);
-                        Font New_Roman_10 = new Font(Font.FontFamily.UNDEFINED, 10, Font.BOLD);
+                        Font New_Roman_10 = new Font(Font.UNDEFINED, 10, Font.BOLD);
 
                         //variable que sea igual a la ruta. no tiene que ser existente
                         PdfWriter.GetInstance(doc, new System.IO.FileStream(ruta + "ImpresionPapeletaMonedaNacional.pdf", System.IO.FileMode.Create));
@@ -98,14 +98,14 @@ namespace Total.Business
                         parrafo.SpacingAfter = 19;
                         parrafo.Font = New_Roman_10;
                         //Codigo en realizar por cada parrafo para imprimir
-                        parrafo.Add($"No. Cta: {papeleta.NumeroCuenta}" +
-                            $"                                                                                                  {papeleta.FolioPapeleta.ToString()}");
+                        parrafo.Add(new Chunk($"No. Cta: {papeleta.NumeroCuenta}" +
+                            $"                                                                                                  {papeleta.FolioPapeleta.ToString()}"));
                         doc.Add(parrafo);
 
                         Paragraph datosPapeleta = new Paragraph();
                         datosPapeleta.SpacingAfter = 5;
                         datosPapeleta.Font = New_Roman_10;
-                        datosPapeleta.Add($"{papeleta.FechaValores}");
+                        datosPapeleta.Add(new Chunk($"{papeleta.FechaValores}"));
                         doc.Add(datosPapeleta);
 
                         doc.Add(new Paragraph($"Turno: {papeleta.Turno}             TC:{papeleta.TipoCambio}" +
@@ -117,7 +117,7 @@ namespace Total.Business
                         direccion.SpacingBefore = 2;
                         direccion.SpacingAfter = 2;
                         direccion.Font = New_Roman_10;
-                        direccion.Add($"                {papeleta.DireccionEstacion}");
+                        direccion.Add(new Chunk($"                {papeleta.DireccionEstacion}"));
                         doc.Add(direccion);
 
                         doc.Add(new Paragraph($"              {"1(uno)"}", New_Roman_10));
@@ -126,8 +126,8 @@ namespace Total.Business
                         datos = new Paragraph();
                         datos.SpacingBefore = 3;
                         datos.Font = New_Roman_10;
-                        datos.Add(
-                            $"                            {papeleta.ImporteMN.Value.ToString("c")}");
+                        datos.Add(new Chunk(
+                            $"                            {papeleta.ImporteMN.Value.ToString("c")}"));
 
                         doc.Add(datos);
 
@@ -158,8 +158,8 @@ namespace Total.Business
                         Paragraph fajillas = new Paragraph();
                         fajillas.SpacingBefore = 28;
                         fajillas.Font = New_Roman_10;
-                        fajillas.Add(
-                             $@"                {papeleta.Encargado}                                                                         {papeleta.Fajillas.ToString()}");
+                        fajillas.Add(new Chunk(
+                             $@"                {papeleta.Encargado}                                                                         {papeleta.Fajillas.ToString()}"));
                         doc.Add(fajillas);
 
                         //codigo para cerrar
@@ -226,7 +226,7 @@ namespace Total.Business
                         Document doc = new Document();
                         //Codigo para establecer margenes
                         doc.SetMargins(0, 0, 70, 0);
-                        Font New_Roman_10 = new Font(Font.FontFamily.UNDEFINED, 10, Font.BOLD);
+                        Font New_Roman_10 = new Font(Font.UNDEFINED, 10, Font.BOLD);
 
                         //variable que sea igual a la ruta. no tiene que ser existente
                         PdfWriter.GetInstance(doc, new System.IO.FileStream(ruta + "ImpresionPapeletaDolares.pdf", System.IO.FileMode.Create));
@@ -237,14 +237,14 @@ namespace Total.Business
                         parrafo.SpacingAfter = 19;
                         parrafo.Font = New_Roman_10;
                         //Codigo en realizar por cada parrafo para imprimir
-                        parrafo.Add($"No. Cta: {papeleta.NumeroCuenta}" +
-                            $"                                                                                                  {papeleta.FolioPapeleta.ToString()}");
+                        parrafo.Add(new Chunk($"No. Cta: {papeleta.NumeroCuenta}" +
+                            $"                                                                                                  {papeleta.FolioPapeleta.ToString()}"));
                         doc.Add(parrafo);
 
                         Paragraph datosPapeleta = new Paragraph();
                         datosPapeleta.SpacingAfter = 5;
                         datosPapeleta.Font = New_Roman_10;
-                        datosPapeleta.Add($"{papeleta.FechaValores}");
+                        datosPapeleta.Add(new Chunk($"{papeleta.FechaValores}"));
                         doc.Add(datosPapeleta);
 
                         doc.Add(new Paragraph($"Turno: {papeleta.Turno}             TC:{papeleta.TipoCambio}" +
@@ -256,7 +256,7 @@ namespace Total.Business
                         direccion.SpacingBefore = 2;
                         direccion.SpacingAfter = 2;
                         direccion.Font = New_Roman_10;
-                        direccion.Add($"                {papeleta.DireccionEstacion}");
+                        direccion.Add(new Chunk($"                {papeleta.DireccionEstacion}"));
                         doc.Add(direccion);
 
                         doc.Add(new Paragraph($"              {"1(uno)"}", New_Roman_10));
@@ -300,8 +300,8 @@ namespace Total.Business
                         Paragraph fajillas = new Paragraph();
                         fajillas.SpacingBefore = 28;
                         fajillas.Font = New_Roman_10;
-                        fajillas.Add(
-                             $@"                {papeleta.Encargado}                                                                         {papeleta.Fajillas.ToString()}");
+                        fajillas.Add(new Chunk(
+                             $@"                {papeleta.Encargado}                                                                         {papeleta.Fajillas.ToString()}"));
                         doc.Add(fajillas);
 
                         //codigo para cerrar

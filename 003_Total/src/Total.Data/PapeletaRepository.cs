@@ -7,7 +7,6 @@ using System.Linq;
 using System.Text;
 using Total.Models;
 using Total.Models.Common;
-using Total.Models.Papeletas.SetPapeletaReimprecion;
 using Total.Models.Respuestas.Common;
 using Total.Models.Respuestas.RespuestasProc;
 using Total.Models.Views;

@@ -20,7 +20,7 @@ namespace Total.Api.Controllers
             {
                 DCPeticionPapeleta datos = Peticion.Datos;
                 PapeletaBusiness papeletaBusiness = new PapeletaBusiness();
-                respuesta.respuesta = papeletaBusiness.GetRegistrosPapeletas(Fecha: datos.Fecha, Turno: datos.Turno.Value, CodigoEstacion: datos.CodigoEstacion);
+                respuesta.respuesta = papeletaBusiness.GetRegistrosPapeletas(fecha: datos.Fecha, turno: datos.Turno.Value, gasolinera: datos.CodigoEstacion);
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }

@@ -55,7 +55,7 @@ namespace Total.Api.Controllers
                 DCPeticionUsuario datos = Peticion.Datos;
                 bool exitoso = false;
                 SeguridadBusiness seguridadBusiness = new SeguridadBusiness();
-                exitoso = seguridadBusiness.CambiarPassword(IdUsuario: datos.Id, Password: datos.Password);
+                exitoso = seguridadBusiness.CambiarPassword(Id: datos.Id, Password: datos.Password);
                 if (exitoso)
                 {
                     respuesta.respuesta.Add(exitoso);
@@ -126,13 +126,14 @@ namespace Total.Api.Controllers
                     {
                         Perfil perfil = new Perfil();
                         UsuarioBusiness usuarioBusiness = new UsuarioBusiness();
-                        perfil = usuarioBusiness.GetPerfiles(IdPerfil: Peticion.Datos.IdPerfil).FirstOrDefault();
+                        perfil = usuarioBusiness.GetPerfiles(IdUsuarioLogeado: null, IdPerfil: Peticion.Datos.IdPerfil).FirstOrDefault();
                         perfilPermisos.Id = perfil.Id;
                         perfilPermisos.Nombre = perfil.Nombre;
                         perfilPermisos.SuperUser = perfil.SuperUser;
                         perfilPermisos.AdminUser = perfil.AdminUser;
                         perfilPermisos.FechaRegistro = perfil.FechaRegistro;
                         perfilPermisos.PermiteConsultarUnaEstacion = perfil.PermiteConsultarUnaEstacion;
+                        perfilPermisos.PermiteConsultarMultiplesEstaciones = perfil.PermiteConsultarMultiplesEstaciones;
                         perfilPermisos.PermiteConsultarTodasEstaciones = perfil.PermiteConsultarTodasEstaciones;
                     }
                     perfilPermisos.Permisos = permisos;
@@ -267,7 +268,7 @@ namespace Total.Api.Controllers
             {
                 SeguridadBusiness seguridadBusiness = new SeguridadBusiness();
                 RespuestaModulo respuestaModulo = new RespuestaModulo();
-                respuestaModulo = seguridadBusiness.SetModulo(Id: Peticion.Datos.Id, Nombre: Peticion.Datos.Nombre);
+                respuestaModulo = seguridadBusiness.SetModulo(IdModulo: Peticion.Datos.Id, Nombre: Peticion.Datos.Nombre);
                 if (respuestaModulo.Exitoso)
                 {
                     respuesta.respuesta.Add(respuestaModulo);
@@ -299,7 +300,7 @@ namespace Total.Api.Controllers
             {
                 SeguridadBusiness seguridadBusiness = new SeguridadBusiness();
                 RespuestaSubModulo respuestaSubModulo = new RespuestaSubModulo();
-                respuestaSubModulo = seguridadBusiness.SetSubModulo(Id: Peticion.Datos.Id, Nombre: Peticion.Datos.Nombre, IdModulo: Peticion.Datos.IdModulo, RouteURL: Peticion.Datos.RouteURL);
+                respuestaSubModulo = seguridadBusiness.SetSubModulo(IdSubModulo: Peticion.Datos.Id, Nombre: Peticion.Datos.Nombre, IdModulo: Peticion.Datos.IdModulo, RouteURL: Peticion.Datos.RouteURL);
                 if (respuestaSubModulo.Exitoso)
                 {
                     respuesta.respuesta.Add(respuestaSubModulo);
@@ -330,7 +331,7 @@ namespace Total.Api.Controllers
             {
                 SeguridadBusiness seguridadBusiness = new SeguridadBusiness();
                 RespuestaVista respuestaVista = new RespuestaVista();
-                respuestaVista = seguridadBusiness.SetVista(Id: Peticion.Datos.Id, Nombre: Peticion.Datos.Nombre, IdModulo: Peticion.Datos.IdModulo, IdSubModulo: Peticion.Datos.IdSubModulo, RouteURL: Peticion.Datos.RouteURL);
+                respuestaVista = seguridadBusiness.SetVista(IdVista: Peticion.Datos.Id, Nombre: Peticion.Datos.Nombre, IdModulo: Peticion.Datos.IdModulo, IdSubModulo: Peticion.Datos.IdSubModulo, RouteURL: Peticion.Datos.RouteURL);
                 if (respuestaVista.Exitoso)
                 {
                     respuesta.respuesta.Add(respuestaVista);

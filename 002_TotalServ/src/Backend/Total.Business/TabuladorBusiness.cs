@@ -168,8 +168,8 @@ namespace Total.Business
 
                         Document doc = new Document();
                         doc.SetMargins(0, 0, 70, 0);
-                        Font titleFont = new Font(Font.FontFamily.UNDEFINED, 10, Font.BOLD);
-                        Font productosFont = new Font(Font.FontFamily.UNDEFINED, 6, Font.BOLD);
+                        Font titleFont = new Font(Font.UNDEFINED, 10, Font.BOLD);
+                        Font productosFont = new Font(Font.UNDEFINED, 6, Font.BOLD);
 
                         PdfWriter.GetInstance(doc, new FileStream(rutaReportes + "ImpresionTabulador.pdf", FileMode.Create));
                         doc.Open();
@@ -184,7 +184,7 @@ namespace Total.Business
                         Paragraph parrafo = new Paragraph();
                         parrafo.SpacingAfter = 5;
                         parrafo.Font = titleFont;
-                        parrafo.Add(String.Format("{0}", papeleta.FechaTabular));
+                        parrafo.Add(new Chunk(String.Format("{0}", papeleta.FechaTabular)));
                         doc.Add(parrafo);
 
                         doc.Add(new Paragraph(String.Format("                               {0}", papeleta.CodigoEstacion), titleFont));
@@ -193,7 +193,7 @@ namespace Total.Business
                         parrafo2.SpacingBefore = 2;
                         parrafo2.SpacingAfter = 2;
                         parrafo2.Font = titleFont;
-                        parrafo2.Add(String.Format("                {0}", papeleta.CodigoEstacion));
+                        parrafo2.Add(new Chunk(String.Format("                {0}", papeleta.CodigoEstacion)));
                         doc.Add(parrafo2);
 
                         doc.Add(new Paragraph(String.Format("              {0}", "1(uno)"), titleFont));

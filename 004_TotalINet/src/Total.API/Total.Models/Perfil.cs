@@ -19,4 +19,13 @@ namespace Total.Models
     {
         public List<MenuPermisos> Permisos { get; set; }
     }
+
+    public class MenuPermisos
+    {
+        public int idModulo { get; set; }
+        public int? idSubModulo { get; set; }
+        public int? idVista { get; set; }
+        public bool isChecked { get; set; }
+        public int nivel { get; set; }
+    }
 }

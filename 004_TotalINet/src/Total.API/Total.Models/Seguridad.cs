@@ -10,6 +10,13 @@ namespace Total.Models
         public int Id { get; set; }
         public string Nombre { get; set; }
     }
+    public class SubModulo
+    {
+        public int Id { get; set; }
+        public string Nombre { get; set; }
+        public int IdModulo { get; set; }
+        public string RouteURL { get; set; }
+    }
     public class Vista
     {
         public int Id { get; set; }

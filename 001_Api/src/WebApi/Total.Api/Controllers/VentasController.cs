@@ -1,6 +1,5 @@
 using Total.Business;
 using Total.Models.Common;
-using Total.Models.Entities;
 using Total.Models.Peticiones;
 using Total.Models.Peticiones.Common;
 using Total.Models.Respuestas;

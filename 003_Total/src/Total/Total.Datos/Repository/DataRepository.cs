@@ -1,3 +1,5 @@
+using System.Configuration;
+
 namespace Total.Data
 {
     public class DataRepository
@@ -6,14 +8,14 @@ namespace Total.Data
 
         public string ConexionCentral()
         {
-            connectionString = "SERVER=192.168.0.6;DATABASE=SG12;User id=operador; Password=PASSWORD_PLACEHOLDER;";
+            connectionString = "SERVER=" + ConfigurationManager.AppSettings["ServidorBD"] + ";DATABASE=SG12;User id=operador; Password=PASSWORD_PLACEHOLDER;";
 
             return connectionString;
         }
 
         public string ConexioTG()
         {
-            connectionString = "SERVER=192.168.0.6;DATABASE=TG;User id=operador; Password=PASSWORD_PLACEHOLDER;";
+            connectionString = "SERVER=" + ConfigurationManager.AppSettings["ServidorBD"] + ";DATABASE=TG;User id=operador; Password=PASSWORD_PLACEHOLDER;";
 
             return connectionString;
         }

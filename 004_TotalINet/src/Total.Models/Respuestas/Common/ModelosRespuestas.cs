@@ -22,5 +22,12 @@ namespace Total.Models.Respuestas.Common
         Error = -1,
         NotFound = 0,
         Ok = 1,
+        ErrorSQL,
+        ConsultaFallida,
+        WS_UPED_NOCON,
+        ERROR,
+        NoEspecificado,
+        NoExiste,
+        rspnStdIDGetInvalido,
     }
 }

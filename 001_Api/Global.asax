@@ -1,0 +1,1 @@
+<%@ Application Inherits="Total.Api.WebApiApplication" Language="C#" %>
