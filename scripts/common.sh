@@ -25,20 +25,25 @@ compilar() {
   done
 }
 
+# psql como administrador del clúster (socket local, usuario postgres).
+pg_admin() {
+  su postgres -c "psql -h /var/run/postgresql -U postgres -d postgres -qAtc \"$1\""
+}
+
 iniciar_postgres() {
   local ver; ver=$(ls /usr/lib/postgresql | sort -n | tail -1)
   pg_lsclusters -h | grep -q "^$ver main" || pg_createcluster "$ver" main >/dev/null
   pg_ctlcluster "$ver" main start 2>/dev/null || true
-  until su postgres -c "psql -qAtc 'select 1'" >/dev/null 2>&1; do sleep 1; done
-  su postgres -c "psql -qAtc \"select 1 from pg_roles where rolname='total'\"" | grep -q 1 ||
-    su postgres -c "psql -qc \"create role total login superuser password 'total'\""
+  until pg_admin 'select 1' >/dev/null 2>&1; do sleep 1; done
+  pg_admin "select 1 from pg_roles where rolname='total'" | grep -q 1 ||
+    pg_admin "create role total login superuser password 'total'" >/dev/null
 }
 
-# Creates the database from the schema files when it does not exist (or always with "nueva").
+# Crea la base con los archivos del esquema cuando no existe (o siempre, con "nueva").
 cargar_esquema() {
-  if [ "$1" = nueva ]; then su postgres -c "psql -qc 'drop database if exists $PGDATABASE with (force)'"; fi
-  if ! su postgres -c "psql -qAtc \"select 1 from pg_database where datname='$PGDATABASE'\"" | grep -q 1; then
-    su postgres -c "psql -qc 'create database $PGDATABASE owner total'"
+  if [ "$1" = nueva ]; then pg_admin "drop database if exists $PGDATABASE with (force)" >/dev/null; fi
+  if ! pg_admin "select 1 from pg_database where datname='$PGDATABASE'" | grep -q 1; then
+    pg_admin "create database $PGDATABASE owner total" >/dev/null
     for f in "$RAIZ"/003_Total/database/*.sql; do
       if [ -e "$f" ]; then psql -q -v ON_ERROR_STOP=1 -f "$f" >/dev/null; fi
     done
