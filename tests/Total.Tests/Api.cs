@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Net.Http;
 using System.Net.Http.Json;
+using System.Text.Json;
 using System.Text.Json.Nodes;
 using Xunit;
 
@@ -16,7 +17,7 @@ public static class Api
 
     public static JsonNode Post(string ruta, object? datos)
     {
-        var r = Http.PostAsJsonAsync("api/" + ruta, new { Datos = datos }).Result;
+        var r = Http.PostAsJsonAsync("api/" + ruta, new { Datos = datos }, new JsonSerializerOptions()).Result;
         return JsonNode.Parse(r.Content.ReadAsStringAsync().Result)!;
     }
 

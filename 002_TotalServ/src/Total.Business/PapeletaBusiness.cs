@@ -90,7 +90,8 @@ namespace Total.Business
                         Font New_Roman_10 = new Font(Font.UNDEFINED, 10, Font.BOLD);
 
                         //variable que sea igual a la ruta. no tiene que ser existente
-                        PdfWriter.GetInstance(doc, new System.IO.FileStream(ruta + "ImpresionPapeletaMonedaNacional.pdf", System.IO.FileMode.Create));
+                        System.IO.FileStream archivo = new System.IO.FileStream(ruta + "ImpresionPapeletaMonedaNacional.pdf", System.IO.FileMode.Create);
+                        PdfWriter.GetInstance(doc, archivo);
                         doc.Open();
 
 
@@ -164,6 +165,7 @@ namespace Total.Business
 
                         //codigo para cerrar
                         doc.Close();
+                        archivo.Close();
                     }
                     else
                     {
@@ -229,7 +231,8 @@ namespace Total.Business
                         Font New_Roman_10 = new Font(Font.UNDEFINED, 10, Font.BOLD);
 
                         //variable que sea igual a la ruta. no tiene que ser existente
-                        PdfWriter.GetInstance(doc, new System.IO.FileStream(ruta + "ImpresionPapeletaDolares.pdf", System.IO.FileMode.Create));
+                        System.IO.FileStream archivo = new System.IO.FileStream(ruta + "ImpresionPapeletaDolares.pdf", System.IO.FileMode.Create);
+                        PdfWriter.GetInstance(doc, archivo);
                         doc.Open();
 
 
@@ -306,6 +309,7 @@ namespace Total.Business
 
                         //codigo para cerrar
                         doc.Close();
+                        archivo.Close();
                     }
                     else
                     {

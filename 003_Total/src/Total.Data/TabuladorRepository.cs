@@ -522,6 +522,7 @@ namespace Total.Data
                     res = connection.Query<TabuladorGral>("sp_guardar_tabulador_detalle_tar",
                                                                   queryParameters,
                                                                   commandType: CommandType.StoredProcedure).FirstOrDefault();
+                    respuesta.exito = true;
                     respuesta.mensaje = mensaje;
                 }
                 respuesta.respuesta.Add(res);

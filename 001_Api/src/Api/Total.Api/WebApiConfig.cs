@@ -1,4 +1,5 @@
 using System.Web.Http;
+using Total.Api.Controllers;
 
 namespace Total.Api
 {
@@ -8,6 +9,7 @@ namespace Total.Api
         {
             // Web API routes
             config.MapHttpAttributeRoutes();
+            config.ParameterBindingRules.Add(typeof(IFormFile), d => new ArchivoFormularioBinding(d));
 
             config.Routes.MapHttpRoute(
                 name: "DefaultApi",

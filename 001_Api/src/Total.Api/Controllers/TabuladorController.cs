@@ -591,7 +591,7 @@ namespace Total.Api.Controllers
             {
                 var lstresp = new List<TabuladorIsla>();
                 var negocio = new TabuladorBusiness();
-                lstresp = negocio.GetSelectValoresIsla(Peticion.Datos.IslaId, Peticion.Datos.EstacionId);
+                lstresp = negocio.GetSelectValoresIsla(Peticion.Datos.EstacionId, Peticion.Datos.IslaId);
 
                 ocInternalAPIResponse.respuesta = lstresp;
                 ocInternalAPIResponse.exito = true;

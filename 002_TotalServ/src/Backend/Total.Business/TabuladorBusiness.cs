@@ -171,7 +171,8 @@ namespace Total.Business
                         Font titleFont = new Font(Font.UNDEFINED, 10, Font.BOLD);
                         Font productosFont = new Font(Font.UNDEFINED, 6, Font.BOLD);
 
-                        PdfWriter.GetInstance(doc, new FileStream(rutaReportes + "ImpresionTabulador.pdf", FileMode.Create));
+                        FileStream archivo = new FileStream(rutaReportes + "ImpresionTabulador.pdf", FileMode.Create);
+                        PdfWriter.GetInstance(doc, archivo);
                         doc.Open();
 
                         Paragraph parrafo3 = new Paragraph();
@@ -216,6 +217,7 @@ namespace Total.Business
 
 
                         doc.Close();
+                        archivo.Close();
 
                     }
                     else

@@ -471,7 +471,7 @@ namespace Total.Data
         int EstadoSolicitudId,
         string MovimientoObservaciones)
         {
-            int response = 0;
+            int response = MovimientoId;
 
             DynamicParameters parameter = new DynamicParameters();
             parameter.Add("@movimientoId", MovimientoId, DbType.Int32,

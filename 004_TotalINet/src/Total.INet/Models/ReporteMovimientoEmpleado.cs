@@ -27,7 +27,7 @@ namespace Total.Models
 
         public DateTime MovimientoDetalleFecha { get; set; }
 
-        public DateTime MovimientoDetalleObservaciones { get; set; }
+        public String MovimientoDetalleObservaciones { get; set; }
         public Int32 EstadoSolicitudId { get; set; }
         public String EstadoSolicitudDescripcion { get; set; }
 

@@ -37,7 +37,7 @@ namespace Total.Data
             if (tarjeta > 0)
             {
                 queryVehiculo = string.Format(@"
-                SELECT ISNULL(plc, '') 'Vehiculo'
+                SELECT ISNULL(plc, '') 'VehiculoDesc'
                        ,CONVERT(VARCHAR(100), nroeco) 'NroEco'
                        ,ISNULL(nropat, '') 'NroPat'
                        ,ISNULL(acumes, 0) 'AcumMes'

@@ -78,6 +78,7 @@ namespace Total.Api.Controllers
 
 
                 verify = wsDatos.GetEmpleadoBuscarAnticipada(Peticion.Datos.EmpleadoId, Peticion.Datos.MovimientoId, Peticion.Datos.MovimientoFechaCambio);
+                respuesta.respuesta.Add(verify);
 
 
 
@@ -854,7 +855,10 @@ namespace Total.Api.Controllers
             {
                 InventarioBusiness wsDatos = new InventarioBusiness();
 
-                    wsDatos.GetCambioMovimiento(Peticion.Datos);
+                    int verify = wsDatos.GetCambioMovimiento(Peticion.Datos);
+                    respuesta.respuesta.Add(verify);
+                    respuesta.exito = true;
+                    respuesta.mensaje = "OK";
              
 
             }

@@ -1,0 +1,158 @@
+// Stand-in for SQL Server for this project (local runs and tests); NOT part of the product.
+// SQL Server can't be had here, so this small program listens on 127.0.0.1:1433, speaks enough
+// TDS (7.4, no TLS) for Mono's System.Data.SqlClient, and runs each request on PostgreSQL:
+// a stored procedure call `sp_x @a=..` runs as SELECT * FROM sp_x("a" => ..); sp_executesql
+// runs the statement after the small T-SQL rewrite in TSql.cs (helpers in compat.sql).
+// Environment (optional): STANDIN_PG = Npgsql connection string, STANDIN_PORT = TCP port.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+
+static class Program
+{
+    static int Main()
+    {
+        string pg = Environment.GetEnvironmentVariable("STANDIN_PG")
+            ?? "Host=127.0.0.1;Username=total;Password=total;Database=total";
+        int port = int.TryParse(Environment.GetEnvironmentVariable("STANDIN_PORT"), out int p) ? p : 1433;
+        var db = new Database(pg);
+        db.LoadCompat(Path.Combine(AppContext.BaseDirectory, "compat.sql"));
+        var listener = new TcpListener(IPAddress.Loopback, port);
+        listener.Start();
+        Console.WriteLine("SQL Server stand-in on 127.0.0.1:" + port + " -> PostgreSQL");
+        while (true)
+        {
+            TcpClient client = listener.AcceptTcpClient();
+            new Thread(() => new Session(client, db).Run()) { IsBackground = true }.Start();
+        }
+    }
+}
+
+// One TDS connection: PRELOGIN, LOGIN7, then RPC requests until the client closes.
+class Session
+{
+    const byte PRELOGIN = 18, LOGIN7 = 16, RPC = 3, ATTENTION = 6, REPLY = 4;
+    readonly TcpClient client;
+    readonly NetworkStream net;
+    readonly Database db;
+    int packetSize = 4096;
+    byte packetId;
+
+    public Session(TcpClient client, Database db)
+    {
+        this.client = client;
+        this.db = db;
+        net = client.GetStream();
+        client.NoDelay = true;
+    }
+
+    public void Run()
+    {
+        try
+        {
+            using (client)
+            {
+                while (true)
+                {
+                    byte type;
+                    byte[] data = ReadMessage(out type);
+                    if (data == null) return;
+                    if (type == PRELOGIN) Send(Tds.PreloginReply());
+                    else if (type == LOGIN7)
+                    {
+                        int size;
+                        Send(Tds.LoginReply(data, out size));
+                        packetSize = size;
+                    }
+                    else if (type == RPC) Send(Rpc(data));
+                    else if (type == ATTENTION) Send(Tds.Done(Tds.DONE, 0x20, 0, 0));
+                    else Send(Tds.ErrorReply("The SQL Server stand-in carries RPC requests only (packet type " + type + ")", Tds.DONE));
+                }
+            }
+        }
+        catch (IOException) { }
+        catch (SocketException) { }
+        catch (ObjectDisposedException) { }
+    }
+
+    byte[] Rpc(byte[] data)
+    {
+        RpcRequest req;
+        try { req = RpcRequest.Parse(data); }
+        catch (Exception e)
+        {
+            Console.WriteLine("rpc: cannot read request: " + e.Message);
+            return Tds.ErrorReply(e.Message, Tds.DONEPROC);
+        }
+        try
+        {
+            Result res = db.Run(req);
+            Console.WriteLine(req.Describe() + ": " + res.Rows.Count + " row(s)");
+            return Tds.RpcReply(req, res);
+        }
+        catch (Exception e)
+        {
+            string msg = e is Npgsql.PostgresException pe ? pe.MessageText : e.Message;
+            Console.WriteLine(req.Describe() + ": error: " + msg);
+            return Tds.ErrorReply(msg, Tds.DONEPROC);
+        }
+    }
+
+    // A message may come in several packets; the last one has the EOM bit (0x01) in its status.
+    // The RESETCONNECTION bits (0x08, 0x10) need nothing here: no session state is kept.
+    byte[] ReadMessage(out byte type)
+    {
+        type = 0;
+        var message = new MemoryStream();
+        byte[] header = new byte[8];
+        bool first = true;
+        while (true)
+        {
+            if (!ReadExact(header, 8)) return null;
+            if (first) type = header[0];
+            first = false;
+            int length = (header[2] << 8) | header[3];
+            byte[] body = new byte[Math.Max(0, length - 8)];
+            if (!ReadExact(body, body.Length)) return null;
+            message.Write(body, 0, body.Length);
+            if ((header[1] & 0x01) != 0) return message.ToArray();
+        }
+    }
+
+    bool ReadExact(byte[] buffer, int count)
+    {
+        int done = 0;
+        while (done < count)
+        {
+            int n = net.Read(buffer, done, count - done);
+            if (n <= 0) return false;
+            done += n;
+        }
+        return true;
+    }
+
+    // Splits a reply into packets of the negotiated size.
+    void Send(byte[] payload)
+    {
+        int room = packetSize - 8, offset = 0;
+        do
+        {
+            int n = Math.Min(room, payload.Length - offset);
+            bool last = offset + n >= payload.Length;
+            byte[] packet = new byte[n + 8];
+            packet[0] = REPLY;
+            packet[1] = (byte)(last ? 0x01 : 0x00);
+            packet[2] = (byte)((n + 8) >> 8);
+            packet[3] = (byte)(n + 8);
+            packet[4] = 0; packet[5] = 0x33;
+            packet[6] = ++packetId;
+            Buffer.BlockCopy(payload, offset, packet, 8, n);
+            net.Write(packet, 0, packet.Length);
+            offset += n;
+        } while (offset < payload.Length);
+    }
+}
