@@ -21,7 +21,19 @@ namespace Total.Api.Controllers
             {
                 DCPeticionJson pet = Peticion.Datos;
                 JsonBusiness jsB = new JsonBusiness();
+                ClienteBusiness cliB = new ClienteBusiness();
+                GasolineraBusiness gasB = new GasolineraBusiness();
+                DespachoBusiness despB = new DespachoBusiness();
+
+                Cliente cli = cliB.ObtenerCliente(pet.Cliente, null);
+                Estacion gas = gasB.GetEstacion(pet.Gasolinera);
+                Despacho desp = despB.ObtenerDespacho(pet.Gasolinera, pet.Despacho);
+
                 JsonItimbre jitBus = new JsonItimbre();
+                jitBus = jsB.GetJson(cli, gas, desp);
+                resp.respuesta.Add(jitBus);
+                resp.exito = true;
+                resp.mensaje = "Ok";
             }
             catch (Exception e)
             {

@@ -177,6 +177,7 @@ namespace Total.Business
                 var response = (HttpWebResponse)http.GetResponse();
 
                 string respuesta = new StreamReader(response.GetResponseStream()).ReadToEnd();
+                response.Close();
 
                 var jsonSerializer = new JavaScriptSerializer();
                 var dic = jsonSerializer.Deserialize<Dictionary<string, object>>(respuesta);
