@@ -732,22 +732,33 @@ $$;
 
 -- ===================== Cambios de uniforme =====================
 -- Entregas autorizadas vigentes (movimiento y solicitud no cancelados y sin una solicitud de cambio que las reemplace).
--- Cambios: líneas entregadas del movimiento.
-CREATE FUNCTION sp_inv_listado_cambios(ejercicio integer, periodo integer, cod_gas integer)
+-- Cambios: líneas entregadas del movimiento. Ejercicio/Periodo: año/mes de la fecha de cambio; fechacambio, para
+-- filtrar y ordenar.
+CREATE FUNCTION inv_entregas_vigentes()
 RETURNS TABLE (ejercicio integer, periodo integer, empleadoid integer, empleadonombrecompleto text, cambios integer,
-               gasolinera integer, nombre text, movimientoid integer, movimientofechacambio text)
-LANGUAGE sql AS $$
-    SELECT $1, $2, e.empleadoid, concat_ws(' ', e.empleadonombre, e.empleadopaterno, e.empleadomaterno),
+               gasolinera integer, nombre text, movimientoid integer, movimientofechacambio text, fechacambio timestamp)
+LANGUAGE sql STABLE AS $$
+    SELECT extract(year FROM m.movimientofechacambio)::integer, extract(month FROM m.movimientofechacambio)::integer,
+           e.empleadoid, concat_ws(' ', e.empleadonombre, e.empleadopaterno, e.empleadomaterno),
            (SELECT count(*) FROM inv_movimientodetalle d WHERE d.movimientoid = m.movimientoid AND d.estadosolicitudid = 1)::integer,
-           e.estacionesid, es.estacionesnombre, m.movimientoid, to_char(m.movimientofechacambio, 'YYYY-MM-DD')
+           e.estacionesid, es.estacionesnombre, m.movimientoid, to_char(m.movimientofechacambio, 'YYYY-MM-DD'),
+           m.movimientofechacambio
       FROM inv_movimiento m
       JOIN inv_empleado e ON e.empleadoid = m.empleadoid
       LEFT JOIN inv_estaciones es ON es.estacionesid = e.estacionesid
      WHERE m.movimientofechaautorizada IS NOT NULL AND m.estadosolicitudid <> 9
-       AND extract(year FROM m.movimientofechacambio) = $1 AND extract(month FROM m.movimientofechacambio) = $2
-       AND e.estacionesid = $3
        AND NOT EXISTS (SELECT 1 FROM inv_solicitud c WHERE c.solicitudcambio = m.solicitudid AND c.estadosolicitudid <> 9)
-     ORDER BY m.movimientofechacambio, m.movimientoid
+$$;
+
+CREATE FUNCTION sp_inv_listado_cambios(ejercicio integer, periodo integer, cod_gas integer)
+RETURNS TABLE (ejercicio integer, periodo integer, empleadoid integer, empleadonombrecompleto text, cambios integer,
+               gasolinera integer, nombre text, movimientoid integer, movimientofechacambio text)
+LANGUAGE sql AS $$
+    SELECT v.ejercicio, v.periodo, v.empleadoid, v.empleadonombrecompleto, v.cambios, v.gasolinera, v.nombre,
+           v.movimientoid, v.movimientofechacambio
+      FROM inv_entregas_vigentes() v
+     WHERE v.ejercicio = $1 AND v.periodo = $2 AND v.gasolinera = $3
+     ORDER BY v.fechacambio, v.movimientoid
 $$;
 
 -- Entregas del empleado cuyo cambio aún no vence (candidatas a cambio anticipado).
@@ -755,17 +766,11 @@ CREATE FUNCTION sp_inv_listado_cambio_anticipado(empleadoid integer)
 RETURNS TABLE (ejercicio integer, periodo integer, empleadoid integer, empleadonombrecompleto text, cambios integer,
                gasolinera integer, nombre text, movimientoid integer, movimientofechacambio text)
 LANGUAGE sql AS $$
-    SELECT extract(year FROM m.movimientofechacambio)::integer, extract(month FROM m.movimientofechacambio)::integer,
-           e.empleadoid, concat_ws(' ', e.empleadonombre, e.empleadopaterno, e.empleadomaterno),
-           (SELECT count(*) FROM inv_movimientodetalle d WHERE d.movimientoid = m.movimientoid AND d.estadosolicitudid = 1)::integer,
-           e.estacionesid, es.estacionesnombre, m.movimientoid, to_char(m.movimientofechacambio, 'YYYY-MM-DD')
-      FROM inv_movimiento m
-      JOIN inv_empleado e ON e.empleadoid = m.empleadoid
-      LEFT JOIN inv_estaciones es ON es.estacionesid = e.estacionesid
-     WHERE m.empleadoid = $1 AND m.movimientofechaautorizada IS NOT NULL AND m.estadosolicitudid <> 9
-       AND m.movimientofechacambio > now()
-       AND NOT EXISTS (SELECT 1 FROM inv_solicitud c WHERE c.solicitudcambio = m.solicitudid AND c.estadosolicitudid <> 9)
-     ORDER BY m.movimientoid
+    SELECT v.ejercicio, v.periodo, v.empleadoid, v.empleadonombrecompleto, v.cambios, v.gasolinera, v.nombre,
+           v.movimientoid, v.movimientofechacambio
+      FROM inv_entregas_vigentes() v
+     WHERE v.empleadoid = $1 AND v.fechacambio > now()
+     ORDER BY v.movimientoid
 $$;
 
 -- Valida un cambio anticipado: la entrega es del empleado, está autorizada y su fecha de cambio aún no llega.
@@ -787,8 +792,8 @@ BEGIN
     RETURN QUERY SELECT empleadoids, sp_inv_validacionfechaanti.movimientoid, to_char(cambio, 'YYYY-MM-DD');
 END $$;
 
--- Líneas entregadas (1) cuyo cambio vence en el periodo.
-CREATE FUNCTION sp_inv_encabezado_cambio(ejercicio integer, periodo integer)
+-- Líneas entregadas (1) de entregas no canceladas, con el empleado y las fechas de su entrega.
+CREATE FUNCTION inv_lineas_entregadas()
 RETURNS TABLE (empleadoid integer, empleadonombrecompleto text, areaid integer, areadescripcion text, empresaid integer,
                empresanombre text, estacionesid integer, nombre text, movimientoid integer, movimientodetalleid integer,
                solicitudid integer, articuloid integer, movimientodetallearticulodescr text,
@@ -796,7 +801,7 @@ RETURNS TABLE (empleadoid integer, empleadonombrecompleto text, areaid integer, 
                movimientodetallefecha timestamp, movimientofechaautorizada timestamp, movimientofechacambio timestamp,
                movimientofechamdiacambio timestamp, movimientodetalleobservaciones text, estadosolicitudid integer,
                estadosolicituddescripcion text)
-LANGUAGE sql AS $$
+LANGUAGE sql STABLE AS $$
     SELECT e.empleadoid, concat_ws(' ', e.empleadonombre, e.empleadopaterno, e.empleadomaterno), e.areaid, a.areadescripcion,
            e.empresaid, em.empresanombre, e.estacionesid, es.estacionesnombre, m.movimientoid, d.movimientodetalleid,
            d.solicitudid, d.articuloid, d.movimientodetallearticulodescr, d.movimientodetallearticulocantidad,
@@ -811,8 +816,21 @@ LANGUAGE sql AS $$
       LEFT JOIN inv_empresa em ON em.empresaid = e.empresaid
       LEFT JOIN inv_estaciones es ON es.estacionesid = e.estacionesid
      WHERE d.estadosolicitudid = 1 AND m.estadosolicitudid <> 9
-       AND extract(year FROM m.movimientofechacambio) = $1 AND extract(month FROM m.movimientofechacambio) = $2
-     ORDER BY e.empleadoid, d.movimientodetalleid
+$$;
+
+-- Líneas entregadas (1) cuyo cambio vence en el periodo.
+CREATE FUNCTION sp_inv_encabezado_cambio(ejercicio integer, periodo integer)
+RETURNS TABLE (empleadoid integer, empleadonombrecompleto text, areaid integer, areadescripcion text, empresaid integer,
+               empresanombre text, estacionesid integer, nombre text, movimientoid integer, movimientodetalleid integer,
+               solicitudid integer, articuloid integer, movimientodetallearticulodescr text,
+               movimientodetallearticulocantidad integer, tipomovimientoid integer, movimientodetallearticulotipodescr text,
+               movimientodetallefecha timestamp, movimientofechaautorizada timestamp, movimientofechacambio timestamp,
+               movimientofechamdiacambio timestamp, movimientodetalleobservaciones text, estadosolicitudid integer,
+               estadosolicituddescripcion text)
+LANGUAGE sql AS $$
+    SELECT * FROM inv_lineas_entregadas() l
+     WHERE extract(year FROM l.movimientofechacambio) = $1 AND extract(month FROM l.movimientofechacambio) = $2
+     ORDER BY l.empleadoid, l.movimientodetalleid
 $$;
 
 -- Líneas entregadas (1) de una entrega del empleado, para un cambio anticipado.
@@ -825,24 +843,34 @@ RETURNS TABLE (empleadoid integer, empleadonombrecompleto text, areaid integer, 
                movimientofechamdiacambio timestamp, movimientodetalleobservaciones text, estadosolicitudid integer,
                estadosolicituddescripcion text)
 LANGUAGE sql AS $$
-    SELECT e.empleadoid, concat_ws(' ', e.empleadonombre, e.empleadopaterno, e.empleadomaterno), e.areaid, a.areadescripcion,
-           e.empresaid, em.empresanombre, e.estacionesid, es.estacionesnombre, m.movimientoid, d.movimientodetalleid,
-           d.solicitudid, d.articuloid, d.movimientodetallearticulodescr, d.movimientodetallearticulocantidad,
-           d.tipomovimientoid, d.movimientodetallearticulotipodescr, d.movimientodetallefecha, m.movimientofechaautorizada,
-           m.movimientofechacambio, m.movimientofechamdiacambio, d.movimientodetalleobservaciones, d.estadosolicitudid,
-           st.estadosolicituddescripcion
-      FROM inv_movimientodetalle d
-      JOIN inv_movimiento m ON m.movimientoid = d.movimientoid
-      JOIN inv_empleado e ON e.empleadoid = m.empleadoid
-      JOIN inv_estadosolicitud st ON st.estadosolicitudid = d.estadosolicitudid
-      LEFT JOIN inv_area a ON a.areaid = e.areaid
-      LEFT JOIN inv_empresa em ON em.empresaid = e.empresaid
-      LEFT JOIN inv_estaciones es ON es.estacionesid = e.estacionesid
-     WHERE m.empleadoid = $1 AND m.movimientoid = $2 AND d.estadosolicitudid = 1 AND m.estadosolicitudid <> 9
-     ORDER BY d.movimientodetalleid
+    SELECT * FROM inv_lineas_entregadas() l
+     WHERE l.empleadoid = $1 AND l.movimientoid = $2
+     ORDER BY l.movimientodetalleid
 $$;
 
 -- ===================== Uniformes del empleado =====================
+-- Registros de uniformes de los empleados con sus descripciones.
+CREATE FUNCTION inv_uniformes_empleado()
+RETURNS TABLE (empleadouniformesdetalleid integer, empleadoid integer, empleadonombrecompleto text, areaid integer,
+               area text, empresaid integer, empresa text, centrocostosid integer, centrocostos text, articuloid integer,
+               articulodescripcion text, empleadouniformesdetallecantidad integer, empleadouniformesdetallefecha timestamp,
+               empleadouniformesdetallearticulodescr text, tipomovimientoid integer, tipomovimientodescripcion text,
+               empleadouniformesdetallearticulotipodescr text, estadosolicitudid integer)
+LANGUAGE sql STABLE AS $$
+    SELECT u.empleadouniformesdetalleid, u.empleadoid, concat_ws(' ', e.empleadonombre, e.empleadopaterno, e.empleadomaterno),
+           u.areaid, a.areadescripcion, u.empresaid, em.empresanombre, u.centrocostosid, cc.centrocostosdescripcion,
+           u.articuloid, ar.articulodescripcion, u.empleadouniformesdetallecantidad, u.empleadouniformesdetallefecha,
+           u.empleadouniformesdetallearticulodescr, u.tipomovimientoid, tm.tipomovimientodescripcion,
+           u.empleadouniformesdetallearticulotipodescr, u.estadosolicitudid
+      FROM inv_empleadouniformesdetalle u
+      JOIN inv_empleado e ON e.empleadoid = u.empleadoid
+      JOIN inv_articulo ar ON ar.articuloid = u.articuloid
+      LEFT JOIN inv_area a ON a.areaid = u.areaid
+      LEFT JOIN inv_empresa em ON em.empresaid = u.empresaid
+      LEFT JOIN inv_centrocostos cc ON cc.centrocostosid = u.centrocostosid
+      LEFT JOIN inv_tipomovimiento tm ON tm.tipomovimientoid = u.tipomovimientoid
+$$;
+
 CREATE FUNCTION sp_inv_empleadocambio(empleadoid integer)
 RETURNS TABLE (empleadouniformesdetalleid integer, empleadoid integer, empleadonombrecompleto text, areaid integer,
                area text, empresaid integer, empresa text, centrocostosid integer, centrocostos text, articuloid integer,
@@ -850,17 +878,11 @@ RETURNS TABLE (empleadouniformesdetalleid integer, empleadoid integer, empleadon
                empleadouniformesdetallefecha timestamp, empleadouniformesdetallearticulodescr text, tipomovimientoid integer,
                empleadouniformesdetallearticulotipodescr text, estadosolicitudid integer)
 LANGUAGE sql AS $$
-    SELECT u.empleadouniformesdetalleid, u.empleadoid, concat_ws(' ', e.empleadonombre, e.empleadopaterno, e.empleadomaterno),
-           u.areaid, a.areadescripcion, u.empresaid, em.empresanombre, u.centrocostosid, cc.centrocostosdescripcion,
-           u.articuloid, ar.articulodescripcion, 1, u.empleadouniformesdetallecantidad, u.empleadouniformesdetallefecha,
-           u.empleadouniformesdetallearticulodescr, u.tipomovimientoid, u.empleadouniformesdetallearticulotipodescr,
-           u.estadosolicitudid
-      FROM inv_empleadouniformesdetalle u
-      JOIN inv_empleado e ON e.empleadoid = u.empleadoid
-      JOIN inv_articulo ar ON ar.articuloid = u.articuloid
-      LEFT JOIN inv_area a ON a.areaid = u.areaid
-      LEFT JOIN inv_empresa em ON em.empresaid = u.empresaid
-      LEFT JOIN inv_centrocostos cc ON cc.centrocostosid = u.centrocostosid
+    SELECT u.empleadouniformesdetalleid, u.empleadoid, u.empleadonombrecompleto, u.areaid, u.area, u.empresaid, u.empresa,
+           u.centrocostosid, u.centrocostos, u.articuloid, u.articulodescripcion, 1, u.empleadouniformesdetallecantidad,
+           u.empleadouniformesdetallefecha, u.empleadouniformesdetallearticulodescr, u.tipomovimientoid,
+           u.empleadouniformesdetallearticulotipodescr, u.estadosolicitudid
+      FROM inv_uniformes_empleado() u
      WHERE u.empleadoid = $1 AND u.estadosolicitudid <> 9
      ORDER BY u.empleadouniformesdetalleid
 $$;
@@ -904,18 +926,11 @@ RETURNS TABLE (empleadouniformesdetalleid integer, empleadoid integer, empleadon
                empleadouniformesdetallearticulotipodescr text, estadosolicitudid integer)
 LANGUAGE sql AS $$
     UPDATE inv_empleadouniformesdetalle SET estadosolicitudid = $2 WHERE empleadouniformesdetalleid = $1;
-    SELECT u.empleadouniformesdetalleid, u.empleadoid, concat_ws(' ', e.empleadonombre, e.empleadopaterno, e.empleadomaterno),
-           u.areaid, a.areadescripcion, u.empresaid, em.empresanombre, u.centrocostosid, cc.centrocostosdescripcion,
-           u.articuloid, ar.articulodescripcion, u.empleadouniformesdetallecantidad,
+    SELECT u.empleadouniformesdetalleid, u.empleadoid, u.empleadonombrecompleto, u.areaid, u.area, u.empresaid, u.empresa,
+           u.centrocostosid, u.centrocostos, u.articuloid, u.articulodescripcion, u.empleadouniformesdetallecantidad,
            to_char(u.empleadouniformesdetallefecha, 'YYYY-MM-DD'), u.empleadouniformesdetallearticulodescr,
-           u.tipomovimientoid, tm.tipomovimientodescripcion, u.empleadouniformesdetallearticulotipodescr, u.estadosolicitudid
-      FROM inv_empleadouniformesdetalle u
-      JOIN inv_empleado e ON e.empleadoid = u.empleadoid
-      JOIN inv_articulo ar ON ar.articuloid = u.articuloid
-      LEFT JOIN inv_area a ON a.areaid = u.areaid
-      LEFT JOIN inv_empresa em ON em.empresaid = u.empresaid
-      LEFT JOIN inv_centrocostos cc ON cc.centrocostosid = u.centrocostosid
-      LEFT JOIN inv_tipomovimiento tm ON tm.tipomovimientoid = u.tipomovimientoid
+           u.tipomovimientoid, u.tipomovimientodescripcion, u.empleadouniformesdetallearticulotipodescr, u.estadosolicitudid
+      FROM inv_uniformes_empleado() u
      WHERE u.empleadouniformesdetalleid = $1
 $$;
 
@@ -949,7 +964,8 @@ LANGUAGE sql AS $$
     SELECT * FROM sp_inv_encabezado_cambio_anti($1, $2)
 $$;
 
--- Devuelve una línea entregada: estado 10 y su cantidad regresa a la existencia.
+-- Devuelve una línea entregada: la baja de sp_inv_devolucion_articulos_eli con estado 10, y su cantidad regresa a la
+-- existencia.
 CREATE FUNCTION sp_inv_devolucion_articulos(movimientodetalleid integer, movimientoid integer DEFAULT NULL,
     solicitudid integer DEFAULT NULL, articulos integer DEFAULT NULL, articulosdescr text DEFAULT NULL,
     cantidadart integer DEFAULT NULL, tipoart integer DEFAULT NULL, tipoartdescr text DEFAULT NULL,
@@ -958,13 +974,7 @@ RETURNS SETOF inv_movimientodetalle
 LANGUAGE plpgsql AS $$
 DECLARE r inv_movimientodetalle%ROWTYPE;
 BEGIN
-    UPDATE inv_movimientodetalle d SET estadosolicitudid = estatus, movimientodetallefechabaja = coalesce(fechasolicitud, now()),
-           movimientodetalleobservaciones = coalesce(observaciones, d.movimientodetalleobservaciones)
-     WHERE d.movimientodetalleid = sp_inv_devolucion_articulos.movimientodetalleid AND d.estadosolicitudid = 1
-    RETURNING d.* INTO r;
-    IF NOT FOUND THEN
-        RAISE EXCEPTION 'La línea % no está entregada', sp_inv_devolucion_articulos.movimientodetalleid;
-    END IF;
+    SELECT * INTO r FROM sp_inv_devolucion_articulos_eli($1, $2, $3, $4, $5, $6, $7, $8, $9, $10, $11);
     PERFORM inv_ajustar_existencia(r.articuloid, r.movimientodetallearticulocantidad);
     RETURN NEXT r;
 END $$;
@@ -993,11 +1003,7 @@ CREATE FUNCTION sp_inv_guardar_devolucion_detalle(movimientoid integer, movimien
     fechasolicitud timestamp, observaciones text, estado integer DEFAULT 4)
 RETURNS SETOF inv_movimientodetalle
 LANGUAGE sql AS $$
-    INSERT INTO inv_movimientodetalle (movimientoid, solicitudid, articuloid, movimientodetallearticulodescr,
-        movimientodetallearticulocantidad, tipomovimientoid, movimientodetallearticulotipodescr, movimientodetallefecha,
-        movimientodetalleobservaciones, estadosolicitudid)
-    VALUES ($1, $3, $4, $5, $6, $7, $8, $9, $10, $11)
-    RETURNING *
+    SELECT * FROM sp_inv_guardar_movimiento_detalle($1, $3, $4, $5, $6, $7, $8, $9, $10, $11)
 $$;
 
 -- ===================== Reportes =====================

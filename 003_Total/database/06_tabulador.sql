@@ -329,13 +329,18 @@ END $$;
 
 -- ---------------------------------------------------------------- lecturas del tabulador
 
--- Total = suma de las líneas activas.
-CREATE FUNCTION sp_consulta_tabuladores(codigoestacion integer, fecha date, turno integer)
-RETURNS SETOF tabulador_encabezado LANGUAGE sql AS $$
+-- Encabezados de los tabuladores. Total = suma de las líneas activas.
+CREATE FUNCTION tabulador_encabezados()
+RETURNS SETOF tabulador_encabezado LANGUAGE sql STABLE AS $$
     SELECT t.Id, t.CodigoEstacion, g.Nombre::text, t.FechaTabular::timestamp, t.Turno, t.Usuario::text,
            (SELECT COALESCE(sum(d.Valor), 0) FROM TabuladorDetalle d WHERE d.Id = t.Id AND d.Estatus = 1),
            t.Estatus, t.FechaCreacion, t.FechaCierre, t.LimiteRecolecta
-      FROM Tabuladores t LEFT JOIN Gasolineras g ON g.Codigo = t.CodigoEstacion
+      FROM Tabuladores t LEFT JOIN Gasolineras g ON g.Codigo = t.CodigoEstacion;
+$$;
+
+CREATE FUNCTION sp_consulta_tabuladores(codigoestacion integer, fecha date, turno integer)
+RETURNS SETOF tabulador_encabezado LANGUAGE sql AS $$
+    SELECT * FROM tabulador_encabezados() t
      WHERE t.CodigoEstacion = sp_consulta_tabuladores.codigoestacion AND t.FechaTabular = sp_consulta_tabuladores.fecha
        AND t.Turno = sp_consulta_tabuladores.turno
      ORDER BY t.Id;
@@ -343,11 +348,7 @@ $$;
 
 CREATE FUNCTION sp_consulta_tabulador_encabezado(id integer)
 RETURNS SETOF tabulador_encabezado LANGUAGE sql AS $$
-    SELECT t.Id, t.CodigoEstacion, g.Nombre::text, t.FechaTabular::timestamp, t.Turno, t.Usuario::text,
-           (SELECT COALESCE(sum(d.Valor), 0) FROM TabuladorDetalle d WHERE d.Id = t.Id AND d.Estatus = 1),
-           t.Estatus, t.FechaCreacion, t.FechaCierre, t.LimiteRecolecta
-      FROM Tabuladores t LEFT JOIN Gasolineras g ON g.Codigo = t.CodigoEstacion
-     WHERE t.Id = sp_consulta_tabulador_encabezado.id;
+    SELECT * FROM tabulador_encabezados() t WHERE t.Id = sp_consulta_tabulador_encabezado.id;
 $$;
 
 -- Solo líneas activas (los totales de TabuladorBusiness no filtran por estatus).

@@ -151,34 +151,37 @@ LANGUAGE sql AS $$
     ORDER BY d.fchtrn, d.codgas, d.nrotrn
 $$;
 
--- Total por valor de pago por estación, día y turno.
-CREATE FUNCTION sp_consulta_concepto(fecha_inicial date, fecha_final date, cod_gas integer)
-RETURNS TABLE(CodEstacion integer, Fecha text, Estacion text, Turno integer, Tipo text, Concepto text, Total numeric)
-LANGUAGE sql AS $$
-    SELECT d.codgas, to_char(date '1899-12-31' + d.fchtrn, 'YYYY-MM-DD'), g.Nombre::text, d.nrotur, k.Clase::text,
-           v.Descripcion::text, sum(d.mto)
+-- Importe por valor de pago (con su clase) por estación, día y turno; por_turno = false: de todos los turnos, Turno 0.
+CREATE FUNCTION ventas_valor(fecha_inicial date, fecha_final date, cod_gas integer, por_turno boolean)
+RETURNS TABLE(codgas integer, Estacion text, Fecha text, Turno integer, Valor integer, Clase text, Descripcion text,
+              Monto numeric)
+LANGUAGE sql STABLE AS $$
+    SELECT d.codgas, g.Nombre::text, to_char(date '1899-12-31' + d.fchtrn, 'YYYY-MM-DD'),
+           CASE WHEN por_turno THEN d.nrotur ELSE 0 END, v.Codigo, k.Clase::text, v.Descripcion::text, sum(d.mto)
     FROM Despachos d JOIN Gasolineras g ON g.Codigo = d.codgas
          JOIN Valores v ON v.FormaPago = coalesce(replace(d.datref, '@P:', '')::integer, 1) JOIN ClasesValor k ON k.Codigo = v.Codigo
     WHERE d.fchtrn BETWEEN fecha_inicial - date '1899-12-31' AND fecha_final - date '1899-12-31'
       AND coalesce(d.tiptrn, 1) NOT IN (2, 3)
       AND (cod_gas = 0 OR d.codgas = cod_gas)
-    GROUP BY d.codgas, g.Nombre, d.fchtrn, d.nrotur, v.Codigo, k.Clase, v.Descripcion
-    ORDER BY d.codgas, d.fchtrn, d.nrotur, v.Codigo
+    GROUP BY d.codgas, g.Nombre, d.fchtrn, 4, v.Codigo, k.Clase, v.Descripcion
+$$;
+
+-- Total por valor de pago por estación, día y turno.
+CREATE FUNCTION sp_consulta_concepto(fecha_inicial date, fecha_final date, cod_gas integer)
+RETURNS TABLE(CodEstacion integer, Fecha text, Estacion text, Turno integer, Tipo text, Concepto text, Total numeric)
+LANGUAGE sql AS $$
+    SELECT x.codgas, x.Fecha, x.Estacion, x.Turno, x.Clase, x.Descripcion, x.Monto
+    FROM ventas_valor(fecha_inicial, fecha_final, cod_gas, true) x
+    ORDER BY x.codgas, x.Fecha, x.Turno, x.Valor
 $$;
 
 -- Total por valor de pago por estación y día (todos los turnos; Turno 0).
 CREATE FUNCTION sp_consulta_concepto_totalizado(fecha_inicial date, fecha_final date, cod_gas integer)
 RETURNS TABLE(CodEstacion integer, Fecha text, Estacion text, Turno integer, Tipo text, Concepto text, Total numeric)
 LANGUAGE sql AS $$
-    SELECT d.codgas, to_char(date '1899-12-31' + d.fchtrn, 'YYYY-MM-DD'), g.Nombre::text, 0, k.Clase::text,
-           v.Descripcion::text, sum(d.mto)
-    FROM Despachos d JOIN Gasolineras g ON g.Codigo = d.codgas
-         JOIN Valores v ON v.FormaPago = coalesce(replace(d.datref, '@P:', '')::integer, 1) JOIN ClasesValor k ON k.Codigo = v.Codigo
-    WHERE d.fchtrn BETWEEN fecha_inicial - date '1899-12-31' AND fecha_final - date '1899-12-31'
-      AND coalesce(d.tiptrn, 1) NOT IN (2, 3)
-      AND (cod_gas = 0 OR d.codgas = cod_gas)
-    GROUP BY d.codgas, g.Nombre, d.fchtrn, v.Codigo, k.Clase, v.Descripcion
-    ORDER BY d.codgas, d.fchtrn, v.Codigo
+    SELECT x.codgas, x.Fecha, x.Estacion, x.Turno, x.Clase, x.Descripcion, x.Monto
+    FROM ventas_valor(fecha_inicial, fecha_final, cod_gas, false) x
+    ORDER BY x.codgas, x.Fecha, x.Valor
 $$;
 
 -- Ventas a clientes por día, cliente y producto; tipo = valor de pago (0 = todos).
@@ -248,15 +251,9 @@ $$;
 CREATE FUNCTION sp_consulta_formaspago_tot_combustible_det(fecha_inicial date, fecha_final date, cod_gas integer)
 RETURNS TABLE(CodEstacion text, Estacion text, TipoVale text, Valores text, ValorDescripcion text, Monto text, Fecha text)
 LANGUAGE sql AS $$
-    SELECT d.codgas::text, g.Nombre::text, k.Clase::text, v.Codigo::text, v.Descripcion::text, sum(d.mto)::text,
-           to_char(date '1899-12-31' + d.fchtrn, 'YYYY-MM-DD')
-    FROM Despachos d JOIN Gasolineras g ON g.Codigo = d.codgas
-         JOIN Valores v ON v.FormaPago = coalesce(replace(d.datref, '@P:', '')::integer, 1) JOIN ClasesValor k ON k.Codigo = v.Codigo
-    WHERE d.fchtrn BETWEEN fecha_inicial - date '1899-12-31' AND fecha_final - date '1899-12-31'
-      AND coalesce(d.tiptrn, 1) NOT IN (2, 3)
-      AND (cod_gas = 0 OR d.codgas = cod_gas)
-    GROUP BY d.codgas, g.Nombre, d.fchtrn, v.Codigo, k.Clase, v.Descripcion
-    ORDER BY d.codgas, d.fchtrn, v.Codigo
+    SELECT x.codgas::text, x.Estacion, x.Clase, x.Valor::text, x.Descripcion, x.Monto::text, x.Fecha
+    FROM ventas_valor(fecha_inicial, fecha_final, cod_gas, false) x
+    ORDER BY x.codgas, x.Fecha, x.Valor
 $$;
 
 -- Ventas por día, estación, producto y precio: volumen, importe, número de ventas; unidad vacía = todas.

@@ -1,5 +1,7 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
+using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Json;
 using System.Text.Json;
@@ -20,6 +22,31 @@ public static class Api
         var r = Http.PostAsJsonAsync("api/" + ruta, new { Datos = datos }, new JsonSerializerOptions()).Result;
         return JsonNode.Parse(r.Content.ReadAsStringAsync().Result)!;
     }
+
+    // "respuesta" de una acción que debe salir bien; si no, la prueba falla con la ruta y el mensaje del programa.
+    public static JsonNode Ok(string ruta, object? datos)
+    {
+        var r = Post(ruta, datos);
+        Assert.True((bool)r["exito"]!, ruta + ": " + (string?)r["mensaje"]);
+        return r["respuesta"]!;
+    }
+
+    // La lista de una respuesta que debe salir bien; si no, la prueba falla con el mensaje del programa.
+    public static JsonArray Lista(JsonNode r)
+    {
+        Assert.True((bool)r["exito"]!, (string?)r["mensaje"]);
+        return r["respuesta"]!.AsArray();
+    }
+
+    // Números como texto invariante sin el ".0" de Json.NET (4500.0 -> "4500").
+    public static string? T(JsonNode? v) => v is JsonValue j && j.GetValueKind() == JsonValueKind.Number
+        ? j.GetValue<double>().ToString(CultureInfo.InvariantCulture) : v?.ToString();
+
+    public static string?[] Campos(JsonNode? n, params string[] nombres) => nombres.Select(x => T(n![x])).ToArray();
+
+    // Cada fila de la lista como "campo|campo|...", con los números como en T.
+    public static string[] Filas(JsonNode lista, params string[] campos) =>
+        lista.AsArray().Select(f => string.Join("|", Campos(f, campos))).ToArray();
 
     public static string Sql(string sql)
     {

@@ -1,7 +1,4 @@
-using System.Globalization;
 using System.Linq;
-using System.Text.Json;
-using System.Text.Json.Nodes;
 using Xunit;
 
 namespace Total.Tests;
@@ -10,33 +7,21 @@ namespace Total.Tests;
 // islands 1-2 of 101, attendants 1011-1012 of 101, cost centres 101 (active) and 102 (inactive).
 public class GasolineraTests
 {
-    static JsonArray Lista(JsonNode r)
-    {
-        Assert.True((bool)r["exito"]!, (string?)r["mensaje"]);
-        return r["respuesta"]!.AsArray();
-    }
-
-    // Numbers as invariant text without Json.NET's ".0" (4500.0 -> "4500").
-    static string? T(JsonNode? v) => v is JsonValue j && j.GetValueKind() == JsonValueKind.Number
-        ? j.GetValue<double>().ToString(CultureInfo.InvariantCulture) : v?.ToString();
-
-    static string?[] Campos(JsonNode? n, params string[] nombres) => nombres.Select(x => T(n![x])).ToArray();
-
     [Fact]
     public void GetEstacion_DevuelveLaEstacionONull()
     {
-        var e = Lista(Api.Post("Gasolinera/GetEstacion", 101)).Single();
+        var e = Api.Lista(Api.Post("Gasolinera/GetEstacion", 101)).Single();
         Assert.Equal(new[] { "101", "Gasolinera Centro", "GCE010101AA1", "22000", "601", "E101", "GCE010101AA1", "timbre101",
                 "clave101", "http://127.0.0.1:8090/", "PL/101/EXP/ES/2015", "C" },
-            Campos(e, "Codigo", "Nombre", "RFC", "LugarExpedicion", "RegimenFiscal", "NoEstacion", "CuentaTimbrado",
+            Api.Campos(e, "Codigo", "Nombre", "RFC", "LugarExpedicion", "RegimenFiscal", "NoEstacion", "CuentaTimbrado",
                 "UsuarioTimbrado", "PasswordTimbrado", "UrlTimbrado", "PermisoCRE", "Serie"));
-        Assert.Null(Lista(Api.Post("Gasolinera/GetEstacion", 199)).Single());
+        Assert.Null(Api.Lista(Api.Post("Gasolinera/GetEstacion", 199)).Single());
     }
 
     [Fact]
     public void GetEstaciones_ListaTodas()
     {
-        var l = Lista(Api.Post("Gasolinera/GetEstaciones", null));
+        var l = Api.Lista(Api.Post("Gasolinera/GetEstaciones", null));
         Assert.Equal(new[] { "Gasolinera Centro", "Gasolinera Playas" },
             l.Where(e => (int)e!["Codigo"]! is 101 or 102).Select(e => (string)e!["Nombre"]!));
     }
@@ -45,11 +30,11 @@ public class GasolineraTests
     public void CentrosDeCostos_ElActivoDeLaEstacionYTodos()
     {
         Assert.Equal(new[] { "101", "CC-101", "Gasolinera Centro", "A" },
-            Campos(Lista(Api.Post("Gasolinera/GetCentroCostos", 101)).Single(),
+            Api.Campos(Api.Lista(Api.Post("Gasolinera/GetCentroCostos", 101)).Single(),
                 "CentroCostosId", "CentroCostosCodigo", "CentroCostosDescripcion", "CentroCostosEstatus"));
-        Assert.Null(Lista(Api.Post("Gasolinera/GetCentroCostos", 102)).Single()); // inactive
+        Assert.Null(Api.Lista(Api.Post("Gasolinera/GetCentroCostos", 102)).Single()); // inactive
 
-        var todos = Lista(Api.Post("Gasolinera/GetCCO", null));
+        var todos = Api.Lista(Api.Post("Gasolinera/GetCCO", null));
         Assert.Equal(new[] { "A", "I" }, todos.Where(c => (int)c!["CentroCostosId"]! is 101 or 102)
             .Select(c => (string)c!["CentroCostosEstatus"]!));
     }
@@ -57,14 +42,14 @@ public class GasolineraTests
     [Fact]
     public void GetTipoDeCambio_ElVigenteHoy()
     {
-        Assert.Equal(17.25, (double)Lista(Api.Post("Gasolinera/GetTipoDeCambio", 101)).Single()!["TC"]!);
-        Assert.Null(Lista(Api.Post("Gasolinera/GetTipoDeCambio", 102)).Single());
+        Assert.Equal(17.25, (double)Api.Lista(Api.Post("Gasolinera/GetTipoDeCambio", 101)).Single()!["TC"]!);
+        Assert.Null(Api.Lista(Api.Post("Gasolinera/GetTipoDeCambio", 102)).Single());
     }
 
     [Fact]
     public void GetResponsable_LosDeLaEstacion()
     {
-        var l = Lista(Api.Post("Gasolinera/GetResponsable", 101));
+        var l = Api.Lista(Api.Post("Gasolinera/GetResponsable", 101));
         Assert.Equal(new[] { "1012 Ana López Despachador", "1011 Pedro Sánchez Despachador" },
             l.Select(r => $"{r!["Codigo"]} {r["Nombre"]} {r["Puesto"]}"));
     }
@@ -72,7 +57,7 @@ public class GasolineraTests
     [Fact]
     public void GetIslas_IslasConSusBombas()
     {
-        var l = Lista(Api.Post("Gasolinera/GetIslas", 101));
+        var l = Api.Lista(Api.Post("Gasolinera/GetIslas", 101));
         Assert.Equal(new[] { "1 Isla 1 1", "2 Isla 1 1", "3 Isla 2 2" },
             l.Select(b => $"{b!["NoBomba"]} {b["Descripcion"]} {b["CodigoIsla"]}"));
     }
@@ -83,17 +68,17 @@ public class GasolineraTests
         object Asignar(int isla, int responsable, string nombre) =>
             new { Gasolinera = 101, Fecha = "20240320", Turno = 1, Isla = isla, Responsable = responsable, Nombre = nombre };
 
-        var r = Lista(Api.Post("Gasolinera/SetAsignacionResponsable", Asignar(2, 1011, "Pedro Sánchez"))).Single();
+        var r = Api.Lista(Api.Post("Gasolinera/SetAsignacionResponsable", Asignar(2, 1011, "Pedro Sánchez"))).Single();
         Assert.True((bool)r!["Exitoso"]!);
-        Lista(Api.Post("Gasolinera/SetAsignacionResponsable", Asignar(2, 1012, "Ana López")));
+        Api.Lista(Api.Post("Gasolinera/SetAsignacionResponsable", Asignar(2, 1012, "Ana López")));
 
-        var l = Lista(Api.Post("Gasolinera/GetAsignaciones", new { Gasolinera = 101, Fecha = "2024-03-20", Turno = 1 }));
+        var l = Api.Lista(Api.Post("Gasolinera/GetAsignaciones", new { Gasolinera = 101, Fecha = "2024-03-20", Turno = 1 }));
         Assert.Equal(new[] { "101", "2024-03-20", "1", "2", "1012", "Ana López" },
-            Campos(l.Single(), "Gasolinera", "Fecha", "Turno", "Isla", "Responsable", "Nombre"));
-        Assert.Empty(Lista(Api.Post("Gasolinera/GetAsignaciones", new { Gasolinera = 101, Fecha = "2024-03-20", Turno = 2 })));
+            Api.Campos(l.Single(), "Gasolinera", "Fecha", "Turno", "Isla", "Responsable", "Nombre"));
+        Assert.Empty(Api.Lista(Api.Post("Gasolinera/GetAsignaciones", new { Gasolinera = 101, Fecha = "2024-03-20", Turno = 2 })));
 
         // An island the station does not have is refused in the status row (the action still answers exito:true).
-        r = Lista(Api.Post("Gasolinera/SetAsignacionResponsable", Asignar(9, 1011, "Pedro Sánchez"))).Single();
+        r = Api.Lista(Api.Post("Gasolinera/SetAsignacionResponsable", Asignar(9, 1011, "Pedro Sánchez"))).Single();
         Assert.False((bool)r!["Exitoso"]!);
         Assert.Equal("La isla 9 no existe en la estación 101", (string?)r["ErrorMensaje"]);
     }

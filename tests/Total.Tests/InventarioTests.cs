@@ -12,12 +12,7 @@ public class InventarioTests
 {
     static readonly string Hoy = DateTime.Today.ToString("yyyy-MM-dd");
 
-    static JsonNode Ok(string accion, object? datos)
-    {
-        var r = Api.Post("Inventario/" + accion, datos);
-        Assert.True((bool)r["exito"]!, accion + ": " + (string?)r["mensaje"]);
-        return r["respuesta"]!;
-    }
+    static JsonNode Ok(string accion, object? datos) => Api.Ok("Inventario/" + accion, datos);
 
     static string Falla(string accion, object datos)
     {

@@ -1,6 +1,4 @@
-using System.Globalization;
 using System.Linq;
-using System.Text.Json.Nodes;
 using Xunit;
 
 namespace Total.Tests;
@@ -14,13 +12,8 @@ namespace Total.Tests;
 public class LogisticaTests
 {
     // Rows of the report, each as "field|field|..." (numbers written plainly: 1500.0 -> 1500).
-    static string[] Filas(string accion, object datos, params string[] campos)
-    {
-        var r = Api.Post("Logistica/" + accion, datos);
-        Assert.True((bool)r["exito"]!, (string?)r["mensaje"]);
-        return r["respuesta"]!.AsArray().Select(f => string.Join("|", campos.Select(c =>
-            f![c] is JsonValue v && v.TryGetValue(out double n) ? n.ToString(CultureInfo.InvariantCulture) : f[c]?.ToString()))).ToArray();
-    }
+    static string[] Filas(string accion, object datos, params string[] campos) =>
+        Api.Filas(Api.Lista(Api.Post("Logistica/" + accion, datos)), campos);
 
     static object Pet(string ini, string fin, int gas = 0, int producto = 0, int turno = 0, int zonaConso = 0, int zona = 0) =>
         new { FechaInicial = ini, FechaFinal = fin, Gasolinera = gas, Producto = producto, Turno = turno, ZonaConso = zonaConso, Zona = zona };

@@ -11,12 +11,7 @@ public class SeguridadTests
 {
     static readonly string Sufijo = Guid.NewGuid().ToString("N")[..8];
 
-    static JsonNode Ok(string ruta, object? datos)
-    {
-        var r = Api.Post(ruta, datos);
-        Assert.True((bool)r["exito"]!, (string?)r["mensaje"]);
-        return r["respuesta"]![0]!;
-    }
+    static JsonNode Ok(string ruta, object? datos) => Api.Ok(ruta, datos)[0]!;
 
     // A module with a sub-module and a view under it: (idModulo, idSubModulo, idVista).
     static (int, int, int) Catalogo()

@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Text.Json.Nodes;
@@ -14,17 +13,9 @@ public class TabuladorTests
 {
     const string Dia = "2024-06-01";
 
-    static JsonNode Ok(string accion, object? datos)
-    {
-        var r = Api.Post("Tabulador/" + accion, datos);
-        Assert.True((bool)r["exito"]!, accion + ": " + (string?)r["mensaje"]);
-        return r["respuesta"]!;
-    }
+    static JsonNode Ok(string accion, object? datos) => Api.Ok("Tabulador/" + accion, datos);
 
     static bool Exito(string accion, object datos) => (bool)Api.Post("Tabulador/" + accion, datos)["exito"]!;
-
-    static string[] Filas(JsonNode lista, params string[] campos) =>
-        lista.AsArray().Select(f => string.Join("|", campos.Select(c => f![c] is JsonValue v && v.TryGetValue(out double n) ? n.ToString(CultureInfo.InvariantCulture) : f[c]?.ToString()))).ToArray();
 
     // Sales-check request: keys as the program names them (camelCase "fechaInicial" binds to another member and leaves FechaInicial empty).
     static JsonNode Periodo(int isla, int valor = 0) =>
@@ -46,15 +37,15 @@ public class TabuladorTests
     [Fact]
     public void Catalogos_ValoresDenominacionesBotonesEstacionEIslas()
     {
-        Assert.Contains("5|Efectivo dólares|1", Filas(Ok("getValores", null), "Codigo", "Descripcion", "Valor"));
-        Assert.Contains("6|Efectivo pesos|1", Filas(Ok("getValores", null), "Codigo", "Descripcion", "Valor"));
-        Assert.Contains("2|Billete de 500|500|1|MXN", Filas(Ok("getDenominaciones", null), "Denominacion", "Descripcion", "Valor", "Tipo", "Moneda"));
-        var botones = Filas(Ok("GetTabuladorButton", new { }), "ValorCodigo");
+        Assert.Contains("5|Efectivo dólares|1", Api.Filas(Ok("getValores", null), "Codigo", "Descripcion", "Valor"));
+        Assert.Contains("6|Efectivo pesos|1", Api.Filas(Ok("getValores", null), "Codigo", "Descripcion", "Valor"));
+        Assert.Contains("2|Billete de 500|500|1|MXN", Api.Filas(Ok("getDenominaciones", null), "Denominacion", "Descripcion", "Valor", "Tipo", "Moneda"));
+        var botones = Api.Filas(Ok("GetTabuladorButton", new { }), "ValorCodigo");
         Assert.Contains("1", botones);
         Assert.DoesNotContain("6", botones); // cash is counted in envelopes, not picked from dispatches
-        Assert.Equal(new[] { "2|Tarjeta de débito|@P:28" }, Filas(Ok("SelectGetTabuladorButton", new { ValorCodigo = 2 }), "ValorCodigo", "ValorDescripcion", "ValorTarj"));
-        Assert.Equal(new[] { "601|Tabulador Centro" }, Filas(Ok("GetSelectGetValorEstacion", new { EstacionId = 601 }), "EstacionId", "EstacionDescripcion"));
-        Assert.Equal(new[] { "601|2|Isla 2 T" }, Filas(Ok("GetSelectGetValorIsla", new { EstacionId = 601, IslaId = 2 }), "EstacionId", "IslaId", "IslaDescripcion"));
+        Assert.Equal(new[] { "2|Tarjeta de débito|@P:28" }, Api.Filas(Ok("SelectGetTabuladorButton", new { ValorCodigo = 2 }), "ValorCodigo", "ValorDescripcion", "ValorTarj"));
+        Assert.Equal(new[] { "601|Tabulador Centro" }, Api.Filas(Ok("GetSelectGetValorEstacion", new { EstacionId = 601 }), "EstacionId", "EstacionDescripcion"));
+        Assert.Equal(new[] { "601|2|Isla 2 T" }, Api.Filas(Ok("GetSelectGetValorIsla", new { EstacionId = 601, IslaId = 2 }), "EstacionId", "IslaId", "IslaDescripcion"));
         Assert.Equal(2, Ok("GetSelectGetValorIsla", new { EstacionId = 601, IslaId = 0 }).AsArray().Count);
     }
 
@@ -64,7 +55,7 @@ public class TabuladorTests
         var fecha = new DateTime(2030, 1, 1).AddDays(Random.Shared.Next(3650)).ToString("yyyy-MM-dd");
         var id = (int)Ok("SetTabulador", new { CodigoEstacion = 601, FechaTabular = fecha, Turno = 1, Usuario = "cajero" })[0]!["Id"]!;
         Assert.False(Exito("SetTabulador", new { CodigoEstacion = 601, FechaTabular = fecha, Turno = 1, Usuario = "cajero" }));
-        Assert.Equal(new[] { $"{id}|1|1|Tabulador Centro" }, Filas(Ok("getTabuladores", new { CodigoEstacion = 601, FechaTabular = fecha, Turno = 1 }), "Id", "Turno", "Estatus", "Nombre"));
+        Assert.Equal(new[] { $"{id}|1|1|Tabulador Centro" }, Api.Filas(Ok("getTabuladores", new { CodigoEstacion = 601, FechaTabular = fecha, Turno = 1 }), "Id", "Turno", "Estatus", "Nombre"));
 
         Ok("SetTabuladorDetalle", Linea(id, 6, 500, 2));             // 1: 1000 pesos, island 1
         Ok("SetTabuladorDetalle", Linea(id, 6, 500, 1, isla: 2));    // 2: 500 pesos, island 2
@@ -72,14 +63,14 @@ public class TabuladorTests
 
         // card line from a dispatch of the shift; the dispatch then leaves the list and can't be tallied twice
         var desp = new { FechaIni = Dia, FechaFin = Dia, Gasolinera = 601, Turno = 1 };
-        Assert.Equal(new[] { "60002|460", "60003|250", "60004|690" }, Filas(Ok("GetTabuladorDespachos", desp), "Despacho", "Monto"));
+        Assert.Equal(new[] { "60002|460", "60003|250", "60004|690" }, Api.Filas(Ok("GetTabuladorDespachos", desp), "Despacho", "Monto"));
         var tarjeta = new { datosusuario = new { Id = id, CodigoEstacion = 601, CodigoTar = "04", Isla = 1, CodigoValor = 1, Usuario = "cajero", Moneda = "MXN", Turno = 1, TipoCambio = 1 },
                             finalvalores = new[] { new { Despacho = 60003, Fecha = Dia, Monto = 250, Producto = 602, Litros = 10 } } };
         Ok("InsertSolicitudValores", tarjeta);                      // 4
         Assert.False(Exito("InsertSolicitudValores", tarjeta));
-        Assert.Equal(new[] { "60002", "60004" }, Filas(Ok("GetTabuladorDespachos", desp), "Despacho"));
+        Assert.Equal(new[] { "60002", "60004" }, Api.Filas(Ok("GetTabuladorDespachos", desp), "Despacho"));
         Assert.Equal(new[] { $"60003|250|6001|Transportes Seis|Tarjeta de crédito|250|Tabulado" },
-            Filas(Ok("GetVentasFormaPagoClientesDetalle", Periodo(1, 1)),
+            Api.Filas(Ok("GetVentasFormaPagoClientesDetalle", Periodo(1, 1)),
                 "Codigo", "Monto", "CodCliente", "Cliente", "ValorDescripcion", "MontoDet", "Estado"));
 
         // collection of the pesos: 3 x 500; it takes lines 1 and 2, a later envelope stays to collect
@@ -93,15 +84,15 @@ public class TabuladorTests
 
         var t = Leer(id);
         Assert.Equal(new[] { 1700.0, 350, 1500, 200, 2300 }, new[] { "TotalFajillas", "TotalFajillasDLLS", "TotalDenominaciones", "TotalFajillasRecolectar", "Total" }.Select(c => (double)t[c]!));
-        Assert.Equal(new[] { $"1|1|{rec}", $"2|1|{rec}", "3|1|0", "4|0|0", "5|1|0" }, Filas(t["Detalle"]!, "Secuencial", "Efectivo", "IdRecolecta"));
+        Assert.Equal(new[] { $"1|1|{rec}", $"2|1|{rec}", "3|1|0", "4|0|0", "5|1|0" }, Api.Filas(t["Detalle"]!, "Secuencial", "Efectivo", "IdRecolecta"));
         Assert.Equal("Isla 2 T", (string)t["Detalle"]![4]!["Isla"]!);
-        Assert.Equal(new[] { $"{rec}|1500|2" }, Filas(t["Recolectas"]!, "IdRecolecta", "Total", "Estatus"));
-        Assert.Equal(new[] { "20|Efectivo dólares" }, Filas(t["Lecturas"]!, "Monto", "ValorDescripcion"));
+        Assert.Equal(new[] { $"{rec}|1500|2" }, Api.Filas(t["Recolectas"]!, "IdRecolecta", "Total", "Estatus"));
+        Assert.Equal(new[] { "20|Efectivo dólares" }, Api.Filas(t["Lecturas"]!, "Monto", "ValorDescripcion"));
 
         // edit the count (Nuevo false replaces it), then remove one denomination
         Ok("SetTabuladorDenominacion", new { Id = id, IdRecolecta = rec, TipoCambio = 1, Nuevo = false, CodigoValor = 6,
                                              Denominaciones = new[] { new { Denominacion = 2, Cantidad = 2 }, new { Denominacion = 3, Cantidad = 2 } } });
-        Assert.Equal(new[] { "2|2|1000", "3|2|400" }, Filas(Ok("GetDenominacionesRecolecta", new { Id = id, IdRecolecta = rec }), "Denominacion", "Cantidad", "Total"));
+        Assert.Equal(new[] { "2|2|1000", "3|2|400" }, Api.Filas(Ok("GetDenominacionesRecolecta", new { Id = id, IdRecolecta = rec }), "Denominacion", "Cantidad", "Total"));
         Ok("SetTabuladorDetalleEliminarDenominacion", new { Id = id, Denominacion = 3 });
         Assert.Equal(1000, (double)Leer(id)["TotalDenominaciones"]!);
 
@@ -111,8 +102,8 @@ public class TabuladorTests
         Assert.False(Exito("SetTabuladorDetalleEliminar", new { Id = id, Secuencial = 4 }));
         t = Leer(id);
         Assert.Equal(new[] { 1500.0, 0, 1850 }, new[] { "TotalFajillas", "TotalFajillasRecolectar", "Total" }.Select(c => (double)t[c]!));
-        Assert.Equal(new[] { "1", "2", "3" }, Filas(t["Detalle"]!, "Secuencial"));
-        Assert.Contains("60003", Filas(Ok("GetTabuladorDespachos", desp), "Despacho"));
+        Assert.Equal(new[] { "1", "2", "3" }, Api.Filas(t["Detalle"]!, "Secuencial"));
+        Assert.Contains("60003", Api.Filas(Ok("GetTabuladorDespachos", desp), "Despacho"));
     }
 
     [Fact]
@@ -121,15 +112,15 @@ public class TabuladorTests
         var id = Abrir(Dia, 1);
         Assert.True((bool)Api.Post("Gasolinera/SetAsignacionResponsable", new { Gasolinera = 601, Fecha = "20240601", Turno = 1, Isla = 1, Responsable = 61, Nombre = "Rosa T" })["exito"]!);
         var t = Leer(id);
-        Assert.Equal(new[] { "1|710.00", "2|690.00" }, Filas(t["Ventas"]!, "CodIsla", "VentasReales"));
+        Assert.Equal(new[] { "1|710.00", "2|690.00" }, Api.Filas(t["Ventas"]!, "CodIsla", "VentasReales"));
         // electronic readings: litres on the pump before the shift and after it, amount of the shift
         Assert.Equal(new[] { "1|Magna T|10|30|460", "2|Premium T|0|10|250", "3|Magna T|0|30|690" },
-            Filas(t["Mecanicas"]!, "Bomba", "Producto", "LecturaInicialElectronica", "LecturaFinalElectronica", "ImporteLecturaElectronica"));
-        Assert.Equal(new[] { "1|61|Rosa T" }, Filas(t["Asignaciones"]!, "Isla", "Responsable", "Nombre"));
+            Api.Filas(t["Mecanicas"]!, "Bomba", "Producto", "LecturaInicialElectronica", "LecturaFinalElectronica", "ImporteLecturaElectronica"));
+        Assert.Equal(new[] { "1|61|Rosa T" }, Api.Filas(t["Asignaciones"]!, "Isla", "Responsable", "Nombre"));
 
         Assert.Equal(new[] { "1|250.00|Tarjeta de crédito", "6|460.00|Efectivo pesos" },
-            Filas(Ok("GetVentasFormaPagoTotalizadoTab", Periodo(1)), "Valor", "Monto", "ValorDescripcion"));
-        Assert.Equal(new[] { "1|710|0|Diferencia", "2|690|0|Diferencia" }, Filas(Ok("GetVentasTotalIsla", Periodo(0)), "CodigoIsla", "Monto", "MontoDet", "Estado"));
+            Api.Filas(Ok("GetVentasFormaPagoTotalizadoTab", Periodo(1)), "Valor", "Monto", "ValorDescripcion"));
+        Assert.Equal(new[] { "1|710|0|Diferencia", "2|690|0|Diferencia" }, Api.Filas(Ok("GetVentasTotalIsla", Periodo(0)), "CodigoIsla", "Monto", "MontoDet", "Estado"));
 
         // close, reopen; a closed tally takes no lines
         Ok("SetCerrarTabulador", new { Id = id });

@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Linq;
 using System.Text.Json.Nodes;
 using Xunit;
@@ -16,13 +15,8 @@ public class VentasTests
     const string Ini = "2024-07-01", Fin = "2024-07-02";
 
     // Rows of the report, each as "field|field|..." (numbers written plainly: 1575.00 -> 1575).
-    static string[] Filas(string accion, object datos, params string[] campos)
-    {
-        var r = Api.Post("Ventas/" + accion, datos);
-        Assert.True((bool)r["exito"]!, (string?)r["mensaje"]);
-        return r["respuesta"]!.AsArray().Select(f => string.Join("|", campos.Select(c =>
-            f![c] is JsonValue v && v.TryGetValue(out double n) ? n.ToString(CultureInfo.InvariantCulture) : f[c]?.ToString()))).ToArray();
-    }
+    static string[] Filas(string accion, object datos, params string[] campos) =>
+        Api.Filas(Api.Lista(Api.Post("Ventas/" + accion, datos)), campos);
 
     // DCPeticionVentasEstacionFecha binds dates only from PascalCase names (camelCase ones fill its shadow properties),
     // and Api.Post writes camelCase, so the names are given as JSON keys.
