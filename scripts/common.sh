@@ -1,5 +1,5 @@
 #!/bin/bash
-# Shared settings and steps of the start and test commands.
+# Configuración y pasos comunes de los comandos de arranque y de pruebas.
 set -e
 RAIZ="$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)"
 SITIO="$RAIZ/001_Api"

@@ -426,10 +426,10 @@ RETURNS SETOF tabulador_ventas_electronicas LANGUAGE sql AS $$
      ORDER BY p.nrobom, pr.den;
 $$;
 
--- Lo recibido en dólares en el tabulador, por valor (Monto en dólares).
+-- Lo recibido en dólares en el tabulador, por valor (Monto en dólares: denominación x cantidad de cada línea).
 CREATE FUNCTION sp_consulta_tabulador_dolares(id integer)
 RETURNS TABLE(Fecha text, CodGasolinera integer, Estacion text, Turno integer, Monto numeric, ValorDescripcion text) LANGUAGE sql AS $$
-    SELECT to_char(t.FechaTabular, 'YYYY-MM-DD'), t.CodigoEstacion, g.Nombre::text, t.Turno, sum(d.Monto), v.Descripcion::text
+    SELECT to_char(t.FechaTabular, 'YYYY-MM-DD'), t.CodigoEstacion, g.Nombre::text, t.Turno, sum(d.Monto * d.Cantidad), v.Descripcion::text
       FROM Tabuladores t
       JOIN TabuladorDetalle d ON d.Id = t.Id AND d.Estatus = 1 AND d.Moneda = 'USD'
       JOIN Valores v ON v.Codigo = d.CodigoValor

@@ -5,6 +5,8 @@
 -- consolidación (ZonaConso; en la semanal, la Zona): el controlador lo hace a propósito.
 -- Líneas de producto por clave SAT (Productos.codsat): TSP premium 15101515, DS diésel 15101505; las variantes sin
 -- sufijo (TMR) toman todos los productos y filtran por el producto pedido.
+-- Los reportes de ventas cuentan lo que 07_ventas.sql cuenta como venta (ni jarreo, tiptrn 2, ni consumo propio, 3);
+-- la conciliación y el estado de los tanques dejan fuera sólo el jarreo, cuyo combustible vuelve al tanque.
 
 -- Zona y zona de consolidación de cada estación.
 CREATE TABLE ZonasGasolinera (
@@ -83,7 +85,7 @@ LANGUAGE sql STABLE AS $$
         WINDOW w AS (PARTITION BY l.codgas, l.codprd ORDER BY l.fch, l.nrotur))
     SELECT c.fch, c.nrotur, c.codgas, c.codprd,
         (SELECT coalesce(sum(d.can), 0) FROM Despachos d
-         WHERE d.codgas = c.codgas AND d.codprd = c.codprd
+         WHERE d.codgas = c.codgas AND d.codprd = c.codprd AND coalesce(d.tiptrn, 1) <> 2
            AND (d.fchtrn, d.nrotur) > (c.fch0 - date '1899-12-31', c.tur0)
            AND (d.fchtrn, d.nrotur) <= (c.fch - date '1899-12-31', c.nrotur)),
         (SELECT coalesce(sum(p.canrec), 0) FROM ComprasCombustible p
@@ -171,6 +173,7 @@ LANGUAGE sql AS $$
     FROM Despachos d JOIN Gasolineras g ON g.Codigo = d.codgas LEFT JOIN ZonasGasolinera z ON z.codgas = d.codgas
     WHERE d.fchtrn BETWEEN fecha_inicial - date '1899-12-31' AND fecha_final - date '1899-12-31'
       AND (cod_gas = 0 OR d.codgas = cod_gas) AND (turno = 0 OR z.zonaconso = turno)
+      AND coalesce(d.tiptrn, 1) NOT IN (2, 3)
     GROUP BY d.fchtrn, d.codgas, g.Nombre
     ORDER BY d.fchtrn, d.codgas
 $$;
@@ -195,6 +198,7 @@ LANGUAGE sql STABLE AS $$
     WHERE d.fchtrn BETWEEN fi - date '1899-12-31' AND ff - date '1899-12-31'
       AND (cod_gas = 0 OR d.codgas = cod_gas) AND (producto = 0 OR d.codprd = producto)
       AND (zon = 0 OR z.zonaconso = zon) AND (linea IS NULL OR p.codsat = linea)
+      AND coalesce(d.tiptrn, 1) NOT IN (2, 3)
     GROUP BY d.fchtrn, d.codgas, g.Nombre, d.codprd, p.den
     ORDER BY d.fchtrn, d.codgas, d.codprd
 $$;
@@ -251,6 +255,7 @@ LANGUAGE sql STABLE AS $$
                sum(d.can) AS ventas, count(DISTINCT d.fchtrn)::int AS dias
         FROM Despachos d JOIN est e ON e.codgas = d.codgas JOIN prd p ON p.codprd = d.codprd
         WHERE d.fchtrn BETWEEN fi - date '1899-12-31' AND ff - date '1899-12-31'
+          AND coalesce(d.tiptrn, 1) NOT IN (2, 3)
         GROUP BY 1, 2, 3, 4, 5),
     pre AS (
         SELECT b.anio, b.mes, e.zonac, CASE WHEN por_estacion THEN e.codgas ELSE 0 END AS codgas,
@@ -371,6 +376,7 @@ LANGUAGE sql AS $$
          JOIN Productos p ON p.cod = d.codprd LEFT JOIN ZonasGasolinera z ON z.codgas = d.codgas
     WHERE d.fchtrn BETWEEN fecha_inicial - date '1899-12-31' AND fecha_final - date '1899-12-31'
       AND (turno = 0 OR z.zona = turno) AND (producto = 0 OR d.codprd = producto)
+      AND coalesce(d.tiptrn, 1) NOT IN (2, 3)
     GROUP BY 4, 1, 3, 5, 6
     ORDER BY 4, 1, 6, 3
 $$;
@@ -409,8 +415,10 @@ LANGUAGE sql AS $$
     cal AS (
         SELECT t.*,
             (SELECT coalesce(sum(d.can), 0) FROM Despachos d WHERE d.codgas = t.codgas AND d.codprd = t.codprd
+               AND coalesce(d.tiptrn, 1) <> 2
                AND d.fchtrn = fecha_inicial - date '1899-12-31') AS dia,
             (SELECT coalesce(sum(d.can), 0) / 7 FROM Despachos d WHERE d.codgas = t.codgas AND d.codprd = t.codprd
+               AND coalesce(d.tiptrn, 1) <> 2
                AND d.fchtrn BETWEEN fecha_inicial - date '1899-12-31' - 6 AND fecha_inicial - date '1899-12-31') AS prom
         FROM tan t)
     SELECT c.codgas, g.Nombre::text, c.codprd::text, p.den::text, round(c.cap, 2)::text, round(c.vol, 2)::text,

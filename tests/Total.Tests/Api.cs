@@ -48,6 +48,9 @@ public static class Api
     public static string[] Filas(JsonNode lista, params string[] campos) =>
         lista.AsArray().Select(f => string.Join("|", Campos(f, campos))).ToArray();
 
+    // Las filas del reporte de una acción ("Controlador/Accion") que debe salir bien.
+    public static string[] Filas(string ruta, object datos, params string[] campos) => Filas(Lista(Post(ruta, datos)), campos);
+
     public static string Sql(string sql)
     {
         var p = Process.Start(new ProcessStartInfo("psql", new[] { "-qAtX", "-v", "ON_ERROR_STOP=1", "-h", "127.0.0.1", "-U", "total", "-d", "total", "-c", sql })

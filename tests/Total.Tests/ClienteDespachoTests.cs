@@ -5,8 +5,8 @@ using Xunit;
 
 namespace Total.Tests;
 
-// Clients, dispatches, tanks, deposits, stimulus and volumetric reports (tests/data/01_gasolineras.sql and
-// tests/data/02_controlgas.sql): stations 101-102, clients 101-102, all the movements on 2024-03-15 (day 45365).
+// Clientes, despachos, tanques, depósitos, estímulo y reportes volumétricos (tests/data/01_gasolineras.sql y
+// tests/data/02_controlgas.sql): estaciones 101-102, clientes 101-102, todos los movimientos del 2024-03-15 (día 45365).
 public class ClienteDespachoTests
 {
     static double[] Numeros(JsonNode? n, params string[] nombres) => nombres.Select(x => Math.Round((double)n![x]!, 4)).ToArray();
@@ -42,7 +42,7 @@ public class ClienteDespachoTests
     [Fact]
     public void SaldosYFacturasAVencer()
     {
-        // Invoices of client 101: 1500 overdue, 800 due in 3 days, 300 due in 30 days, one paid.
+        // Facturas del cliente 101: 1500 vencida, 800 vence en 3 días, 300 vence en 30 días, una pagada.
         var s = Api.Lista(Api.Post("Cliente/GetSaldoClientes", null)).Where(x => (int)x!["Codigo"]! is 101 or 102).Single();
         Assert.Equal(new[] { "5101", "Transportes Centro SA de CV", "2600", "2024-03-16T18:40:00" },
             Api.Campos(s, "Externo", "CLiente", "Saldo", "UltimaCarga"));
@@ -55,8 +55,8 @@ public class ClienteDespachoTests
     [Fact]
     public void GetDespachos_CincoUltimosConDesgloseEImporteEnLetras()
     {
-        // 10006: 10 L, $221.50, latest price 22.15 with IEPS 5.15/L and IVA 16% (the older 21.90/5.00 is ignored).
-        //   IEPS = 10 x 5.15 = 51.50; IVA part = 221.50/22.15 x (22.15-5.15)/1.16 x 0.16 = 23.4483
+        // 10006: 10 L, $221.50, último precio 22.15 con IEPS 5.15/L e IVA 16% (el anterior 21.90/5.00 se ignora).
+        //   IEPS = 10 x 5.15 = 51.50; parte de IVA = 221.50/22.15 x (22.15-5.15)/1.16 x 0.16 = 23.4483
         //   SubTotal = 221.50 - 51.50 - 23.4483 = 146.5517; ImporteIVA = 146.5517 x 0.16 = 23.4483; ValorUnitario = 14.6552
         var l = Api.Lista(Api.Post("Despacho/GetDespachos", new { Gasolinera = 101, Bomba = 1 }));
         Assert.Equal(new[] { 10006, 10005, 10004, 10003, 10002 }, l.Select(d => (int)d!["Transaccion"]!));
@@ -96,7 +96,7 @@ public class ClienteDespachoTests
     [Fact]
     public void GetDashboardTanques_UltimaLecturaDeCadaTanque()
     {
-        // Tank 3 (Diesel) has no reading: its entry is null.
+        // El tanque 3 (Diésel) no tiene lectura: su elemento es null.
         var l = Api.Lista(Api.Post("Dashboard/GetDashboardTanques", null)).Where(t => t != null && (string)t["CodGas"]! == "101").ToList();
         Assert.Equal(new[] { "1", "2" }, l.Select(t => (string)t!["NroTanque"]!));
         Assert.Equal(new[] { "Gasolinera Centro", "Magna", "2024-03-15 18:00:00" }, Api.Campos(l[0], "Estacion", "Producto", "Fecha"));
@@ -108,7 +108,7 @@ public class ClienteDespachoTests
     [Fact]
     public void Depositos_DelDiaPorTurnoYDeLaEstacionEnElRango()
     {
-        // 2024-03-15, shift 1: $100 USD at 17.00 + 5000 + 150.50 + 1000; shift 2: 3000 + 2500 in cheques.
+        // 2024-03-15, turno 1: $100 USD a 17.00 + 5000 + 150.50 + 1000; turno 2: 3000 + 2500 en cheques.
         var d = Api.Lista(Api.Post("Depositos/GetDepositos", "2024-03-15")).Single(x => (int)x!["CodigoGasolinera"]! == 101);
         Assert.Equal(new[] { "E101", "Gasolinera Centro", "2024-03-15", "7850.50", "5500.00", "0.00", "0.00" },
             Api.Campos(d, "ClaveEstacion", "Gasolinera", "Fecha", "Turno1", "Turno2", "Turno3", "Turno4"));
@@ -121,8 +121,8 @@ public class ClienteDespachoTests
     [Fact]
     public void GetEstimulo_VolumenPorProductoMenosConsumosYCalibracion()
     {
-        // Magna on 2024-03-15: 234.7516 L in dispatches under 150 L (incl. 20 L jarreo and 30 L own use) + 200 L;
-        // 434.7516 - 30 - 20 = 384.7516 L against 384 L reported; x 0.50 = 192.38. Premium: 40 L x 0.25 = 10.00.
+        // Magna el 2024-03-15: 234.7516 L en despachos menores a 150 L (incl. 20 L de jarreo y 30 L de consumo propio) + 200 L;
+        // 434.7516 - 30 - 20 = 384.7516 L contra 384 L reportados; x 0.50 = 192.38. Premium: 40 L x 0.25 = 10.00.
         var l = Api.Lista(Api.Post("Estimulo/GetEstimulo", new { FechaInicial = "2024-03-15", FechaFinal = "2024-03-15", Estimulo87 = 0.5, Estimulo91 = 0.25 }))
             .Where(x => (string)x!["Estacion"]! == "101").ToList();
         Assert.Equal(new[] { "Magna", "Premium" }, l.Select(x => (string)x!["Producto"]!));

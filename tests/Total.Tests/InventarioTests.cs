@@ -5,9 +5,9 @@ using Xunit;
 
 namespace Total.Tests;
 
-// Uniform warehouse (tests/data/03_inventario.sql): articles 301-306 with stock rows in warehouse 301 (max 50, min 10, stock 0),
-// stations 301 and 302, company/area/department 301, posts 301-302, cost centre 301, supplier 301, warehouse 302.
-// Stock is bought through the program (transit + entry); employees are created by each test with a random number.
+// Almacén de uniformes (tests/data/03_inventario.sql): artículos 301-306 con filas de inventario en el almacén 301 (máx. 50, mín. 10, existencia 0),
+// estaciones 301 y 302, empresa/área/departamento 301, puestos 301-302, centro de costos 301, proveedor 301, almacén 302.
+// La existencia se compra por el programa (tránsito + entrada); cada prueba crea sus empleados con un número aleatorio.
 public class InventarioTests
 {
     static readonly string Hoy = DateTime.Today.ToString("yyyy-MM-dd");
@@ -36,7 +36,7 @@ public class InventarioTests
         return id;
     }
 
-    // Stock: sum of the article's rows; purchase in transit and its entry into warehouse 301.
+    // Existencia: suma de las filas del artículo; compra en tránsito y su entrada al almacén 301.
     static int Existencia(int art) => Lista("GetSelectInventario", null).Where(i => (int)i!["ArticuloId"]! == art).Sum(i => (int)i!["InventarioExistencia"]!);
     static int Inventario(int art) => (int)Lista("GetSelectInventario", null).Single(i => (int)i!["ArticuloId"]! == art && (int)i["AlmacenId"]! == 301)!["InventarioId"]!;
 
@@ -53,7 +53,7 @@ public class InventarioTests
 
     static void Comprar(int art, int cant) { int inv = Inventario(art); Ok("InventarioCantidadesEntrada", Entrada(Transito(inv, art, cant), inv, art, cant)); }
 
-    // Request -> warehouse movement -> authorization.
+    // Solicitud -> movimiento de almacén -> autorización.
     static int Solicitar(int emp, params (int art, int cant)[] lineas) => (int)Ok("InsertSolicitud", new {
         Solicitud = new { SolicitudFecha = Hoy, EmpleadoId = emp, EstadoSolicitudId = 2, SolicitudObservaciones = "Alta" },
         SolicitudDetalle = lineas.Select(l => new { ArticuloId = l.art, SolicitudDetalleArticuloDescr = "Talla M", SolicitudDetalleArticuloCantidad = l.cant,
@@ -130,12 +130,12 @@ public class InventarioTests
         int tr = Transito(inv, 303, 10);
         var fila = Fila(Ok("GetSelectInventario", null), "InventarioId", inv);
         Assert.True((int)fila["InventarioTransito"]! >= 10);
-        Ok("InventarioCantidadesEntrada", Entrada(tr, inv, 303, 6));           // partial entry: still pending
+        Ok("InventarioCantidadesEntrada", Entrada(tr, inv, 303, 6));           // entrada parcial: sigue pendiente
         Assert.Equal(antes + 6, Existencia(303));
         Assert.Equal("6|Entrada a almacén|Almacén 301 Central", string.Join("|", Lista("SelectInventarioCantidadesEntradaDetalle", new { InventarioDetalleTransitoId = tr })
             .Select(n => $"{n!["InventarioDetalleTransitoCantidad"]}|{n["TipoMovimientoDescripcion"]}|{n["AlmacenDescripcion"]}")));
         Assert.Contains(tr, Ids(Ok("SelectInventarioCantidadesTransitoDetalle", new { InventarioId = inv }), "InventarioDetalleTransitoId"));
-        Ok("InventarioCantidadesEntrada", Entrada(tr, inv, 303, 4));           // complete: received
+        Ok("InventarioCantidadesEntrada", Entrada(tr, inv, 303, 4));           // completa: recibida
         Assert.Equal(antes + 10, Existencia(303));
         Assert.DoesNotContain(tr, Ids(Ok("SelectInventarioCantidadesTransitoDetalle", new { InventarioId = inv }), "InventarioDetalleTransitoId"));
         Assert.Contains("no está pendiente", Falla("InventarioCantidadesEntrada", Entrada(tr, inv, 303, 1)));
@@ -169,7 +169,7 @@ public class InventarioTests
         Assert.Equal(7, (int)Ok("EliminarArticulos", new { MovimientoDetalleId = (int)quitar["MovimientoDetalleId"]!, MovimientoId = mov, SolicitudId = sol,
             ArticuloId = 304, MovimientoDetalleArticuloCantidad = 1, MovimientoDetalleFecha = Hoy })[0]!["EstadoSolicitudId"]!);
 
-        var aut = Autorizar(mov, sol, emp, Hoy, Linea(sol, 301, 2, Hoy));     // authorizes 2 of the 3 requested
+        var aut = Autorizar(mov, sol, emp, Hoy, Linea(sol, 301, 2, Hoy));     // autoriza 2 de los 3 solicitados
         Assert.True((bool)aut["exito"]!, (string?)aut["mensaje"]);
         Assert.Equal(mov, (int)aut["respuesta"]![0]!);
         Assert.Equal(antes - 2, Existencia(301));
@@ -178,11 +178,11 @@ public class InventarioTests
         Assert.Equal(emp, (int)Ok("GetEmpleadoOtraSolicitud", emp)[0]!["EmpleadoId"]!);
         Assert.Contains("ya está autorizada", Falla("CancelarSolicitudMovimiento", new { SolDetalleId = sol }));
 
-        Ok("CancelarSolicitudAutor", new { SolDetalleId = sol });              // delivered goods go back to stock
+        Ok("CancelarSolicitudAutor", new { SolDetalleId = sol });              // lo entregado regresa a la existencia
         Assert.Equal(antes, Existencia(301));
         Assert.Equal("Cancelada", (string)Lista("GetRecepcionMovimientoDetalle", new { SolDetalleId = sol })[0]!["EstadoSolicitudDescripcion"]!);
 
-        // authorizing more than the stock is refused and takes nothing; it can be retried once the stock covers it
+        // autorizar más que la existencia se rechaza y no descuenta nada; se puede reintentar cuando la existencia alcance
         int sol2 = Solicitar(emp, (301, antes + 1)), mov2 = Surtir(sol2, emp, (301, antes + 1));
         var sin = Autorizar(mov2, sol2, emp, Hoy, Linea(sol2, 301, antes + 1, Hoy));
         Assert.Contains("Existencia insuficiente", (string)sin["mensaje"]!);
@@ -251,7 +251,7 @@ public class InventarioTests
         var pendiente = Fila(Ok("GetSolicitudes", new { gasolinera = 301 }), "SolicitudId", cambio);
         Assert.Equal("6|Cambio", $"{pendiente["EstadoSolicitudId"]}|{pendiente["EstadoSolicitudDescripcion"]}");
         Assert.Equal("Talla L|3", string.Join(",", Lista("GetRecepcionSolicitudDetalle", new { SolDetalleId = cambio }).Select(d => $"{d!["SolicitudDetalleArticuloDescr"]}|{d["TipoMovimientoId"]}")));
-        Assert.DoesNotContain(mov, Ids(Ok("GetSelectEntregaAnti", new { EmpleadoId = emp }), "MovimientoId")); // replaced by the linked change
+        Assert.DoesNotContain(mov, Ids(Ok("GetSelectEntregaAnti", new { EmpleadoId = emp }), "MovimientoId")); // reemplazada por el cambio ligado
     }
 
     [Fact]
@@ -288,7 +288,7 @@ public class InventarioTests
             MovimientoDetalleArticuloCantidad = (int)l["MovimientoDetalleArticuloCantidad"]!, TipoMovimientoId = 4, MovimientoDetalleFecha = Hoy, MovimientoDetalleObservaciones = obs };
         Assert.Equal(10, (int)Ok("DevolucionArticulos", Dev(lineas[0]!, "Buen estado"))[0]!["EstadoSolicitudId"]!);
         Assert.Equal(antes + 2, Existencia(305));
-        Assert.Equal(9, (int)Ok("DevolucionArticulosdb", Dev(lineas[1]!, "Rota"))[0]!["EstadoSolicitudId"]!);  // written off: not back in stock
+        Assert.Equal(9, (int)Ok("DevolucionArticulosdb", Dev(lineas[1]!, "Rota"))[0]!["EstadoSolicitudId"]!);  // dada de baja: no regresa a la existencia
         Assert.Equal(antes + 2, Existencia(305));
         Assert.Contains("no está entregada", Falla("DevolucionArticulos", Dev(lineas[0]!, "")));
         Ok("InsertDevolucionArticulos", new { Movimiento = new { MovimientoFecha = Hoy, SolicitudId = sol, EmpleadoId = emp }, MovimientoDetalle = new[] { Dev(lineas[0]!, "Devuelta") } });

@@ -9,9 +9,9 @@ using Xunit;
 
 namespace Total.Tests;
 
-// Deposit slips, loyalty customers and pump readings (tests/data/05_papeletas.sql): station 500 with MXN account
-// 0123456789 and USD account 9876543210; pump 1 / product 500 of shift 1 on 2024-03-05 read 1000.000 -> 1150.500 L.
-// Each slip test counts the cash of a new shift (written by the station's cash count): MXN 1000.00 + 250.50, USD 120.00.
+// Papeletas de depósito, clientes de lealtad y lecturas de bomba (tests/data/05_papeletas.sql): estación 500 con cuenta MXN
+// 0123456789 y cuenta USD 9876543210; la bomba 1 / producto 500 del turno 1 del 2024-03-05 marcó 1000.000 -> 1150.500 L.
+// Cada prueba de papeleta cuenta el efectivo de un turno nuevo (lo escribe el arqueo de la estación): MXN 1000.00 + 250.50, USD 120.00.
 public class PapeletaTests
 {
     const string Fecha = "2024-03-05";
@@ -34,7 +34,7 @@ public class PapeletaTests
         return (int)r["respuesta"]![0]!["FolioPapeleta"]!;
     }
 
-    // Content of the PDF's streams, inflated when compressed (iTextSharp writes page content with FlateDecode).
+    // Contenido de los streams del PDF, descomprimidos si lo están (iTextSharp escribe el contenido de página con FlateDecode).
     static string TextoPdf(string base64)
     {
         var pdf = Convert.FromBase64String(base64);
@@ -131,7 +131,7 @@ public class PapeletaTests
         Assert.Equal("Isla 500-1 Magna 500 3450.75", $"{l["Isla"]} {l["Producto"]} {l["ImporteLecturaElectronica"]}");
         Assert.True((bool)Capturar(0, 2000, 2100)["exito"]!);
         Assert.Equal("150.5 100.0 50.5 1", Litros());
-        Assert.True((bool)Capturar(2, 0, 2150.5)["exito"]!); // field 2: only the final reading
+        Assert.True((bool)Capturar(2, 0, 2150.5)["exito"]!); // campo 2: solo la lectura final
         Assert.Equal("150.5 150.5 0.0 1", Litros());
 
         Assert.Equal("No fue posible registrar la Lectura La lectura final no puede ser menor que la inicial", (string)Capturar(2, 0, 1999)["mensaje"]!);

@@ -5,15 +5,15 @@ using Xunit;
 
 namespace Total.Tests;
 
-// Security and users: menu catalogue, profiles with permissions, users, log in, stations per user
-// (tests/data/04_seguridad.sql: stations 401 and 402). Names get a per-run suffix so the tests can run again.
+// Seguridad y usuarios: catálogo del menú, perfiles con permisos, usuarios, inicio de sesión, estaciones por usuario
+// (tests/data/04_seguridad.sql: estaciones 401 y 402). Los nombres llevan un sufijo por corrida para poder repetir las pruebas.
 public class SeguridadTests
 {
     static readonly string Sufijo = Guid.NewGuid().ToString("N")[..8];
 
     static JsonNode Ok(string ruta, object? datos) => Api.Ok(ruta, datos)[0]!;
 
-    // A module with a sub-module and a view under it: (idModulo, idSubModulo, idVista).
+    // Un módulo con un submódulo y una vista dentro de él: (idModulo, idSubModulo, idVista).
     static (int, int, int) Catalogo()
     {
         int m = (int)Ok("Seguridad/SetModulo", new { Id = 0, Nombre = "Mod " + Sufijo })["IdModulo"]!;
@@ -29,7 +29,7 @@ public class SeguridadTests
         (int)Ok("Seguridad/SetPerfil", new { Id = 0, Nombre = nombre, AdminUser = true, PermiteConsultarMultiplesEstaciones = multiples,
             Permisos = permisos })["IdPerfil"]!;
 
-    // "nivel:idSubModulo:idVista:isChecked" of the rows of module m.
+    // "nivel:idSubModulo:idVista:isChecked" de las filas del módulo m.
     static string[] Marcas(JsonNode permisos, int m) => permisos.AsArray().Where(p => (int)p!["idModulo"]! == m)
         .Select(p => $"{p!["nivel"]}:{p["idSubModulo"]}:{p["idVista"]}:{p["isChecked"]}").ToArray();
 
@@ -59,11 +59,11 @@ public class SeguridadTests
         Assert.Equal(("Perfil " + Sufijo, true, true, false), ((string)pp["Nombre"]!, (bool)pp["AdminUser"]!,
             (bool)pp["PermiteConsultarMultiplesEstaciones"]!, (bool)pp["PermiteConsultarUnaEstacion"]!));
         Assert.Equal(new[] { "1:::true", $"2:{s}::false", $"3:{s}:{v}:true" }, Marcas(pp["Permisos"]!, m));
-        // the navigation menu holds only what was granted; a new profile starts with nothing checked
+        // el menú de navegación solo trae lo otorgado; un perfil nuevo empieza sin nada marcado
         Assert.Equal(new[] { "1:::true", $"3:{s}:{v}:true" }, Marcas(Ok("Seguridad/GetMenuPermisos", new { IdPerfil = p }), m));
         Assert.All(Marcas(Ok("Seguridad/GetPerfilPermisos", new { NuevoPerfil = true })["Permisos"]!, m), x => Assert.EndsWith(":false", x));
 
-        // edit: flags and permissions replaced
+        // edición: se reemplazan banderas y permisos
         Assert.True((bool)Ok("Seguridad/SetPerfilPermisos", new { Id = p, Nombre = "Perfil " + Sufijo, PermiteConsultarUnaEstacion = true,
             Permisos = new[] { Permiso(m, s, null, true, 2) } }));
         pp = Ok("Seguridad/GetPerfilPermisos", new { IdPerfil = p });
@@ -85,7 +85,7 @@ public class SeguridadTests
         var r = Api.Post("Usuario/SetUsuario", new { Id = 0, Usuario = nombre, Nombre = "Otra", PasswordText = "x", Estatus = true, IdPerfil = p });
         Assert.Equal((false, $"El usuario {nombre} ya existe"), ((bool)r["exito"]!, (string)r["mensaje"]!));
 
-        // log in: the password is never returned; a wrong one is refused
+        // inicio de sesión: la contraseña nunca se devuelve; una incorrecta se rechaza
         var u = Ok("Seguridad/Login", new { Usuario = nombre, Password = "clave1" });
         Assert.Equal((id, "Cajero " + Sufijo), ((int)u["Id"]!, (string)u["PerfilDesc"]!));
         Assert.Null(u["Password"]);
@@ -99,7 +99,7 @@ public class SeguridadTests
 
         Assert.Equal("Ana " + Sufijo, (string)Ok("Usuario/GetUsuario", new { Id = id })["Nombre"]!);
         Assert.Equal(new[] { nombre }, Ok("Usuario/GetUsuarios", new { IdUsuarioLogeado = id, Nombre = Sufijo }).AsArray().Select(x => (string)x!["Usuario"]!));
-        // an inactive user cannot log in
+        // un usuario inactivo no puede iniciar sesión
         Ok("Usuario/SetUsuario", new { Id = id, Usuario = nombre, Nombre = "Ana", Estatus = false, IdPerfil = p });
         Assert.Equal("El usuario o contraseña son incorrectos", Rechazo(nombre, "clave2"));
 

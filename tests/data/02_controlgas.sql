@@ -1,6 +1,6 @@
--- Test data for ClienteDespachoTests (stations 101-102 of tests/data/01_gasolineras.sql): products 11-13,
--- clients 101-102, dispatches 10001-10201, tanks, deposits, client invoices and volumetric reports.
--- Days are ControlGas day numbers (days since 1899-12-31): 45351 = 2024-03-01, 45364 = 2024-03-14,
+-- Datos de prueba de ClienteDespachoTests (estaciones 101-102 de tests/data/01_gasolineras.sql): productos 11-13,
+-- clientes 101-102, despachos 10001-10201, tanques, depósitos, facturas de clientes y reportes volumétricos.
+-- Los días son números de día de ControlGas (días desde 1899-12-31): 45351 = 2024-03-01, 45364 = 2024-03-14,
 -- 45365 = 2024-03-15, 45366 = 2024-03-16, 45367 = 2024-03-17.
 INSERT INTO Productos (cod, codsat, uni, den) VALUES
  (11, '15101514', 'LTR', 'Magna'), (12, '15101515', 'LTR', 'Premium'), (13, '15101505', 'LTR', 'Diésel');
@@ -12,14 +12,14 @@ INSERT INTO Clientes (cod, satuso, den, rfc, dom, domnroext, domnroint, col, ciu
 INSERT INTO ClientesVehiculos (codcli, tar, plc, nroeco, nropat, rut, acumes) VALUES
  (101, 10101, 'NISSAN NP300 BLANCA', 'ECO-7', 'ABC-123-D', 'Ruta Norte', 1520.40);
 
--- The older price of Magna must be ignored: the dispatch queries take the latest one.
+-- El precio anterior de Magna debe ignorarse: las consultas de despachos toman el más reciente.
 INSERT INTO Precios (codgas, codprd, fch, pre, preiie, iva) VALUES
  (101, 11, 45351, 21.90, 5.00, 16), (101, 11, 45364, 22.15, 5.15, 16), (101, 12, 45351, 24.50, 4.30, 16);
 
 INSERT INTO bombas (codgas, nro, codisl) VALUES (101, 1, 1), (101, 1, 1), (101, 2, 1), (101, 3, 2), (102, 1, 1);
 
--- Pump 1 of 101: 10007 (1.00) is below the minimum amount and 10001 is the sixth newest. Pump 2: 10008 and
--- 10012 are jarreos (tiptrn 2), 10010 is own consumption (tiptrn 3), 10009 is over 150 litres.
+-- Bomba 1 de la 101: 10007 (1.00) está debajo del importe mínimo y 10001 es el sexto más reciente. Bomba 2: 10008 y
+-- 10012 son jarreos (tiptrn 2), 10010 es consumo propio (tiptrn 3), 10009 pasa de 150 litros.
 INSERT INTO Despachos (codgas, nrotrn, fchtrn, hratrn, nrobom, codprd, can, mto, pre, codcli, tar, nrotur, datref, tiptrn) VALUES
  (101, 10001, 45365,  730, 1, 11,   5.0000,  110.75, 22.15,   0,     0, 1, NULL,    0),
  (101, 10002, 45365,  815, 1, 11,  45.1467, 1000.00, 22.15, 101, 10101, 1, '@P:99', 0),
@@ -41,7 +41,7 @@ INSERT INTO FacturasClientes (serie, folio, codcli, fecha, vencimiento, total, s
  (101, 1003, 101, current_date - 60, current_date - 30, 700.00, 0),
  (101, 1004, 101, current_date, current_date + 30, 300.00, 300.00);
 
--- Tank 3 has no probe reading yet.
+-- El tanque 3 todavía no tiene lectura de sonda.
 INSERT INTO Tanques (codgas, nro, codprd, capope, capmax, capfon, volmin) VALUES
  (101, 1, 11, 38000, 40000, 1000, 2000), (101, 2, 12, 19000, 20000, 500, 1000), (101, 3, 13, 28500, 30000, 800, 1500);
 INSERT INTO LecturasSonda (codgas, nrotan, fch, vol, volcxt, agua, tmp) VALUES
@@ -56,6 +56,6 @@ INSERT INTO Depositos (Gasolinera, Fecha, Turno, Dolares, MN, Morralla, Cheques)
  (101, '2024-03-15', 2, 0, 3000.00, 0, 2500.00),
  (101, '2024-03-16', 1, 0, 800.00, 0, 0);
 
--- Volumetric report of 101 for 2024-03-15; 101's 2024-03-17 and 102's 2024-03-16 are pending.
+-- Reporte volumétrico de la 101 del 2024-03-15; quedan pendientes el 2024-03-17 de la 101 y el 2024-03-16 de la 102.
 INSERT INTO Volumetricos (Gasolinera, Fecha, CodProducto, Volumen) VALUES
  (101, '2024-03-15', 11, 384.000), (101, '2024-03-15', 12, 40.000);

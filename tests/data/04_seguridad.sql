@@ -1,2 +1,2 @@
--- Stations a user can be assigned (SeguridadTests).
+-- Estaciones que se le pueden asignar a un usuario (SeguridadTests).
 INSERT INTO Gasolineras (Codigo, Nombre) VALUES (401, 'Estacion Seguridad 401'), (402, 'Estacion Seguridad 402');

@@ -1,5 +1,5 @@
--- Papeletas and readings (PapeletaTests): station 500 with its bank accounts, exchange rate, the cash counted in
--- shift 1 of 2024-03-05 (MXN 1000.00 + 250.50, USD 120.00) and the electronic readings of pump 1, product 500.
+-- Papeletas y lecturas (PapeletaTests): estación 500 con sus cuentas bancarias, tipo de cambio, el efectivo contado en
+-- el turno 1 del 2024-03-05 (MXN 1000.00 + 250.50, USD 120.00) y las lecturas electrónicas de la bomba 1, producto 500.
 INSERT INTO Gasolineras (Codigo, Nombre, Domicilio) VALUES (500, 'Estacion Papeletas 500', 'Av. Revolucion 500, Tijuana');
 INSERT INTO Islas VALUES (500, 1, 'Isla 500-1');
 INSERT INTO Productos VALUES (500, '15101514', 'LTR', 'Magna 500');

@@ -1,7 +1,7 @@
--- Test data for JsonTests (invoice JSON and stamping): stations 900-901, clients 900-901, product 90.
--- Station 900 stamps through the PAC stand-in (stubs/TimbradoStandIn, http://127.0.0.1:8090/); station 901 points
--- at a port where nothing listens. The account (CuentaTimbrado) is the issuer's RFC, as the stand-in expects.
--- Days are ControlGas day numbers (days since 1899-12-31): 45291 = 2024-01-01, 45412 = 2024-05-01, 45421 = 2024-05-10.
+-- Datos de prueba de JsonTests (JSON de factura y timbrado): estaciones 900-901, clientes 900-901, producto 90.
+-- La estación 900 timbra a través del sustituto del PAC (stubs/TimbradoStandIn, http://127.0.0.1:8090/); la 901 apunta
+-- a un puerto donde nada escucha. La cuenta (CuentaTimbrado) es el RFC del emisor, como lo espera el sustituto.
+-- Los días son números de día de ControlGas (días desde 1899-12-31): 45291 = 2024-01-01, 45412 = 2024-05-01, 45421 = 2024-05-10.
 INSERT INTO Gasolineras (Codigo, RFC, Nombre, LugarExpedicion, Domicilio, RegimenFiscal, NoEstacion, CuentaTimbrado,
     UsuarioTimbrado, PasswordTimbrado, UrlTimbrado, Servidor, BaseDatos, PermisoCRE, Serie, Denominacion, RutaVolumetricos) VALUES
  (900, 'GPN900101AB1', 'Gasolinera Prueba 900', '22000', 'Blvd. Agua Caliente 900, Tijuana', '601', '900', 'GPN900101AB1',
@@ -17,7 +17,7 @@ INSERT INTO Clientes (cod, satuso, den, rfc, dom, domnroext, domnroint, col, ciu
 
 INSERT INTO Productos (cod, codsat, uni, den) VALUES (90, '15101514', 'LTR', 'Gasolina Magna');
 
--- The older price must be ignored: the queries take the latest one.
+-- El precio anterior debe ignorarse: las consultas toman el más reciente.
 INSERT INTO Precios (codgas, codprd, fch, pre, preiie, iva) VALUES
  (900, 90, 45291, 21.00, 4.20, 16), (900, 90, 45412, 22.50, 4.50, 16), (901, 90, 45412, 22.50, 4.50, 16);
 
