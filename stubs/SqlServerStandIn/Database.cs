@@ -1,12 +1,11 @@
-// Stand-in for SQL Server for this project (local runs and tests); NOT part of the product.
-// Runs one RPC request on PostgreSQL through Npgsql and buffers its first result set.
+// Sustituto de SQL Server para este proyecto (ejecuciones locales y pruebas); NO es parte del producto.
+// Ejecuta una solicitud RPC en PostgreSQL con Npgsql y guarda en memoria su primer conjunto de resultados.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Numerics;
-using System.Threading;
 using Npgsql;
 using NpgsqlTypes;
 
@@ -17,7 +16,7 @@ class Result
     public List<object[]> Rows = new List<object[]>();
     public int Affected;
 
-    // An OUTPUT parameter's value: the first row's column of the same name, else what was sent.
+    // Valor de un parámetro OUTPUT: la columna del mismo nombre de la primera fila; si no, lo que se envió.
     public object OutputValue(Param p)
     {
         string name = p.Name.Trim().TrimStart('@').ToLowerInvariant();
@@ -30,48 +29,36 @@ class Result
 class Database
 {
     readonly NpgsqlDataSource source;
-    string compatPath;
 
     public Database(string connectionString)
     {
         source = NpgsqlDataSource.Create(connectionString);
     }
 
-    // Loads compat.sql (idempotent); waits up to a minute for PostgreSQL to answer.
+    // Carga compat.sql (idempotente).
     public void LoadCompat(string path)
     {
-        compatPath = path;
-        for (int attempt = 1; ; attempt++)
+        try
         {
-            try
-            {
-                using var conn = source.OpenConnection();
-                using var cmd = new NpgsqlCommand(File.ReadAllText(path), conn);
-                cmd.ExecuteNonQuery();
-                return;
-            }
-            catch (Exception e) when (attempt < 60 && !(e is PostgresException))
-            {
-                Thread.Sleep(1000);
-            }
-            catch (Exception e)
-            {
-                Console.WriteLine("compat.sql not loaded: " + e.Message);
-                return;
-            }
+            using var conn = source.OpenConnection();
+            using var cmd = new NpgsqlCommand(File.ReadAllText(path), conn);
+            cmd.ExecuteNonQuery();
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine("compat.sql no cargado: " + e.Message);
         }
     }
 
     public Result Run(RpcRequest req)
     {
-        if (req.Proc == "sp_reset_connection") return new Result();
         var parameters = new List<NpgsqlParameter>();
         string sql;
         bool inline = req.Proc == "sp_executesql";
         if (inline)
         {
-            // @stmt, @params (declarations, not needed), then the statement's own parameters.
-            if (req.Params.Count == 0 || req.Params[0].Text == null) throw new ArgumentException("sp_executesql without a statement");
+            // @stmt, @params (declaraciones, no hacen falta) y luego los parámetros propios de la sentencia.
+            if (req.Params.Count == 0 || req.Params[0].Text == null) throw new ArgumentException("sp_executesql sin sentencia");
             sql = TSql.Rewrite(req.Params[0].Text);
             foreach (Param p in req.Params.Skip(2))
                 parameters.Add(Untyped(p.Name.Trim().TrimStart('@'), p.Text));
@@ -87,30 +74,21 @@ class Database
             }
             sql = "SELECT * FROM " + Quote(req.Proc) + "(" + string.Join(", ", args) + ")";
         }
-        try
-        {
-            return Execute(sql, parameters);
-        }
-        catch (PostgresException e) when (inline && e.SqlState == "42883" && compatPath != null)
-        {
-            // The database may have been made anew after the start: load the helpers again, once.
-            LoadCompat(compatPath);
-            return Execute(sql, parameters.Select(p => Untyped(p.ParameterName, p.Value as string)).ToList());
-        }
+        return Execute(sql, parameters);
     }
 
-    // Values go as untyped literals: PostgreSQL converts them to the declared parameter types.
+    // Los valores van como literales sin tipo: PostgreSQL los convierte a los tipos declarados de los parámetros.
     static NpgsqlParameter Untyped(string name, string text) =>
         new NpgsqlParameter(name, NpgsqlDbType.Unknown) { Value = (object)text ?? DBNull.Value };
 
-    // A numeric with more digits than System.Decimal holds (PostgreSQL keeps every digit of a product
-    // of quotients, where SQL Server cuts the scale) is read from its binary form and rounded.
+    // Un numeric con más cifras de las que caben en System.Decimal (PostgreSQL guarda todas las cifras de un
+    // producto de cocientes, donde SQL Server recorta la escala) se lee de su forma binaria y se redondea.
     static object Numeric(NpgsqlDataReader reader, int i)
     {
         try { return reader.GetDecimal(i); }
         catch (OverflowException)
         {
-            // ndigits, weight, sign, dscale (int16 each, big-endian), then ndigits base-10000 digits
+            // ndigits, weight, sign, dscale (int16 cada uno, big-endian) y luego ndigits cifras en base 10000
             using var stream = reader.GetStream(i);
             byte[] b = new byte[stream.Length];
             stream.ReadExactly(b);
@@ -129,7 +107,6 @@ class Database
     {
         var res = new Result();
         var clrTypes = new List<Type>();
-        var isVoid = new List<bool>();
         using var conn = source.OpenConnection();
         using var cmd = new NpgsqlCommand(sql, conn);
         cmd.Parameters.AddRange(parameters.ToArray());
@@ -138,19 +115,14 @@ class Database
             for (int i = 0; i < reader.FieldCount; i++)
             {
                 res.Names.Add(reader.GetName(i));
-                isVoid.Add(reader.GetDataTypeName(i) == "void");      // a function returning void
-                Type clr = isVoid[i] ? typeof(string) : reader.GetFieldType(i);
-                clrTypes.Add(clr == typeof(DateOnly) ? typeof(DateTime) : clr);
+                clrTypes.Add(reader.GetFieldType(i));
             }
             while (reader.FieldCount > 0 && reader.Read())
             {
                 var row = new object[reader.FieldCount];
                 for (int i = 0; i < row.Length; i++)
-                {
-                    row[i] = isVoid[i] || reader.IsDBNull(i) ? null
+                    row[i] = reader.IsDBNull(i) ? null
                         : clrTypes[i] == typeof(decimal) ? Numeric(reader, i) : reader.GetValue(i);
-                    if (row[i] is DateOnly date) row[i] = date.ToDateTime(TimeOnly.MinValue);
-                }
                 res.Rows.Add(row);
             }
             reader.Close();

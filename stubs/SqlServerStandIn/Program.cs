@@ -1,9 +1,9 @@
-// Stand-in for SQL Server for this project (local runs and tests); NOT part of the product.
-// SQL Server can't be had here, so this small program listens on 127.0.0.1:1433, speaks enough
-// TDS (7.4, no TLS) for Mono's System.Data.SqlClient, and runs each request on PostgreSQL:
-// a stored procedure call `sp_x @a=..` runs as SELECT * FROM sp_x("a" => ..); sp_executesql
-// runs the statement after the small T-SQL rewrite in TSql.cs (helpers in compat.sql).
-// Environment (optional): STANDIN_PG = Npgsql connection string, STANDIN_PORT = TCP port.
+// Sustituto de SQL Server para este proyecto (ejecuciones locales y pruebas); NO es parte del producto.
+// SQL Server no se tiene aquí, así que este pequeño programa escucha en 127.0.0.1:1433, habla lo
+// suficiente de TDS (7.4, sin TLS) para el System.Data.SqlClient de Mono y ejecuta cada solicitud en
+// PostgreSQL (base total): la llamada a un procedimiento almacenado `sp_x @a=..` se ejecuta como
+// SELECT * FROM sp_x("a" => ..); sp_executesql ejecuta la sentencia tras la pequeña reescritura de
+// T-SQL de TSql.cs (funciones auxiliares en compat.sql).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,14 +16,13 @@ static class Program
 {
     static int Main()
     {
-        string pg = Environment.GetEnvironmentVariable("STANDIN_PG")
-            ?? "Host=127.0.0.1;Username=total;Password=total;Database=total";
-        int port = int.TryParse(Environment.GetEnvironmentVariable("STANDIN_PORT"), out int p) ? p : 1433;
+        string pg = "Host=127.0.0.1;Username=total;Password=total;Database=total";
+        int port = 1433;
         var db = new Database(pg);
         db.LoadCompat(Path.Combine(AppContext.BaseDirectory, "compat.sql"));
         var listener = new TcpListener(IPAddress.Loopback, port);
         listener.Start();
-        Console.WriteLine("SQL Server stand-in on 127.0.0.1:" + port + " -> PostgreSQL");
+        Console.WriteLine("Sustituto de SQL Server en 127.0.0.1:" + port + " -> PostgreSQL");
         while (true)
         {
             TcpClient client = listener.AcceptTcpClient();
@@ -32,7 +31,7 @@ static class Program
     }
 }
 
-// One TDS connection: PRELOGIN, LOGIN7, then RPC requests until the client closes.
+// Una conexión TDS: PRELOGIN, LOGIN7 y luego solicitudes RPC hasta que el cliente cierra.
 class Session
 {
     const byte PRELOGIN = 18, LOGIN7 = 16, RPC = 3, ATTENTION = 6, REPLY = 4;
@@ -70,7 +69,7 @@ class Session
                     }
                     else if (type == RPC) Send(Rpc(data));
                     else if (type == ATTENTION) Send(Tds.Done(Tds.DONE, 0x20, 0, 0));
-                    else Send(Tds.ErrorReply("The SQL Server stand-in carries RPC requests only (packet type " + type + ")", Tds.DONE));
+                    else Send(Tds.ErrorReply("El sustituto de SQL Server solo atiende solicitudes RPC (tipo de paquete " + type + ")", Tds.DONE));
                 }
             }
         }
@@ -85,13 +84,13 @@ class Session
         try { req = RpcRequest.Parse(data); }
         catch (Exception e)
         {
-            Console.WriteLine("rpc: cannot read request: " + e.Message);
+            Console.WriteLine("rpc: no se puede leer la solicitud: " + e.Message);
             return Tds.ErrorReply(e.Message, Tds.DONEPROC);
         }
         try
         {
             Result res = db.Run(req);
-            Console.WriteLine(req.Describe() + ": " + res.Rows.Count + " row(s)");
+            Console.WriteLine(req.Describe() + ": " + res.Rows.Count + " fila(s)");
             return Tds.RpcReply(req, res);
         }
         catch (Exception e)
@@ -102,8 +101,8 @@ class Session
         }
     }
 
-    // A message may come in several packets; the last one has the EOM bit (0x01) in its status.
-    // The RESETCONNECTION bits (0x08, 0x10) need nothing here: no session state is kept.
+    // Un mensaje puede llegar en varios paquetes; el último lleva el bit EOM (0x01) en su estado.
+    // Los bits RESETCONNECTION (0x08, 0x10) no piden nada aquí: no se guarda estado de sesión.
     byte[] ReadMessage(out byte type)
     {
         type = 0;
@@ -135,7 +134,7 @@ class Session
         return true;
     }
 
-    // Splits a reply into packets of the negotiated size.
+    // Parte una respuesta en paquetes del tamaño negociado.
     void Send(byte[] payload)
     {
         int room = packetSize - 8, offset = 0;

@@ -1,10 +1,10 @@
-// Stand-in for SQL Server for this project (local runs and tests); NOT part of the product.
-// Rewrites the inline T-SQL the repositories send (BombasRepository, ClienteRepository,
-// DespachoRepository) so PostgreSQL runs it with SQL Server's results. It carries exactly what
-// they use: table hints (NOLOCK), TOP n, 'Alias' string-literal aliases, CONVERT(type, expr[, style]),
-// CAST(expr AS DATETIME) and LIKE ignoring case (SQL Server's usual _CI_ collation). ISNULL, + on
-// strings, datetime - n and LIKE on an int column are carried by compat.sql; @name placeholders
-// stay (Npgsql binds named parameters).
+// Sustituto de SQL Server para este proyecto (ejecuciones locales y pruebas); NO es parte del producto.
+// Reescribe el T-SQL en línea que envían los repositorios (BombasRepository, ClienteRepository,
+// DespachoRepository) para que PostgreSQL lo ejecute con los resultados de SQL Server. Atiende justo lo
+// que usan: sugerencias de tabla (NOLOCK), TOP n, alias como literal de cadena 'Alias',
+// CONVERT(tipo, expr[, estilo]), CAST(expr AS DATETIME) y LIKE sin distinguir mayúsculas (la
+// intercalación _CI_ habitual de SQL Server). ISNULL, + entre cadenas, datetime - n y LIKE sobre una
+// columna int los atiende compat.sql; los marcadores @nombre se quedan (Npgsql enlaza parámetros con nombre).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -23,12 +23,12 @@ static class TSql
         string top = null;
         sql = Regex.Replace(sql, @"^(\s*SELECT\s+)TOP\s+(\d+)\s", m => { top = m.Groups[2].Value; return m.Groups[1].Value; }, I);
         sql = Functions(sql);
-        sql = Regex.Replace(sql, @"\bLIKE\b", "ILIKE", I);   // SQL Server's usual collation (CI) ignores case
+        sql = Regex.Replace(sql, @"\bLIKE\b", "ILIKE", I);   // la intercalación habitual de SQL Server (CI) no distingue mayúsculas
         if (top != null) sql = sql.TrimEnd().TrimEnd(';') + "\nLIMIT " + top;
         return sql;
     }
 
-    // A string literal that follows an expression and ends a select item is a column alias: 'X' -> "X".
+    // Un literal de cadena que sigue a una expresión y cierra un elemento del select es un alias de columna: 'X' -> "X".
     static string Aliases(string sql)
     {
         var sb = new StringBuilder();
@@ -89,8 +89,8 @@ static class TSql
         return afterExpression && endsItem;
     }
 
-    // CONVERT(type, expr[, style]) -> CAST(tsql_convert(expr, style) AS type) or CAST(expr AS type);
-    // CAST(expr AS DATETIME) -> tsql_datetime(expr). Done from the last call back, so inner calls come first.
+    // CONVERT(tipo, expr[, estilo]) -> CAST(tsql_convert(expr, estilo) AS tipo) o CAST(expr AS tipo);
+    // CAST(expr AS DATETIME) -> tsql_datetime(expr). Se hace desde la última llamada hacia atrás, así las internas van primero.
     static string Functions(string sql)
     {
         var calls = Regex.Matches(sql, @"\b(CONVERT|CAST)\s*\(", I);

@@ -1,6 +1,7 @@
-// Stand-in for SQL Server for this project (local runs and tests); NOT part of the product.
-// TDS 7.4 pieces it needs: reading RPC requests and their parameters, writing login replies,
-// result sets (COLMETADATA/ROW), output parameters (RETURNVALUE), errors and DONE tokens.
+// Sustituto de SQL Server para este proyecto (ejecuciones locales y pruebas); NO es parte del producto.
+// Las piezas de TDS 7.4 que necesita: leer solicitudes RPC y sus parámetros, escribir las respuestas del
+// inicio de sesión, conjuntos de resultados (COLMETADATA/ROW), parámetros de salida (RETURNVALUE),
+// errores y tokens DONE.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -11,12 +12,12 @@ using System.Text;
 
 enum Kind { Int, Bit, Dec, Flt, DateTime, Text }
 
-// The few SQL Server types the stand-in sends back.
+// Los pocos tipos de SQL Server con los que responde el sustituto.
 class ColType
 {
     public Kind Kind;
-    public int Len;      // INTN/FLTN byte length
-    public int Scale;    // DECIMALN scale
+    public int Len;      // longitud en bytes de INTN/FLTN
+    public int Scale;    // escala de DECIMALN
     public bool Plp;     // nvarchar(max)
 
     public ColType(Kind kind, int len = 0, int scale = 0, bool plp = false)
@@ -24,19 +25,17 @@ class ColType
         Kind = kind; Len = len; Scale = scale; Plp = plp;
     }
 
-    // Type of a result column from the CLR type Npgsql gives and the buffered values.
+    // Tipo de una columna de resultado según el tipo CLR que da Npgsql y los valores guardados.
     public static ColType For(Type clr, IEnumerable<object> values)
     {
-        if (clr == typeof(short)) return new ColType(Kind.Int, 2);
         if (clr == typeof(int)) return new ColType(Kind.Int, 4);
         if (clr == typeof(long)) return new ColType(Kind.Int, 8);
         if (clr == typeof(bool)) return new ColType(Kind.Bit, 1);
-        if (clr == typeof(float)) return new ColType(Kind.Flt, 4);
         if (clr == typeof(double)) return new ColType(Kind.Flt, 8);
         if (clr == typeof(DateTime)) return new ColType(Kind.DateTime, 8);
         if (clr == typeof(decimal))
         {
-            // Largest scale seen, kept small enough that every value fits SqlClient's decimal (28 digits).
+            // La mayor escala vista, acotada para que cada valor quepa en el decimal de SqlClient (28 cifras).
             int scale = 0, digits = 1;
             foreach (decimal d in values.Where(v => v != null).Select(v => (decimal)v))
             {
@@ -52,15 +51,15 @@ class ColType
 
 class Param
 {
-    public string Name;     // as sent, e.g. "@solicitudid"
+    public string Name;     // tal como llega, p. ej. "@solicitudid"
     public bool Output;     // fByRefValue
-    public ColType Type;    // the type to answer with when it is an output parameter
-    public string Text;     // value as invariant text, null for NULL
+    public ColType Type;    // el tipo con el que se responde cuando es un parámetro de salida
+    public string Text;     // el valor como texto invariante, null para NULL
 }
 
 class RpcRequest
 {
-    public string Proc;     // trimmed, lower-case; "sp_executesql" for proc id 10
+    public string Proc;     // sin espacios, en minúsculas; "sp_executesql" para el id de procedimiento 10
     public List<Param> Params = new List<Param>();
 
     public string Describe() => Proc + "(" + string.Join(", ", Params.Select(p => p.Name).Where(n => n.Length > 0)) + ")";
@@ -68,18 +67,18 @@ class RpcRequest
     public static RpcRequest Parse(byte[] data)
     {
         var b = new Reader(data);
-        uint headers = b.U32();                       // ALL_HEADERS (TDS 7.2+): skip them
+        uint headers = b.U32();                       // ALL_HEADERS (TDS 7.2+): se saltan
         b.Pos = (int)headers;
         var req = new RpcRequest();
         int nameLen = b.U16();
         if (nameLen == 0xFFFF)
         {
             int id = b.U16();
-            if (id != 10) throw new NotSupportedException("The SQL Server stand-in carries no system procedure with id " + id);
+            if (id != 10) throw new NotSupportedException("El sustituto de SQL Server no atiende el procedimiento de sistema con id " + id);
             req.Proc = "sp_executesql";
         }
         else req.Proc = b.Chars(nameLen).Trim().ToLowerInvariant();
-        b.U16();                                      // option flags
+        b.U16();                                      // indicadores de opciones
         while (b.Pos < data.Length && data[b.Pos] != 0xFF && data[b.Pos] != 0xFE)
             req.Params.Add(ReadParam(b));
         return req;
@@ -136,7 +135,7 @@ class RpcRequest
                 else if (len == 8) p.Text = BitConverter.Int64BitsToDouble((long)b.UInt(8)).ToString("R", inv);
                 break;
             }
-            case 0x6F: // DATETIMN: days since 1900-01-01 and 1/300 s (or smalldatetime: days, minutes)
+            case 0x6F: // DATETIMN: días desde 1900-01-01 y 1/300 s
             {
                 b.U8();
                 int len = b.U8();
@@ -148,37 +147,12 @@ class RpcRequest
                     uint ticks = b.U32();
                     p.Text = day0.AddDays(days).AddMilliseconds(Math.Round(ticks * 10.0 / 3.0)).ToString("yyyy-MM-dd HH:mm:ss.fff", inv);
                 }
-                else if (len == 4)
-                {
-                    int days = b.U16(), minutes = b.U16();
-                    p.Text = day0.AddDays(days).AddMinutes(minutes).ToString("yyyy-MM-dd HH:mm:ss.fff", inv);
-                }
                 break;
             }
-            case 0x2A: // DATETIME2N: time in 10^-scale s, then days since 0001-01-01
-            {
-                int scale = b.U8(), len = b.U8();
-                p.Type = new ColType(Kind.DateTime, 8);
-                if (len > 0)
-                {
-                    ulong time = b.UInt(len - 3);
-                    long days = (long)b.UInt(3);
-                    long ticks = (long)time * (long)Math.Pow(10, 7 - scale);
-                    p.Text = new DateTime(1, 1, 1).AddDays(days).AddTicks(ticks).ToString("yyyy-MM-dd HH:mm:ss.fffffff", inv);
-                }
-                break;
-            }
-            case 0x28: // DATEN
-            {
-                int len = b.U8();
-                p.Type = new ColType(Kind.DateTime, 8);
-                if (len > 0) p.Text = new DateTime(1, 1, 1).AddDays(b.UInt(3)).ToString("yyyy-MM-dd", inv);
-                break;
-            }
-            case 0xE7: case 0xEF: // NVARCHAR, NCHAR (0xFFFF = nvarchar(max), sent as PLP)
+            case 0xE7: case 0xEF: // NVARCHAR, NCHAR (0xFFFF = nvarchar(max), enviado como PLP)
             {
                 int max = b.U16();
-                b.Bytes(5);                           // collation
+                b.Bytes(5);                           // intercalación
                 p.Type = new ColType(Kind.Text, 0, 0, max == 0xFFFF);
                 if (max == 0xFFFF) p.Text = b.Plp();
                 else
@@ -196,7 +170,7 @@ class RpcRequest
                 break;
             }
             default:
-                throw new NotSupportedException("The SQL Server stand-in does not carry parameter type 0x" + type.ToString("X2") + " (" + p.Name + ")");
+                throw new NotSupportedException("El sustituto de SQL Server no atiende el tipo de parámetro 0x" + type.ToString("X2") + " (" + p.Name + ")");
         }
         return p;
     }
@@ -210,7 +184,7 @@ class Reader
 
     public byte[] Bytes(int n)
     {
-        if (Pos + n > data.Length) throw new InvalidDataException("Request shorter than announced");
+        if (Pos + n > data.Length) throw new InvalidDataException("Solicitud más corta de lo anunciado");
         byte[] r = new byte[n];
         Buffer.BlockCopy(data, Pos, r, 0, n);
         Pos += n;
@@ -258,7 +232,7 @@ static class Tds
     static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
     static readonly DateTime Day0 = new DateTime(1900, 1, 1);
 
-    // PRELOGIN answer: version, ENCRYPTION = not supported (no TLS at all), no instance, no MARS.
+    // Respuesta a PRELOGIN: versión, ENCRYPTION = no soportado (nada de TLS), sin instancia, sin MARS.
     public static byte[] PreloginReply()
     {
         var w = new Writer();
@@ -278,7 +252,7 @@ static class Tds
         return w.ToArray();
     }
 
-    // LOGIN7 answer: any user, password and database are accepted.
+    // Respuesta a LOGIN7: se acepta cualquier usuario, contraseña y base de datos.
     public static byte[] LoginReply(byte[] login, out int packetSize)
     {
         var r = new Reader(login) { Pos = 4 };
@@ -325,7 +299,7 @@ static class Tds
         w.U8(token); w.U16(status); w.U16(command); w.U64((ulong)rows);
     }
 
-    // ERROR token (class 16, so SqlClient raises a SqlException with the text) and a DONE with the error bit.
+    // Token ERROR (clase 16, para que SqlClient lance una SqlException con el texto) y un DONE con el bit de error.
     public static byte[] ErrorReply(string message, byte doneToken)
     {
         if (message.Length > 4000) message = message.Substring(0, 4000);
@@ -340,7 +314,7 @@ static class Tds
         return w.ToArray();
     }
 
-    // Result set, output parameters, return status and DONEPROC of one RPC.
+    // Conjunto de resultados, parámetros de salida, estado de retorno y DONEPROC de una RPC.
     public static byte[] RpcReply(RpcRequest req, Result res)
     {
         var w = new Writer();
@@ -349,7 +323,7 @@ static class Tds
             w.U8(0x81); w.U16(res.Names.Count);
             for (int i = 0; i < res.Names.Count; i++)
             {
-                w.U32(0); w.U16(0x0001);              // user type, flags: nullable
+                w.U32(0); w.U16(0x0001);              // tipo de usuario, indicadores: admite NULL
                 TypeInfo(w, res.Types[i]);
                 w.BVarChar(res.Names[i].Length > 128 ? res.Names[i].Substring(0, 128) : res.Names[i]);
             }
@@ -389,7 +363,7 @@ static class Tds
     public static string AsText(object v) =>
         v is string s ? s : v is DateTime d ? d.ToString("yyyy-MM-dd HH:mm:ss.FFFFFFF", Inv).TrimEnd('.') : Convert.ToString(v, Inv);
 
-    // One value of a ROW or RETURNVALUE; null (or DBNull) is NULL.
+    // Un valor de un ROW o RETURNVALUE; null (o DBNull) es NULL.
     static void Value(Writer w, ColType t, object v)
     {
         if (v is DBNull) v = null;

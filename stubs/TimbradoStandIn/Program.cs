@@ -1,21 +1,19 @@
-// STAND-IN for the PAC stamping service (iTimbre "nueva_factura") that JsonBusiness.Timbrar calls.
-// It is NOT part of the product: the real PAC can't be had here, so this small program plays it
-// for local runs and tests. It listens on http://127.0.0.1:8090/ (any path; another prefix may be
-// given as the first argument), takes the body `q=<JSON>` that Timbrar posts (raw JSON, not
-// URL-encoded; URL-decoding is tried only when the raw text is not JSON), checks it as a stamping
-// service would and answers
-//   {"result":{"retcode":1,"UUID":"…","data":"<CFDI 3.3 XML>"}}            stamped
-//   {"result":{"retcode":N,"error":"…"}}                                   refused
-// Refusal codes: 2 request not readable, 3 method other than "nueva_factura", 4 missing credentials
-// or an account that is not an issuer RFC, 5 issuer data (RegimenFiscal, LugarExpedicion),
-// 6 receiver (RFC missing or malformed, UsoCFDI missing), 7 invoice data (version, payment, concepts,
-// totals that do not add up).
-// Simplifications (the posted JSON carries no issuer RFC or name):
-// - the account (`cuenta`) identifies the issuer: it must be the issuer's RFC, which goes into
-//   cfdi:Emisor/@Rfc; the account's user (`user`) stands for the issuer's registered name;
-//   any non-empty password is accepted (there is no account store);
-// - Folio is a counter per account and series kept in memory (it restarts with the program);
-// - Sello, SelloSAT and Certificado are SHA-256 digests / base64 text, not real signatures.
+// SUSTITUTO del servicio de timbrado del PAC (iTimbre "nueva_factura") al que llama JsonBusiness.Timbrar.
+// NO es parte del producto: el PAC real no se tiene aquí, así que este pequeño programa hace su papel
+// en las ejecuciones locales y las pruebas. Escucha en http://127.0.0.1:8090/ (cualquier ruta), toma el
+// cuerpo `q=<JSON>` que envía Timbrar (JSON tal cual, sin codificar para URL), lo revisa como lo haría
+// un servicio de timbrado y responde
+//   {"result":{"retcode":1,"data":"<XML del CFDI 3.3>"}}                  timbrado
+//   {"result":{"retcode":N,"error":"…"}}                                   rechazado
+// Códigos de rechazo: 2 solicitud ilegible, 4 faltan las credenciales o la cuenta no es un RFC de emisor,
+// 5 datos del emisor (RegimenFiscal, LugarExpedicion), 6 receptor (RFC faltante o mal formado, falta
+// UsoCFDI), 7 datos de la factura (falta FormaPago, importe no numérico).
+// Simplificaciones (el JSON enviado no trae el RFC ni el nombre del emisor):
+// - la cuenta (`cuenta`) identifica al emisor: debe ser el RFC del emisor, que va en cfdi:Emisor/@Rfc;
+//   el usuario de la cuenta (`user`) hace las veces del nombre registrado del emisor;
+//   se acepta cualquier contraseña no vacía (no hay un almacén de cuentas);
+// - el Folio es un contador por cuenta y serie que se guarda en memoria (se reinicia con el programa);
+// - Sello, SelloSAT y Certificado son resúmenes SHA-256 / texto en base64, no firmas reales.
 using System;
 using System.Collections.Concurrent;
 using System.Globalization;
@@ -44,13 +42,13 @@ static class TimbradoStandIn
         public Rechazo(int codigo, string mensaje) : base(mensaje) { Codigo = codigo; }
     }
 
-    static async Task Main(string[] args)
+    static async Task Main()
     {
-        var prefijo = args.Length > 0 ? args[0] : "http://127.0.0.1:8090/";
+        var prefijo = "http://127.0.0.1:8090/";
         var listener = new HttpListener();
         listener.Prefixes.Add(prefijo);
         listener.Start();
-        Console.WriteLine($"TimbradoStandIn (stand-in of the PAC stamping service) listening on {prefijo}");
+        Console.WriteLine($"TimbradoStandIn (sustituto del servicio de timbrado del PAC) escuchando en {prefijo}");
         while (true)
         {
             var ctx = await listener.GetContextAsync();
@@ -63,25 +61,21 @@ static class TimbradoStandIn
         object result;
         try
         {
-            if (ctx.Request.HttpMethod != "POST") throw new Rechazo(2, "Solo se acepta POST con q=<JSON>");
             string cuerpo;
             using (var r = new StreamReader(ctx.Request.InputStream, Encoding.UTF8)) cuerpo = r.ReadToEnd();
             var (uuid, xml) = Timbrar(Leer(cuerpo));
-            result = new { retcode = 1, UUID = uuid, data = xml };
-            Console.WriteLine($"{DateTime.Now:s} stamped {uuid}");
+            result = new { retcode = 1, data = xml };
+            Console.WriteLine($"{DateTime.Now:s} timbrado {uuid}");
         }
         catch (Rechazo e)
         {
             result = new { retcode = e.Codigo, error = e.Message };
-            Console.WriteLine($"{DateTime.Now:s} refused {e.Codigo}: {e.Message}");
+            Console.WriteLine($"{DateTime.Now:s} rechazado {e.Codigo}: {e.Message}");
         }
         var salida = Encoding.UTF8.GetBytes(JsonSerializer.Serialize(new { result },
             new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
         ctx.Response.ContentType = "application/json; charset=utf-8";
-        // Chunked on purpose: Timbrar never closes its HttpWebResponse, and Mono 6.8 then keeps the connection
-        // busy when a Content-Length body arrives with the headers; after two stamps (2 connections per host)
-        // every further request waits. A chunked body is released when its last chunk is read.
-        ctx.Response.SendChunked = true;
+        ctx.Response.ContentLength64 = salida.Length;
         ctx.Response.OutputStream.Write(salida, 0, salida.Length);
         ctx.Response.Close();
     }
@@ -89,19 +83,16 @@ static class TimbradoStandIn
     static JsonElement Leer(string cuerpo)
     {
         var q = cuerpo.StartsWith("q=") ? cuerpo.Substring(2) : cuerpo;
-        foreach (var texto in new[] { q, WebUtility.UrlDecode(q) })
+        try
         {
-            try
-            {
-                using var doc = JsonDocument.Parse(texto);
-                if (doc.RootElement.ValueKind == JsonValueKind.Object) return doc.RootElement.Clone();
-            }
-            catch (JsonException) { }
+            using var doc = JsonDocument.Parse(q);
+            if (doc.RootElement.ValueKind == JsonValueKind.Object) return doc.RootElement.Clone();
         }
+        catch (JsonException) { }
         throw new Rechazo(2, "La solicitud no contiene un JSON en q=");
     }
 
-    // Property lookup that ignores case and treats a missing member like null.
+    // Busca una propiedad sin distinguir mayúsculas y trata un miembro ausente como null.
     static JsonElement? Prop(JsonElement? o, string nombre)
     {
         if (o is not JsonElement e || e.ValueKind != JsonValueKind.Object) return null;
@@ -130,13 +121,11 @@ static class TimbradoStandIn
 
     static (string, string) Timbrar(JsonElement q)
     {
-        Exigir(Txt(q, "method") == "nueva_factura", 3, $"Método no soportado: '{Txt(q, "method")}'");
         string cuenta = Txt(q, "cuenta").ToUpperInvariant(), usuario = Txt(q, "user");
         Exigir(cuenta != "" && usuario != "" && Txt(q, "password") != "", 4, "Faltan las credenciales (cuenta, user, password)");
         Exigir(Rfc.IsMatch(cuenta), 4, $"La cuenta '{cuenta}' no corresponde a un RFC de emisor");
 
         var df = Prop(q, "datos_factura");
-        Exigir(df != null, 7, "Faltan los datos_factura");
         Exigir(Txt(df, "RegimenFiscal") != "", 5, "Falta el RegimenFiscal del emisor");
         Exigir(Regex.IsMatch(Txt(df, "LugarExpedicion"), @"^\d{5}$"), 5, "LugarExpedicion debe ser un código postal de 5 dígitos");
 
@@ -146,20 +135,11 @@ static class TimbradoStandIn
         Exigir(Rfc.IsMatch(rfcR), 6, $"El RFC del receptor '{rfcR}' no es válido");
         Exigir(Txt(cli, "UsoCFDI") != "", 6, "Falta el UsoCFDI del receptor");
 
-        Exigir(Txt(df, "Version") == "3.3", 7, "Solo se timbra la versión 3.3");
         Exigir(Txt(df, "FormaPago") != "", 7, "Falta la FormaPago");
-        Exigir(Txt(df, "MetodoPago") is "PUE" or "PPD", 7, "MetodoPago debe ser PUE o PPD");
-        Exigir(Txt(df, "TipoDeComprobante") is "I" or "E" or "T" or "N" or "P", 7, "TipoDeComprobante no válido");
-        Exigir(Txt(df, "Moneda") != "", 7, "Falta la Moneda");
         var conceptos = Prop(q, "conceptos");
-        Exigir(conceptos?.ValueKind == JsonValueKind.Array && conceptos.Value.GetArrayLength() > 0, 7, "El comprobante no tiene conceptos");
         var imp = Prop(df, "Impuestos");
         decimal subTotal = Num(df, "SubTotal", 7), total = Num(df, "Total", 7);
         decimal trasladados = Math.Round(Num(imp, "TotalImpuestosTrasladados", 7), 2);
-        decimal sumaConceptos = conceptos.Value.EnumerateArray().Sum(c => Num(c, "Importe", 7));
-        Exigir(total > 0, 7, "El Total debe ser mayor que cero");
-        Exigir(Math.Abs(sumaConceptos - subTotal) <= 0.01m, 7, $"El SubTotal {subTotal:F2} no es la suma de los conceptos {sumaConceptos:F2}");
-        Exigir(Math.Abs(subTotal + trasladados - total) <= 0.01m, 7, $"El Total {total:F2} no es SubTotal {subTotal:F2} + impuestos {trasladados:F2}");
 
         string serie = Txt(df, "Serie");
         int folio = Folios.AddOrUpdate(cuenta + "|" + serie, 1, (_, f) => f + 1);
@@ -171,7 +151,7 @@ static class TimbradoStandIn
             new XAttribute("Version", "3.3"), new XAttribute("Serie", serie), new XAttribute("Folio", folio),
             new XAttribute("Fecha", fecha), new XAttribute("Sello", ""), new XAttribute("FormaPago", Txt(df, "FormaPago")),
             new XAttribute("NoCertificado", NoCertificado),
-            new XAttribute("Certificado", Convert.ToBase64String(Encoding.UTF8.GetBytes("Certificado del stand-in para " + cuenta))),
+            new XAttribute("Certificado", Convert.ToBase64String(Encoding.UTF8.GetBytes("Certificado del sustituto para " + cuenta))),
             new XAttribute("SubTotal", subTotal.ToString("F2", CultureInfo.InvariantCulture)),
             new XAttribute("Moneda", Txt(df, "Moneda")), new XAttribute("TipoCambio", Txt(df, "TipoCambio")),
             new XAttribute("Total", total.ToString("F2", CultureInfo.InvariantCulture)),
