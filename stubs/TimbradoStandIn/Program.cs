@@ -1,7 +1,7 @@
 // SUSTITUTO del servicio de timbrado del PAC (iTimbre "nueva_factura") al que llama JsonBusiness.Timbrar.
 // NO es parte del producto: el PAC real no se tiene aquí, así que este pequeño programa hace su papel
 // en las ejecuciones locales y las pruebas. Escucha en http://127.0.0.1:8090/ (cualquier ruta), toma el
-// cuerpo `q=<JSON>` que envía Timbrar (JSON tal cual, sin codificar para URL), lo revisa como lo haría
+// cuerpo de formulario `q=<JSON>` que envía Timbrar (valor codificado para URL), lo revisa como lo haría
 // un servicio de timbrado y responde
 //   {"result":{"retcode":1,"data":"<XML del CFDI 3.3>"}}                  timbrado
 //   {"result":{"retcode":N,"error":"…"}}                                   rechazado
@@ -82,7 +82,7 @@ static class TimbradoStandIn
 
     static JsonElement Leer(string cuerpo)
     {
-        var q = cuerpo.StartsWith("q=") ? cuerpo.Substring(2) : cuerpo;
+        var q = WebUtility.UrlDecode(cuerpo.Split('&').FirstOrDefault(c => c.StartsWith("q="))?.Substring(2) ?? "");
         try
         {
             using var doc = JsonDocument.Parse(q);

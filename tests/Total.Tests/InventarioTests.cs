@@ -100,6 +100,7 @@ public class InventarioTests
         Assert.Equal(0, (int)Ok("GetValidaEmpleado", new { EmpleadoId = id })[0]!);
         Ok("InsertEmpleados", Emp(id, 301, 301));
         Assert.Equal(1, (int)Ok("GetValidaEmpleado", new { EmpleadoId = id })[0]!);
+        Falla("GetValidaEmpleado", null!); // sin datos: respuesta de error, no una excepción
         Assert.Contains("ya existe", Falla("InsertEmpleados", Emp(id, 301, 301)));
         Ok("ModificarEmpleado", Emp(id, 302, 302));
         var e = Ok("GetEmpleado", id)[0]!;

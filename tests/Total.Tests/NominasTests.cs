@@ -10,7 +10,7 @@ namespace Total.Tests;
 public class NominasTests
 {
     [Fact]
-    public void PostImage_CopiaLaImagenSubidaAUnArchivoTemporal()
+    public void PostImage_RecibeLaImagenSinDejarArchivosTemporales()
     {
         var bytes = Guid.NewGuid().ToByteArray().Concat(new byte[] { 0, 255, 10, 13 }).ToArray();
         var antes = DateTime.UtcNow.AddSeconds(-2);
@@ -19,7 +19,7 @@ public class NominasTests
         var r = Api.Http.PostAsync("api/Nominas/PostImage", formulario).Result;
 
         Assert.Equal(HttpStatusCode.OK, r.StatusCode);
-        Assert.Contains(new DirectoryInfo(Path.GetTempPath()).GetFiles("tmp*.tmp"),
+        Assert.DoesNotContain(new DirectoryInfo(Path.GetTempPath()).GetFiles("tmp*.tmp"),
             f => f.LastWriteTimeUtc >= antes && File.ReadAllBytes(f.FullName).SequenceEqual(bytes));
     }
 }

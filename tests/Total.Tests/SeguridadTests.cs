@@ -93,7 +93,10 @@ public class SeguridadTests
         static string Rechazo(string usr, string pwd) => (string)Api.Post("Seguridad/Login", new { Usuario = usr, Password = pwd })["mensaje"]!;
         Assert.Equal("El usuario o contraseña son incorrectos", Rechazo(nombre, "mala"));
 
-        Assert.True((bool)Ok("Seguridad/CambiarPassword", new { Id = id, Password = "clave2" }));
+        // el cambio de contraseña pide la actual de esa misma cuenta
+        Assert.False((bool)Api.Post("Seguridad/CambiarPassword", new { Id = id, Usuario = nombre, PasswordActual = "mala", Password = "clave2" })["exito"]!);
+        Ok("Seguridad/Login", new { Usuario = nombre, Password = "clave1" });
+        Assert.True((bool)Ok("Seguridad/CambiarPassword", new { Id = id, Usuario = nombre, PasswordActual = "clave1", Password = "clave2" }));
         Assert.Equal("El usuario o contraseña son incorrectos", Rechazo(nombre, "clave1"));
         Ok("Seguridad/Login", new { Usuario = nombre, Password = "clave2" });
 

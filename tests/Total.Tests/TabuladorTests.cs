@@ -105,6 +105,11 @@ public class TabuladorTests
         Assert.Equal(new[] { 1500.0, 0, 2200 }, new[] { "TotalFajillas", "TotalFajillasRecolectar", "Total" }.Select(c => (double)t[c]!));
         Assert.Equal(new[] { "1", "2", "3" }, Api.Filas(t["Detalle"]!, "Secuencial"));
         Assert.Contains("60003", Api.Filas(Ok("GetTabuladorDespachos", desp), "Despacho"));
+
+        // un despacho rechazado no queda oculto por el que le sigue en la misma solicitud
+        Ok("InsertSolicitudValores", tarjeta);
+        Assert.False(Exito("InsertSolicitudValores", new { tarjeta.datosusuario, finalvalores = new[] { tarjeta.finalvalores[0],
+            new { Despacho = 60004, Fecha = Dia, Monto = 690, Producto = 602, Litros = 30 } } }));
     }
 
     [Fact]
@@ -133,5 +138,8 @@ public class TabuladorTests
 
         var pdf = Convert.FromBase64String((string)Ok("ImprimirTabulador", new { Id = id })[0]!);
         Assert.StartsWith("%PDF", Encoding.ASCII.GetString(pdf, 0, 4));
+        // un tabulador que no existe se informa como tal
+        Assert.Equal("No fue posible encontrar el Tabulador ", (string)Api.Post("Tabulador/getTabulador", new { Id = 999999 })["mensaje"]!);
+        Assert.Equal("No se encontró la papeleta con el folio 999999", (string)Api.Post("Tabulador/ImprimirTabulador", new { Id = 999999 })["mensaje"]!);
     }
 }

@@ -40,6 +40,9 @@ public class VentasTests
         Assert.Equal(new[] { "2024-07-01|71|70.0000|1575.00", "2024-07-01|72|120.0000|2880.00", "2024-07-01|73|2.0000|300.00",
                 "2024-07-02|71|30.0000|690.00", "2024-07-02|72|50.0000|1200.00" },
             Api.Filas("Ventas/GetVentasFormaPagoTotalizadoProducto", Pet(701), "Fecha", "CodProducto", "VentasReales", "MontoTotal"));
+        // con un producto, sólo ese producto
+        Assert.Equal(new[] { "2024-07-01|72|120.0000|2880.00", "2024-07-02|72|50.0000|1200.00" },
+            Api.Filas("Ventas/GetVentasFormaPagoTotalizadoProducto", Pet(701, producto: 72), "Fecha", "CodProducto", "VentasReales", "MontoTotal"));
         string[] c = { "Fecha", "CodEstacion", "DetalleCodProducto", "VentasReales", "MontoTotal", "Cantidad", "Precio", "Unidad" };
         Assert.Equal(new[] { "2024-07-01|701|73|2.0000|300.00|1|150.0000|PZA" }, Api.Filas("Ventas/GetVentasComProDetalle", Pet(701, unidad: "PZA"), c));
         Assert.Equal(new[] { "2024-07-01|701|71|70.0000|1575.00|3|22.5000|LTR", "2024-07-01|701|72|120.0000|2880.00|1|24.0000|LTR" },

@@ -12,7 +12,7 @@ INSERT INTO Gasolineras (Codigo, RFC, Nombre, LugarExpedicion, Domicilio, Regime
   'Gasolinera Prueba Novecientos SA de CV', '/volumetricos/901/');
 
 INSERT INTO Clientes (cod, satuso, den, rfc, dom, domnroext, domnroint, col, ciu, est, pai, codpos, correo, mtodis) VALUES
- (900, 'G03', 'Transportes Prueba Novecientos SA de CV', 'TPN010101AB2', 'Av. Reforma', '900', NULL, 'Centro', 'Tijuana', 'Baja California', 'Mexico', '22000', 'facturas@tpn.example', 5000),
+ (900, 'G03', 'Transportes Peña & Hijos SA de CV', 'TPN010101AB2', 'Av. Reforma', '900', NULL, 'Centro', 'Tijuana', 'Baja California', 'Mexico', '22000', 'facturas@tpn.example', 5000),
  (901, 'G03', 'Cliente Sin RFC', NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, 0);
 
 INSERT INTO Productos (cod, codsat, uni, den) VALUES (90, '15101514', 'LTR', 'Gasolina Magna');
@@ -23,4 +23,5 @@ INSERT INTO Precios (codgas, codprd, fch, pre, preiie, iva) VALUES
 
 INSERT INTO Despachos (codgas, nrotrn, fchtrn, hratrn, nrobom, codprd, can, mto, pre, codcli, tar, nrotur, datref, tiptrn) VALUES
  (900, 9001, 45421, 1435, 1, 90, 40, 900.00, 22.50, 900, 0, 2, '@P:04', 0),
+ (900, 9002, 45421, 1440, 1, 90, 29, 652.50, 22.50, 900, 0, 2, '@P:04', 0),
  (901, 9101, 45421, 1500, 1, 90, 40, 900.00, 22.50, 900, 0, 2, NULL, 0);

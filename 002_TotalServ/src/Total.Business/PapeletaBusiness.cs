@@ -17,6 +17,8 @@ namespace Total.Business
     {
         private string ConnectionSringCentral;
         private string ConnectionSringTG;
+        // Los PDF se escriben en archivos de nombre fijo: una impresión a la vez
+        private static readonly object ImpresionEnCurso = new object();
 
         public DataRepository DataRepository { get; set; }
         public PapeletaRepository PapeletaRepository { get; set; }
@@ -67,6 +69,7 @@ namespace Total.Business
             #region  ImprimirPapeletaMN
 
             var respuesta = new RespuestaGenerica<string>();
+            lock (ImpresionEnCurso)
             try
             {
                 #region Variables
@@ -90,7 +93,7 @@ namespace Total.Business
                         Font New_Roman_10 = new Font(Font.UNDEFINED, 10, Font.BOLD);
 
                         //variable que sea igual a la ruta. no tiene que ser existente
-                        System.IO.FileStream archivo = new System.IO.FileStream(ruta + "ImpresionPapeletaMonedaNacional.pdf", System.IO.FileMode.Create);
+                        using System.IO.FileStream archivo = new System.IO.FileStream(ruta + "ImpresionPapeletaMonedaNacional.pdf", System.IO.FileMode.Create);
                         PdfWriter.GetInstance(doc, archivo);
                         doc.Open();
 
@@ -178,6 +181,9 @@ namespace Total.Business
                 catch (Exception ex)
                 {
                     this.SeguridadRepository.GuardarBitacoraErrores(ConnectionSringTG, "Generacion de PDF de Papeleta", "Ocurrió un error al imprimir la papeleta", ex.Message, ex.StackTrace);
+                    respuesta.exito = false;
+                    respuesta.mensaje = $"Ocurrió un error al imprimir la papeleta {ex.Message}";
+                    return respuesta;
                 }
 
                 byte[] pdfBytes = File.ReadAllBytes(ruta + "ImpresionPapeletaMonedaNacional.pdf");
@@ -207,6 +213,7 @@ namespace Total.Business
             #region  ImprimirPapeletaDolares
 
             var respuesta = new RespuestaGenerica<string>();
+            lock (ImpresionEnCurso)
             try
             {
                 #region Variables
@@ -231,7 +238,7 @@ namespace Total.Business
                         Font New_Roman_10 = new Font(Font.UNDEFINED, 10, Font.BOLD);
 
                         //variable que sea igual a la ruta. no tiene que ser existente
-                        System.IO.FileStream archivo = new System.IO.FileStream(ruta + "ImpresionPapeletaDolares.pdf", System.IO.FileMode.Create);
+                        using System.IO.FileStream archivo = new System.IO.FileStream(ruta + "ImpresionPapeletaDolares.pdf", System.IO.FileMode.Create);
                         PdfWriter.GetInstance(doc, archivo);
                         doc.Open();
 
@@ -322,6 +329,9 @@ namespace Total.Business
                 catch (Exception ex)
                 {
                     this.SeguridadRepository.GuardarBitacoraErrores(ConnectionSringTG, "Generacion de PDF de Papeleta", "Ocurrió un error al imprimir la papeleta", ex.Message, ex.StackTrace);
+                    respuesta.exito = false;
+                    respuesta.mensaje = $"Ocurrió un error al imprimir la papeleta {ex.Message}";
+                    return respuesta;
                 }
 
                 byte[] pdfBytes = File.ReadAllBytes(ruta + "ImpresionPapeletaDolares.pdf");

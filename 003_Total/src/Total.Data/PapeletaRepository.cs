@@ -60,7 +60,7 @@ namespace Total.Data
                     {
                         mensajes = result.ErrorMensaje;
                     }
-                    if (result.Mensaje != null)
+                    else if (result.Mensaje != null)
                     {
                         mensajes = result.Mensaje;
                     }
@@ -96,7 +96,7 @@ namespace Total.Data
             }
             catch (Exception)
             {
-                
+                throw;
             }
             return papeleta;
         }
@@ -122,7 +122,7 @@ namespace Total.Data
             }
             catch (Exception)
             {
-                
+                throw;
             }
             return papeletas;
         }
@@ -140,7 +140,7 @@ namespace Total.Data
             }
             catch (Exception)
             {
-                
+                throw;
             }
             return tipoImporte;
         }

@@ -265,7 +265,7 @@ namespace Total.Data
             {
                 item = connection.Query<Tabulador>("sp_consulta_tabulador_encabezado", queryParameters, commandType: CommandType.StoredProcedure).FirstOrDefault();
 
-                if (item.Id > 0)
+                if (item != null && item.Id > 0)
                 {
                     item.Detalle = connection.Query<TabuladorDetalle>("sp_consulta_tabulador_detalle", queryParameters, commandType: CommandType.StoredProcedure).ToList();
                     item.Denominacion = connection.Query<TabuladorDenominacion>("sp_consulta_tabulador_denominaciones", queryParameters, commandType: CommandType.StoredProcedure).ToList();

@@ -19,10 +19,10 @@ namespace Total.Api.Controllers
         {
 
             RespuestaGenerica<LealtadResponse> resp = new RespuestaGenerica<LealtadResponse>();
-            LealtadCentral pet = Peticion.Datos;
 
             try
             {
+                LealtadCentral pet = Peticion.Datos;
                 LealtadBusiness lealB = new LealtadBusiness();
                 RespuestaGenerica<LealtadResponse> rg = lealB.InsertCli(pet.cod, pet.den, pet.dom, pet.col, pet.del, pet.ciu, pet.est, pet.tel, pet.rfc, pet.codext, pet.CodVal);
 

@@ -55,7 +55,10 @@ namespace Total.Api.Controllers
                 DCPeticionUsuario datos = Peticion.Datos;
                 bool exitoso = false;
                 SeguridadBusiness seguridadBusiness = new SeguridadBusiness();
-                exitoso = seguridadBusiness.CambiarPassword(Id: datos.Id, Password: datos.Password);
+                // sólo quien da la contraseña actual de esa misma cuenta la cambia
+                Datos_usuario usuario = seguridadBusiness.Login(Usuario: datos.Usuario, Password: datos.PasswordActual);
+                if (usuario != null && usuario.Id == datos.Id)
+                    exitoso = seguridadBusiness.CambiarPassword(Id: datos.Id, Password: datos.Password);
                 if (exitoso)
                 {
                     respuesta.respuesta.Add(exitoso);
@@ -127,6 +130,12 @@ namespace Total.Api.Controllers
                         Perfil perfil = new Perfil();
                         UsuarioBusiness usuarioBusiness = new UsuarioBusiness();
                         perfil = usuarioBusiness.GetPerfiles(IdUsuarioLogeado: null, IdPerfil: Peticion.Datos.IdPerfil).FirstOrDefault();
+                        if (perfil == null)
+                        {
+                            respuesta.exito = false;
+                            respuesta.mensaje = "Ocurrió un problema al consultar el perfil";
+                            return Ok(respuesta);
+                        }
                         perfilPermisos.Id = perfil.Id;
                         perfilPermisos.Nombre = perfil.Nombre;
                         perfilPermisos.SuperUser = perfil.SuperUser;

@@ -231,7 +231,7 @@ namespace Total.Api.Controllers
                 var tabulador = Peticion.Datos;
 
                 var tab = tabuladorBusiness.getTabulador(tabulador.Id);
-                if (tab.Id > 0)
+                if (tab != null && tab.Id > 0)
                 {
                     ocInternalAPIResponse.respuesta.Add(tab);
                     ocInternalAPIResponse.exito = true;
@@ -615,6 +615,7 @@ namespace Total.Api.Controllers
             try 
             {
                 var tabuladorBusiness = new TabuladorBusiness();
+                bool conFalla = false;
                 
                 foreach(var listval in Peticion.Datos.finalvalores)
                 {
@@ -635,7 +636,10 @@ namespace Total.Api.Controllers
                                                                           listval.Monto, //Monto
                                                                           listval.Producto,//Producto
                                                                           listval.Litros);//Litros
-                    ocInternalAPIResponse = tab;
+                    // la primera falla se conserva: los despachos siguientes no la ocultan
+                    if (!conFalla)
+                        ocInternalAPIResponse = tab;
+                    conFalla = !ocInternalAPIResponse.exito;
                 }
        
             }

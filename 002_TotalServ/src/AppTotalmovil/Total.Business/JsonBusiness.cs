@@ -98,7 +98,7 @@ namespace Total.Business
                 Importe = IEPS.ToString("F")
             });
 
-            Im.TotalImpuestosTrasladados = (IVA + IEPS).ToString();
+            Im.TotalImpuestosTrasladados = (IVA + IEPS).ToString("F2");
 
             Im.Traslados = Tt;
 
@@ -159,7 +159,7 @@ namespace Total.Business
 
                 //Ascii encoding
                 ASCIIEncoding encoding = new ASCIIEncoding();
-                string postData = "q=" + json;
+                string postData = "q=" + WebUtility.UrlEncode(json); // UTF-8 codificado para URL: queda en ASCII
                 byte[] data = encoding.GetBytes(postData);
                 //Asignamos configuración header
 
@@ -174,10 +174,10 @@ namespace Total.Business
                 }
 
                 //Respuesta
-                var response = (HttpWebResponse)http.GetResponse();
-
-                string respuesta = new StreamReader(response.GetResponseStream()).ReadToEnd();
-                response.Close();
+                string respuesta;
+                using (var response = (HttpWebResponse)http.GetResponse())
+                using (var lector = new StreamReader(response.GetResponseStream()))
+                    respuesta = lector.ReadToEnd();
 
                 var jsonSerializer = new JavaScriptSerializer();
                 var dic = jsonSerializer.Deserialize<Dictionary<string, object>>(respuesta);

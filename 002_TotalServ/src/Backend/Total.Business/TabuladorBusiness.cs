@@ -20,6 +20,8 @@ namespace Total.Business
         public DataRepository DataRepository { get; set; }
         public TabuladorRepository TabuladorRepository { get; set; }
         public GasolineraBusiness GasolineraBusiness { get; set; }
+        // El PDF se escribe en un archivo de nombre fijo: una impresión a la vez
+        private static readonly object ImpresionEnCurso = new object();
         string ConnectionSringCentral = string.Empty;
         string ConnectionSringTG = string.Empty;
         public TabuladorBusiness()
@@ -150,15 +152,16 @@ namespace Total.Business
         {
             RespuestaGenerica<string> oRespuesta = new RespuestaGenerica<string>();
 
+            lock (ImpresionEnCurso)
             try
             {                 
                 ConnectionSringTG = DataRepository.ConexioTG();
                 String rutaReportes = WebConfigurationManager.AppSettings["RutaReportes"];
                 Tabulador papeleta = TabuladorRepository.getTabulador(ConnectionSringTG, id);
 
-                if (File.Exists(rutaReportes + "ImpresionPapeleta.pdf"))
+                if (File.Exists(rutaReportes + "ImpresionTabulador.pdf"))
                 {
-                    File.Delete(rutaReportes + "ImpresionPapeleta.pdf");
+                    File.Delete(rutaReportes + "ImpresionTabulador.pdf");
                 }
                
                 try
@@ -171,7 +174,7 @@ namespace Total.Business
                         Font titleFont = new Font(Font.UNDEFINED, 10, Font.BOLD);
                         Font productosFont = new Font(Font.UNDEFINED, 6, Font.BOLD);
 
-                        FileStream archivo = new FileStream(rutaReportes + "ImpresionTabulador.pdf", FileMode.Create);
+                        using FileStream archivo = new FileStream(rutaReportes + "ImpresionTabulador.pdf", FileMode.Create);
                         PdfWriter.GetInstance(doc, archivo);
                         doc.Open();
 
@@ -229,7 +232,7 @@ namespace Total.Business
                 }
                 catch (Exception)
                 {
-
+                    throw;
                 }
                 
 

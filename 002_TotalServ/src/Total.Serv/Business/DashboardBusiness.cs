@@ -41,6 +41,7 @@ namespace Total.Business
             }
             catch (Exception)
             {
+                throw;
             }
 
             return dashboard;

@@ -180,7 +180,7 @@ namespace Total.Data
                     "sp_inv_empleado",
                     parameter,
                     commandType: CommandType.StoredProcedure
-                ).First();
+                ).FirstOrDefault();
             }
             return response;
         }  
@@ -634,7 +634,7 @@ namespace Total.Data
             using (var connection = new SqlConnection(connectionString))
             {
                 response = connection.Query<EliminarArticulos>(
-                    "sp_inv_eliminar_cambiouniforme",
+                    "sp_inv_eliminar_movimientodetalle",
                     parameter,
                     commandType: CommandType.StoredProcedure
                 ).FirstOrDefault();

@@ -33,6 +33,7 @@ namespace Total.Models.Peticiones
     {
         public string Usuario { get; set; }
         public string Password { get; set; }
+        public string PasswordActual { get; set; }
         public int Id { get; set; }
         public int IdPerfil { get; set; }
         public string Nombre { get; set; }

@@ -18,6 +18,7 @@ namespace Total.Api.Controllers
             var tempName = System.IO.Path.GetTempFileName();
             using (var stream = new FileStream(tempName, FileMode.Create))
                 await image.CopyToAsync(stream);
+            File.Delete(tempName);
 
             return Ok();
         }

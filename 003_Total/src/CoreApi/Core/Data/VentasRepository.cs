@@ -207,7 +207,7 @@ namespace Total.Data
             param.Add("@fecha_inicial", fechaInicial, DbType.String);
             param.Add("@fecha_final", fechaFinal, DbType.String);
             param.Add("@cod_gas", gasolinera, DbType.Int32);
-            param.Add("@producto", 0, DbType.Int32);
+            param.Add("@producto", producto, DbType.Int32);
 
             using (IDbConnection db = new SqlConnection(connectionString))
             {

@@ -4,7 +4,7 @@ namespace Total.Data
 {
     public class DataRepository
     {
-        public static string connectionString;
+        public string connectionString;
 
         public string ConexionCentral()
         {

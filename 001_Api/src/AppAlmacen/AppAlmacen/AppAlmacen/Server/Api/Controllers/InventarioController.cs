@@ -1068,18 +1068,18 @@ namespace Total.Api.Controllers
 
 
 
-            InventarioBusiness wsDatos = new InventarioBusiness();
-
-            verify = wsDatos.GetEmpleadoValida(Peticion.Datos.EmpleadoId);
-
-            respuesta.respuesta.Add(verify);
-
-
-
-
-
             try
             {
+                InventarioBusiness wsDatos = new InventarioBusiness();
+
+                verify = wsDatos.GetEmpleadoValida(Peticion.Datos.EmpleadoId);
+
+                respuesta.respuesta.Add(verify);
+
+
+
+
+
 
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
