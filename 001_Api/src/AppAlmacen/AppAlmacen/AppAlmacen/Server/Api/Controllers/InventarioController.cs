@@ -489,9 +489,9 @@ namespace Total.Api.Controllers
         public IHttpActionResult AutorizarMovimiento(PeticionGenerica<AutorizarMovimientoSol> Peticion)
         {
             RespuestaGenerica<int> respuesta = new RespuestaGenerica<int>();
-            int verify = Peticion.Datos.movimiento.SolicitudId;
             try
             {
+                int verify = Peticion.Datos.movimiento.SolicitudId;
                 InventarioBusiness wsDatos = new InventarioBusiness();
 
                 verify = wsDatos.GetAutorizarMovimiento(Peticion.Datos.movimiento.MovimientoFecha,Peticion.Datos.movimiento.MovimientoId, Peticion.Datos.movimiento.SolicitudId, Peticion.Datos.movimiento.EmpleadoId,
@@ -1349,9 +1349,9 @@ namespace Total.Api.Controllers
         {
             RespuestaGenerica<int> respuesta = new RespuestaGenerica<int>();
             int verify = 0;
-            var lista = Peticion.Datos;
             try
             {
+                var lista = Peticion.Datos;
                 InventarioBusiness wsDatos = new InventarioBusiness();
                 verify = wsDatos.InsertEmpleados(lista.EmpleadoId, lista.EmpleadoNombre, lista.EmpleadoRFC, lista.EmpleadoPaterno, lista.EmpleadoMaterno,
                 lista.EmpleadoFechaIngreso, lista.DepartamentoId, lista.AreaId, lista.PuestoId, lista.EmpresaId, lista.EstacionesId, lista.EmpleadoEstatus);
@@ -1373,9 +1373,9 @@ namespace Total.Api.Controllers
         {
             RespuestaGenerica<int> respuesta = new RespuestaGenerica<int>();
             int verify = 0;
-            var lista = Peticion.Datos;
             try
             {
+                var lista = Peticion.Datos;
                 InventarioBusiness wsDatos = new InventarioBusiness();
                 verify = wsDatos.ModificarEmpleados(lista.EmpleadoId, lista.EmpleadoNombre, lista.EmpleadoRFC, lista.EmpleadoPaterno, lista.EmpleadoMaterno,
                 lista.EmpleadoFechaIngreso, lista.DepartamentoId, lista.AreaId, lista.PuestoId, lista.EmpresaId, lista.EstacionesId, lista.EmpleadoEstatus);
