@@ -6,9 +6,9 @@ namespace Total.Business
 {
     public class BombasBusiness
     {
-        string ConnectionSringCentral;
-        string ConnectionSringEstacion;
-        string ConnectionSringTG;
+        string ConnectionStringCentral;
+        string ConnectionStringEstacion;
+        string ConnectionStringTG;
         public BombasRepository Repository { get; set; }
         public DataRepository DataRepository { get; set; }
 
@@ -20,8 +20,8 @@ namespace Total.Business
 
         public List<Bombas> ObtenerBombas(int gasolinera)
         {
-            ConnectionSringCentral = DataRepository.ConexionCentral();
-            var rta = Repository.ObtenerBomas(ConnectionSringCentral, gasolinera);
+            ConnectionStringCentral = DataRepository.ConexionCentral();
+            var rta = Repository.ObtenerBombas(ConnectionStringCentral, gasolinera);
             return rta;
         }
 

@@ -6,8 +6,8 @@ namespace Total.Business
 {
     public class ClienteBusiness
     {
-        string ConnectionSringCentral;
-        string ConnectionSringEstacion;
+        string ConnectionStringCentral;
+        string ConnectionStringEstacion;
 
         public ClienteRepository Repository { get; set; }
         public DataRepository DataRepository { get; set; }
@@ -20,26 +20,26 @@ namespace Total.Business
 
         public Cliente ObtenerCliente(int codigo, int? tarjeta = null)
         {
-            ConnectionSringCentral = DataRepository.ConexionCentral();
-            return Repository.ObtenerCliente(ConnectionSringCentral, codigo, tarjeta);
+            ConnectionStringCentral = DataRepository.ConexionCentral();
+            return Repository.ObtenerCliente(ConnectionStringCentral, codigo, tarjeta);
         }
 
         public List<Cliente> ObtenerClientes(string busqueda)
         {
-            ConnectionSringCentral = DataRepository.ConexionCentral();
-            return Repository.ObtenerClientes(ConnectionSringCentral, busqueda);
+            ConnectionStringCentral = DataRepository.ConexionCentral();
+            return Repository.ObtenerClientes(ConnectionStringCentral, busqueda);
         }
 
         public List<SaldoClientes> ObtenerSaldoClientes()
         {
-            ConnectionSringCentral = DataRepository.ConexioTG();
-            return Repository.ObtenerSaldoClientes(ConnectionSringCentral);
+            ConnectionStringCentral = DataRepository.ConexionTG();
+            return Repository.ObtenerSaldoClientes(ConnectionStringCentral);
         }
 
         public List<FacturasAVencer> ObtenerFacturasAVencer()
         {
-            ConnectionSringCentral = DataRepository.ConexioTG();
-            return Repository.ObtenerFacturasAVencer(ConnectionSringCentral);
+            ConnectionStringCentral = DataRepository.ConexionTG();
+            return Repository.ObtenerFacturasAVencer(ConnectionStringCentral);
         }
     }
 }

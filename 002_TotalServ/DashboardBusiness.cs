@@ -7,8 +7,8 @@ namespace Total.Business
 {
     public class DashboardBusiness
     {
-        string ConnectionSringCentral;
-        string ConnectionSringTG;
+        string ConnectionStringCentral;
+        string ConnectionStringTG;
         public DataRepository DataRepository { get; set; }
         public DashboardRepository DashboardRepository { get; set; }
 
@@ -20,8 +20,8 @@ namespace Total.Business
 
         public List<DashboardGral> GetDashboardTanques()
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            var rta = DashboardRepository.GetDashboardTanquesGral(ConnectionSringTG);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            var rta = DashboardRepository.GetDashboardTanquesGral(ConnectionStringTG);
             List<DashboardGral> dashboard = new List<DashboardGral>();
 
             foreach (Dashboard item in rta)
@@ -33,11 +33,11 @@ namespace Total.Business
 
         public DashboardGral GetDashboardTGral(int CodGas, int NroTanque)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
+            ConnectionStringTG = DataRepository.ConexionTG();
             DashboardGral dashboard = new DashboardGral();
             try
             {
-                dashboard = DashboardRepository.GetDashboardGral(ConnectionSringTG, CodGas, NroTanque);
+                dashboard = DashboardRepository.GetDashboardGral(ConnectionStringTG, CodGas, NroTanque);
             }
             catch (Exception)
             {

@@ -5,7 +5,7 @@ namespace Total.Business
 {
     public class DepositosBusiness
     {
-        string ConnectionSringTG;
+        string ConnectionStringTG;
         public DataRepository DataRepository { get; set; }
         public DepositosRepository DepositosRepository { get; set; }
 
@@ -17,14 +17,14 @@ namespace Total.Business
         }
         public List<Depositos> GetDepositos(string fecha)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            var rta = DepositosRepository.GetDepositos(ConnectionSringTG, fecha);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            var rta = DepositosRepository.GetDepositos(ConnectionStringTG, fecha);
             return rta;
         }
         public List<DepositosEstacion> GetDepositosEstacion(int gasolinera, string fechaInicial, string fechaFinal)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            var rta = DepositosRepository.GetDepositosEstacion(ConnectionSringTG,gasolinera, fechaInicial,  fechaFinal);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            var rta = DepositosRepository.GetDepositosEstacion(ConnectionStringTG,gasolinera, fechaInicial,  fechaFinal);
             return rta;
         }
     }

@@ -6,9 +6,9 @@ namespace Total.Business
 {
     public class DespachoBusiness
     {
-        string ConnectionSringCentral;
-        string ConnectionSringEstacion;
-        string ConexioTG;
+        string ConnectionStringCentral;
+        string ConnectionStringEstacion;
+        string ConexionTG;
         public DespachoRepository Repository { get; set; }
         public DataRepository DataRepository { get; set; }
 
@@ -21,8 +21,8 @@ namespace Total.Business
         public List<Despacho> ObtenerDespachos(int gasolinera, int bomba)
         {
            
-                ConnectionSringCentral = DataRepository.ConexionCentral();
-                return Repository.ObtenerDespachos(ConnectionSringCentral, gasolinera, bomba);
+                ConnectionStringCentral = DataRepository.ConexionCentral();
+                return Repository.ObtenerDespachos(ConnectionStringCentral, gasolinera, bomba);
 
                
             
@@ -30,8 +30,8 @@ namespace Total.Business
 
         public Despacho ObtenerDespacho(int gasolinera, int transaccion)
         {
-            ConnectionSringCentral = DataRepository.ConexionCentral();
-            return Repository.ObtenerDespacho(ConnectionSringCentral, gasolinera, transaccion);
+            ConnectionStringCentral = DataRepository.ConexionCentral();
+            return Repository.ObtenerDespacho(ConnectionStringCentral, gasolinera, transaccion);
         }
 
         public List<Jarreo> getJarreos(
@@ -39,9 +39,9 @@ namespace Total.Business
             string fecha, 
             string fechaFin
         ){
-            ConexioTG = DataRepository.ConexioTG();
+            ConexionTG = DataRepository.ConexionTG();
             var rta = Repository.getJarreos(
-                ConexioTG, 
+                ConexionTG, 
                 codigoEstacion,  
                 fecha, 
                 fechaFin);

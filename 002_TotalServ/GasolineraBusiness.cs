@@ -8,9 +8,9 @@ namespace Total.Business
 {
     public class GasolineraBusiness
     {
-        string ConnectionSringTG;
-        string ConnectionSringEstacion;
-        string ConnectionSringCG;
+        string ConnectionStringTG;
+        string ConnectionStringEstacion;
+        string ConnectionStringCG;
 
         public GasolineraRepository Repository { get; set; }
         public DataRepository DataRepository { get; set; }
@@ -23,64 +23,64 @@ namespace Total.Business
 
         public Estacion GetEstacion(int gasolinera)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            var rta = Repository.GetEstacion(ConnectionSringTG, gasolinera);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            var rta = Repository.GetEstacion(ConnectionStringTG, gasolinera);
             return rta;
         }
 
         public List<Estacion> GetEstacionesCG()
         {
-            ConnectionSringCG = DataRepository.ConexioTG();
-            return Repository.GetEstaciones(ConnectionSringCG);
+            ConnectionStringCG = DataRepository.ConexionTG();
+            return Repository.GetEstaciones(ConnectionStringCG);
         }
         /*
         *Centro de Costos
         */
-        public CentroCostos GetCC(int gasolinera)
+        public CentroCostos GetCentroCosto(int gasolinera)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return Repository.GetCentroCost(ConnectionSringTG, gasolinera);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return Repository.GetCentroCosto(ConnectionStringTG, gasolinera);
         }
 
-        public List<CentroCostos> GetCCON()
+        public List<CentroCostos> GetCentroCostos()
         {
-            ConnectionSringCG = DataRepository.ConexioTG();
-            return Repository.GetCentroCostos(ConnectionSringCG);
+            ConnectionStringCG = DataRepository.ConexionTG();
+            return Repository.GetCentroCostos(ConnectionStringCG);
         }
 
 
         public TipoCambio GetTipoDeCambio(int gasolinera)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            var rta = Repository.GetTipoDeCambio(ConnectionSringTG, gasolinera);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            var rta = Repository.GetTipoDeCambio(ConnectionStringTG, gasolinera);
             return rta;
         }
 
         public List<Responsable> GetResponsables(int gasolinera)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return Repository.GetResponsables(ConnectionSringTG, gasolinera);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return Repository.GetResponsables(ConnectionStringTG, gasolinera);
         }
         /*
         * Islas
         */
         public List<Bombas> getIslas(int gasolinera)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            var rta = Repository.getIslas(ConnectionSringTG, gasolinera);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            var rta = Repository.getIslas(ConnectionStringTG, gasolinera);
             return rta;
         }
 
 
         public RespuestaProcedimiento SetResponsableAsignacion(DCPeticionAsignar data)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return Repository.SetResponsableAsignacion(ConnectionSringTG, data);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return Repository.SetResponsableAsignacion(ConnectionStringTG, data);
         }
         public List<Asignacion> GetAsignaciones(Asignacion data)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return Repository.GetAsignaciones(ConnectionSringTG, data);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return Repository.GetAsignaciones(ConnectionStringTG, data);
         }
 
     }

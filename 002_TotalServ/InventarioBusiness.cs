@@ -11,7 +11,7 @@ namespace Total.Business
 {
     public class InventarioBusiness
     {
-        string ConnectionSringTG;
+        string ConnectionStringTG;
         public DataRepository DataRepository { get; set; }
         public InventarioRepository InventarioRepository { get; set; }
         public InventarioBusiness()
@@ -22,94 +22,94 @@ namespace Total.Business
 
         public Empleado GetEmpleado(int EmpleadoIds)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            Empleado listEmpleado = InventarioRepository.GetEmpleado(this.ConnectionSringTG, EmpleadoIds);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            Empleado listEmpleado = InventarioRepository.GetEmpleado(this.ConnectionStringTG, EmpleadoIds);
             return listEmpleado;
         }
 
         public Empleado GetEmpleadoBuscar(int EmpleadoIds)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            Empleado listEmpleado = InventarioRepository.GetEmpleado(this.ConnectionSringTG, EmpleadoIds);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            Empleado listEmpleado = InventarioRepository.GetEmpleado(this.ConnectionStringTG, EmpleadoIds);
             return listEmpleado;
         }
         public SelectCambiosAnti GetEmpleadoBuscarAnticipada(int EmpleadoId, int MovimientoId, string MovimientoFechaCambio)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            SelectCambiosAnti listEmpleado = InventarioRepository.GetEmpleadoAnticipado(this.ConnectionSringTG, EmpleadoId, MovimientoId, MovimientoFechaCambio);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            SelectCambiosAnti listEmpleado = InventarioRepository.GetEmpleadoAnticipado(this.ConnectionStringTG, EmpleadoId, MovimientoId, MovimientoFechaCambio);
             return listEmpleado;
         }
 
         public Empleado GetEmpleadoOtraSolicitud(int EmpleadoIds)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            Empleado listEmpleado = InventarioRepository.GetEmpleadoOtraSolicitud(this.ConnectionSringTG, EmpleadoIds);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            Empleado listEmpleado = InventarioRepository.GetEmpleadoOtraSolicitud(this.ConnectionStringTG, EmpleadoIds);
             return listEmpleado;
         }
 
         public List<TipoMovimiento> GetTipoMovimiento()
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<TipoMovimiento> listTipoMovimiento = InventarioRepository.GetTipoMovimiento(this.ConnectionSringTG);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<TipoMovimiento> listTipoMovimiento = InventarioRepository.GetTipoMovimiento(this.ConnectionStringTG);
             return listTipoMovimiento;
         }
 
         public List<Articulo> GetArticulo()
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<Articulo> listArticulo = InventarioRepository.GetArticulo(this.ConnectionSringTG);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<Articulo> listArticulo = InventarioRepository.GetArticulo(this.ConnectionStringTG);
             return listArticulo;
         }
 
         public List<Area> GetArea()
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<Area> listArea = InventarioRepository.GetArea(this.ConnectionSringTG);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<Area> listArea = InventarioRepository.GetArea(this.ConnectionStringTG);
             return listArea;
         }
 
         public List<Departamento> GetDepartamento()
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<Departamento> listDepartamento = InventarioRepository.GetDepartamento(this.ConnectionSringTG);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<Departamento> listDepartamento = InventarioRepository.GetDepartamento(this.ConnectionStringTG);
             return listDepartamento;
         }
 
         public List<Puesto> GetPuesto()
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<Puesto> listPuesto = InventarioRepository.GetPuesto(this.ConnectionSringTG);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<Puesto> listPuesto = InventarioRepository.GetPuesto(this.ConnectionStringTG);
             return listPuesto;
         }
 
         public List<Empresa> GetEmpresa()
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<Empresa> listEmpresa = InventarioRepository.GetEmpresa(this.ConnectionSringTG);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<Empresa> listEmpresa = InventarioRepository.GetEmpresa(this.ConnectionStringTG);
             return listEmpresa;
         }
 
         public List<Estaciones> GetEstacion()
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<Estaciones> listEstaciones = InventarioRepository.GetEstacion(this.ConnectionSringTG);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<Estaciones> listEstaciones = InventarioRepository.GetEstacion(this.ConnectionStringTG);
             return listEstaciones;
         }
 
-        public int GetSolicitud(DateTime SolicitudFecha, int EmpleadoId, int SolicitudEstatus, string SolicitudObservaciones)
+        public int InsertSolicitud(DateTime SolicitudFecha, int EmpleadoId, int SolicitudEstatus, string SolicitudObservaciones)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            int solicitud = InventarioRepository.InsertSolicitud(this.ConnectionSringTG, SolicitudFecha, EmpleadoId, SolicitudEstatus, SolicitudObservaciones,0);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            int solicitud = InventarioRepository.InsertSolicitud(this.ConnectionStringTG, SolicitudFecha, EmpleadoId, SolicitudEstatus, SolicitudObservaciones,0);
             return solicitud;
 
         }
 
-        public SolicitudDetalle GetSolicitudDetalle(int SolicitudId, int ArticuloId,
+        public SolicitudDetalle InsertSolicitudDetalle(int SolicitudId, int ArticuloId,
             string SolicitudDetalleArticuloDescr, int SolicitudDetalleArticuloCantidad, int TipoMovimientoId,
            string SolicitudDetalleArticuloTipoDescr, DateTime SolicitudDetalleFecha, string SolicitudDetalleObservaciones, int EstadoSolicitudId)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            SolicitudDetalle solicitud = InventarioRepository.InsertSolicitudDetalle(this.ConnectionSringTG, SolicitudId, ArticuloId,
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            SolicitudDetalle solicitud = InventarioRepository.InsertSolicitudDetalle(this.ConnectionStringTG, SolicitudId, ArticuloId,
             SolicitudDetalleArticuloDescr, SolicitudDetalleArticuloCantidad, TipoMovimientoId,
            SolicitudDetalleArticuloTipoDescr, SolicitudDetalleFecha, SolicitudDetalleObservaciones, EstadoSolicitudId);
             return solicitud;
@@ -118,77 +118,77 @@ namespace Total.Business
 
         public List<SolicitudesView> GetRecepcionSolicitud(int gasolinera)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<SolicitudesView> solicituds = InventarioRepository.SelectRecepcionSolicitud(this.ConnectionSringTG, gasolinera);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<SolicitudesView> solicituds = InventarioRepository.SelectRecepcionSolicitud(this.ConnectionStringTG, gasolinera);
             return solicituds;
         }
 
         public List<InventarioView> GetInventarioCantidades()
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<InventarioView> inventario = InventarioRepository.SelectInventarioCantidades(this.ConnectionSringTG);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<InventarioView> inventario = InventarioRepository.SelectInventarioCantidades(this.ConnectionStringTG);
             return inventario;
         }
 
         public List<RecepcionSolicitudDetalle> GetRecepcionSolicitudDetalle(int SolicitudId)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<RecepcionSolicitudDetalle> recepcion = InventarioRepository.SelectRecepcionSolicitudDetalle(this.ConnectionSringTG, SolicitudId);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<RecepcionSolicitudDetalle> recepcion = InventarioRepository.SelectRecepcionSolicitudDetalle(this.ConnectionStringTG, SolicitudId);
             return recepcion;
         }
 
-        public CancelarSolicitud GetCancelarSolicitud( int SolicitudId)
+        public CancelarSolicitud CancelarSolicitud( int SolicitudId)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            CancelarSolicitud cancelars = InventarioRepository.CancelarSolicitud(this.ConnectionSringTG, SolicitudId);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            CancelarSolicitud cancelars = InventarioRepository.CancelarSolicitud(this.ConnectionStringTG, SolicitudId);
             return cancelars;
         }
 
-        public CancelarSolicitud GetCancelarSolicitudPreau(int SolicitudId)
+        public CancelarSolicitud CancelarSolicitudPre(int SolicitudId)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            CancelarSolicitud cancelars = InventarioRepository.CancelarSolicitudPre(this.ConnectionSringTG, SolicitudId);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            CancelarSolicitud cancelars = InventarioRepository.CancelarSolicitudPre(this.ConnectionStringTG, SolicitudId);
             return cancelars;
         }
 
-        public CancelarSolicitud GetCancelarSolicitudAut(int SolicitudId)
+        public CancelarSolicitud CancelarSolicitudAutor(int SolicitudId)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            CancelarSolicitud cancelars = InventarioRepository.CancelarSolicitudAutor(this.ConnectionSringTG, SolicitudId);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            CancelarSolicitud cancelars = InventarioRepository.CancelarSolicitudAutor(this.ConnectionStringTG, SolicitudId);
             return cancelars;
         }
 
-        public int GetMovimiento(DateTime MovimientoFecha, int SolicitudId, int EmpleadoId, int EstadoSolicitudId, string MovimientoObservaciones)
+        public int InsertMovimiento(DateTime MovimientoFecha, int SolicitudId, int EmpleadoId, int EstadoSolicitudId, string MovimientoObservaciones)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            int movimiento = InventarioRepository.InsertMovimiento(this.ConnectionSringTG, MovimientoFecha, SolicitudId, EmpleadoId, EstadoSolicitudId, MovimientoObservaciones);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            int movimiento = InventarioRepository.InsertMovimiento(this.ConnectionStringTG, MovimientoFecha, SolicitudId, EmpleadoId, EstadoSolicitudId, MovimientoObservaciones);
             return movimiento;
         }
 
-        public MovimientoDetalle GetMovimientoDetalle(int MovimientoId,int SolicitudId, int ArticuloId,
+        public MovimientoDetalle InsertMovimientoDetalle(int MovimientoId,int SolicitudId, int ArticuloId,
             string MovimientoDetalleArticuloDescr,int MovimientoDetalleArticuloCantidad, int TipoMovimientoId, 
             string MovimientoDetalleArticuloTipoDescr, DateTime MovimientoDetalleFecha, string MovimientoDetalleObservaciones, int EstadoSolicitudId)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            MovimientoDetalle detalles = InventarioRepository.InsertMovimientoDetalle(this.ConnectionSringTG, MovimientoId,SolicitudId, ArticuloId,
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            MovimientoDetalle detalles = InventarioRepository.InsertMovimientoDetalle(this.ConnectionStringTG, MovimientoId,SolicitudId, ArticuloId,
             MovimientoDetalleArticuloDescr, MovimientoDetalleArticuloCantidad, TipoMovimientoId,
             MovimientoDetalleArticuloTipoDescr, MovimientoDetalleFecha, MovimientoDetalleObservaciones, EstadoSolicitudId);
             return detalles;
         }
 
-        public int GetAutorizarMovimiento(DateTime MovimientoFecha, int MovimientoId,int SolicitudId, int EmpleadoId, int EstadoSolicitudId, string MovimientoObservaciones)
+        public int AutorizarMovimiento(DateTime MovimientoFecha, int MovimientoId,int SolicitudId, int EmpleadoId, int EstadoSolicitudId, string MovimientoObservaciones)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            int movimiento = InventarioRepository.AutorizarMovimiento(this.ConnectionSringTG, MovimientoId, MovimientoFecha, SolicitudId, EmpleadoId, EstadoSolicitudId, MovimientoObservaciones);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            int movimiento = InventarioRepository.AutorizarMovimiento(this.ConnectionStringTG, MovimientoId, MovimientoFecha, SolicitudId, EmpleadoId, EstadoSolicitudId, MovimientoObservaciones);
             return movimiento;
         }
 
-        public AutorizarMovimientoDetalle GetAutorizarMovimientoDetalle(int MovimientoId, int SolicitudId, int ArticuloId,
+        public AutorizarMovimientoDetalle AutorizarMovimientoDetalle(int MovimientoId, int SolicitudId, int ArticuloId,
             string MovimientoDetalleArticuloDescr, int MovimientoDetalleArticuloCantidad, int TipoMovimientoId, 
             string MovimientoDetalleArticuloTipoDescr, DateTime MovimientoDetalleFecha, string MovimientoDetalleObservaciones, int EstadoSolicitudId)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            AutorizarMovimientoDetalle aus = InventarioRepository.AutorizarMovimientoDetalle(this.ConnectionSringTG, MovimientoId, SolicitudId, ArticuloId,
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            AutorizarMovimientoDetalle aus = InventarioRepository.AutorizarMovimientoDetalle(this.ConnectionStringTG, MovimientoId, SolicitudId, ArticuloId,
             MovimientoDetalleArticuloDescr, MovimientoDetalleArticuloCantidad, TipoMovimientoId,
             MovimientoDetalleArticuloTipoDescr, MovimientoDetalleFecha, MovimientoDetalleObservaciones, EstadoSolicitudId);
             return aus;
@@ -196,15 +196,15 @@ namespace Total.Business
 
         public List<RecepcionMovimientoDetalle> GetRecepcionMovimientoDetalle(int SolicitudId)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<RecepcionMovimientoDetalle> recepcions = InventarioRepository.SelectRecepcionMovimientoDetalle(this.ConnectionSringTG, SolicitudId);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<RecepcionMovimientoDetalle> recepcions = InventarioRepository.SelectRecepcionMovimientoDetalle(this.ConnectionStringTG, SolicitudId);
             return recepcions;
         }
 
         public List<InventarioCantidadesView> GetSelectInventarioDetalle(int InventarioId)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<InventarioCantidadesView> inventariodetalle = InventarioRepository.SelectInventarioDetalle(this.ConnectionSringTG, InventarioId);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<InventarioCantidadesView> inventariodetalle = InventarioRepository.SelectInventarioDetalle(this.ConnectionStringTG, InventarioId);
             return inventariodetalle;
         }
 
@@ -212,94 +212,94 @@ namespace Total.Business
             string MovimientoDetalleArticuloDescr, int MovimientoDetalleArticuloCantidad, int TipoMovimientoId,
             string MovimientoDetalleArticuloTipoDescr, DateTime MovimientoDetalleFecha, string MovimientoDetalleObservaciones)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            EliminarArticulos elimars = InventarioRepository.EliminarArticulos(this.ConnectionSringTG, MovimientoDetalleId, MovimientoId, SolicitudId, ArticuloId,
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            EliminarArticulos elimars = InventarioRepository.EliminarArticulos(this.ConnectionStringTG, MovimientoDetalleId, MovimientoId, SolicitudId, ArticuloId,
             MovimientoDetalleArticuloDescr, MovimientoDetalleArticuloCantidad, TipoMovimientoId,
             MovimientoDetalleArticuloTipoDescr, MovimientoDetalleFecha, MovimientoDetalleObservaciones);
             return elimars;
         }
 
-        public int GetInventarioCantidadesTransito(int InventarioId, int ArticuloId, int TipoMovimientoId, DateTime InventarioDetalleTransitoFecha, int InventarioDetalleTransitoCantidad,int EstadoSolicitud)
+        public int InsertInventarioCantidadesTransito(int InventarioId, int ArticuloId, int TipoMovimientoId, DateTime InventarioDetalleTransitoFecha, int InventarioDetalleTransitoCantidad,int EstadoSolicitud)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            int transitos = InventarioRepository.InventarioCantidadesTransito(this.ConnectionSringTG, InventarioId,ArticuloId,TipoMovimientoId,
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            int transitos = InventarioRepository.InventarioCantidadesTransito(this.ConnectionStringTG, InventarioId,ArticuloId,TipoMovimientoId,
               InventarioDetalleTransitoFecha, InventarioDetalleTransitoCantidad,EstadoSolicitud);
             return transitos;
         }
 
         public List<InventarioCantidadesTransitoDetalle> SelectInventarioCantidadesTransitoDetalle(int InventarioId)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<InventarioCantidadesTransitoDetalle> transitodetalle = InventarioRepository.InventarioCantidadesTransitoDetalle(this.ConnectionSringTG, InventarioId);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<InventarioCantidadesTransitoDetalle> transitodetalle = InventarioRepository.InventarioCantidadesTransitoDetalle(this.ConnectionStringTG, InventarioId);
             return transitodetalle;
         }
 
         public List<InventarioCantidadesEntradaDetalle> SelectInventarioCantidadesEntradaDetalle(int InventarioDetalleTransitoId)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<InventarioCantidadesEntradaDetalle> entradadetalle = InventarioRepository.InventarioCantidadesEntradaDetalle(this.ConnectionSringTG, InventarioDetalleTransitoId);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<InventarioCantidadesEntradaDetalle> entradadetalle = InventarioRepository.InventarioCantidadesEntradaDetalle(this.ConnectionStringTG, InventarioDetalleTransitoId);
             return entradadetalle;
         }
 
         public List<Proveedor> GetProveedor()
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List< Proveedor> proveedor = InventarioRepository.GetProveedor(this.ConnectionSringTG);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List< Proveedor> proveedor = InventarioRepository.GetProveedor(this.ConnectionStringTG);
             return proveedor;
         }
 
-        public int GetInventarioCantidadesEntrada(int InventarioDetalleTransitoId, int InventarioId, int ArticuloId, int TipoMovimientoId, DateTime InventarioDetalleEntradaFecha, int InventarioDetalleEntradaCantidad, int AlmacenId, int ProveedorId, string NoOrden, string NoFactura)
+        public int InsertInventarioCantidadesEntrada(int InventarioDetalleTransitoId, int InventarioId, int ArticuloId, int TipoMovimientoId, DateTime InventarioDetalleEntradaFecha, int InventarioDetalleEntradaCantidad, int AlmacenId, int ProveedorId, string NoOrden, string NoFactura)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            int entradas = InventarioRepository.InventarioCantidadesEntrada(this.ConnectionSringTG, InventarioDetalleTransitoId, InventarioId, ArticuloId, TipoMovimientoId,
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            int entradas = InventarioRepository.InventarioCantidadesEntrada(this.ConnectionStringTG, InventarioDetalleTransitoId, InventarioId, ArticuloId, TipoMovimientoId,
               InventarioDetalleEntradaFecha, InventarioDetalleEntradaCantidad, AlmacenId, ProveedorId, NoOrden, NoFactura);
             return entradas;
         }
 
-        public int GetEliminarInventarioTransito(int InventarioDetalleTransitoId, int InventarioId, int ArticuloId, int TipoMovimientoId, DateTime InventarioDetalleTransitoFecha, int InventarioDetalleTransitoCantidad, int EstadoSolicitudId)
+        public int EliminarInventarioTransito(int InventarioDetalleTransitoId, int InventarioId, int ArticuloId, int TipoMovimientoId, DateTime InventarioDetalleTransitoFecha, int InventarioDetalleTransitoCantidad, int EstadoSolicitudId)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            int transitos = InventarioRepository.EliminarInventarioTransito(this.ConnectionSringTG, InventarioDetalleTransitoId, InventarioId,ArticuloId,TipoMovimientoId,
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            int transitos = InventarioRepository.EliminarInventarioTransito(this.ConnectionStringTG, InventarioDetalleTransitoId, InventarioId,ArticuloId,TipoMovimientoId,
                 InventarioDetalleTransitoFecha, InventarioDetalleTransitoCantidad, EstadoSolicitudId);
             return transitos;
         }       
 
         public List<SelectCambios> GetSelectCambiosInv(int Ejercicio, int Periodo, int gasolinera)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<SelectCambios> selectCambios = InventarioRepository.GetSelectCambios(this.ConnectionSringTG, Ejercicio, Periodo, gasolinera);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<SelectCambios> selectCambios = InventarioRepository.GetSelectCambios(this.ConnectionStringTG, Ejercicio, Periodo, gasolinera);
             return selectCambios;
         }
         public List<SelectCambios> GetSelectCambiosInvAnticipada(int EmpleadoId)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<SelectCambios> selectCambios = InventarioRepository.GetSelectCambiosAnticipada(this.ConnectionSringTG, EmpleadoId);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<SelectCambios> selectCambios = InventarioRepository.GetSelectCambiosAnticipada(this.ConnectionStringTG, EmpleadoId);
             return selectCambios;
         }
 
         public List<RecepcionCambioEncabezado> GetRecepcionCambioEncabezado(int Ejercicio, int Periodo)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<RecepcionCambioEncabezado> respuestacambio = InventarioRepository.SelectRecepcionCambioEncabezado(this.ConnectionSringTG, Ejercicio, Periodo);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<RecepcionCambioEncabezado> respuestacambio = InventarioRepository.SelectRecepcionCambioEncabezado(this.ConnectionStringTG, Ejercicio, Periodo);
             return respuestacambio;
         }
 
         public List<RecepcionCambioEncabezado> GetRecepcionCambioEncabezadoAnti(int EmpleadoId, int MovimientoId)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<RecepcionCambioEncabezado> respuestacambio = InventarioRepository.SelectRecepcionCambioEncabezadoAnti(this.ConnectionSringTG, EmpleadoId, MovimientoId);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<RecepcionCambioEncabezado> respuestacambio = InventarioRepository.SelectRecepcionCambioEncabezadoAnti(this.ConnectionStringTG, EmpleadoId, MovimientoId);
             return respuestacambio;
         }
 
-         public int GetCambioMovimiento(MovimientoCambioSolicitud cambios)
+         public int InsertCambioMovimiento(MovimientoCambioSolicitud cambios)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
             
             Movimiento getmovimiento = cambios.movimiento;
-            int solicitud = InventarioRepository.InsertSolicitud(this.ConnectionSringTG, getmovimiento.MovimientoFecha, getmovimiento.EmpleadoId, 6, getmovimiento.MovimientoObservaciones, getmovimiento.SolicitudId);
+            int solicitud = InventarioRepository.InsertSolicitud(this.ConnectionStringTG, getmovimiento.MovimientoFecha, getmovimiento.EmpleadoId, 6, getmovimiento.MovimientoObservaciones, getmovimiento.SolicitudId);
             foreach (var i in cambios.movimientoDetalle)
             {
-                InventarioRepository.InsertSolicitudDetalle(this.ConnectionSringTG, solicitud, i.ArticuloId,
+                InventarioRepository.InsertSolicitudDetalle(this.ConnectionStringTG, solicitud, i.ArticuloId,
             i.MovimientoDetalleArticuloDescr, i.MovimientoDetalleArticuloCantidad, i.TipoMovimientoId,
            i.MovimientoDetalleArticuloTipoDescr, i.MovimientoDetalleFecha, i.MovimientoDetalleObservaciones, i.EstadoSolicitudId);
             }
@@ -308,122 +308,122 @@ namespace Total.Business
 
         public List<ReporteMovimientoEmpleado> GetMovimientoEmpleado()
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List < ReporteMovimientoEmpleado > movimiento = InventarioRepository.GetMoviEmpelado(this.ConnectionSringTG);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List < ReporteMovimientoEmpleado > movimiento = InventarioRepository.GetMovimientoEmpleado(this.ConnectionStringTG);
             return movimiento;
         }
 
         public List<RecepcionCambioUniforme> GetRecepcionCambioUni(int EmpleadoId)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<RecepcionCambioUniforme> uniformeses = InventarioRepository.SelectRecepcionCambioUni(this.ConnectionSringTG, EmpleadoId);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<RecepcionCambioUniforme> uniformeses = InventarioRepository.SelectRecepcionCambioUni(this.ConnectionStringTG, EmpleadoId);
             return uniformeses;
         }
 
-        public EliminarCambioUniformes EliminarUnis(int EmpleadoUniformesDetalleId)
+        public EliminarCambioUniformes EliminarUniforme(int EmpleadoUniformesDetalleId)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            EliminarCambioUniformes unis = InventarioRepository.EliminarUniforme(this.ConnectionSringTG, EmpleadoUniformesDetalleId);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            EliminarCambioUniformes unis = InventarioRepository.EliminarUniforme(this.ConnectionStringTG, EmpleadoUniformesDetalleId);
             return unis;
         }
 
-        public int GetUniformesEmp(int EmpleadoId,int EmpresaId,int CentroCostosId,int AreaId,int ArticuloId,int EmpleadoUniformesDetalleCantidad, 
+        public int InsertCambioUniformes(int EmpleadoId,int EmpresaId,int CentroCostosId,int AreaId,int ArticuloId,int EmpleadoUniformesDetalleCantidad, 
        DateTime EmpleadoUniformesDetalleFecha,string EmpleadoUniformesDetalleArticuloDescr, int TipoMovimientoId,string EmpleadoUniformesDetalleArticuloTipoDescr,int EstadoSolicitudId,int EmpleadoUniformesDetalleId)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            int cambiouni = InventarioRepository.InsertCambioUniformes(this.ConnectionSringTG, EmpleadoId, EmpresaId, CentroCostosId, AreaId, ArticuloId, EmpleadoUniformesDetalleCantidad,
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            int cambiouni = InventarioRepository.InsertCambioUniformes(this.ConnectionStringTG, EmpleadoId, EmpresaId, CentroCostosId, AreaId, ArticuloId, EmpleadoUniformesDetalleCantidad,
                 EmpleadoUniformesDetalleFecha, EmpleadoUniformesDetalleArticuloDescr, TipoMovimientoId, EmpleadoUniformesDetalleArticuloTipoDescr, EstadoSolicitudId,EmpleadoUniformesDetalleId);
             return cambiouni;
         }
-        public int GetUniformesEmpNuevo(int EmpleadoId, int EmpresaId, int CentroCostosId, int AreaId, int ArticuloId, int EmpleadoUniformesDetalleCantidad,
+        public int InsertNuevoMovimientos(int EmpleadoId, int EmpresaId, int CentroCostosId, int AreaId, int ArticuloId, int EmpleadoUniformesDetalleCantidad,
        DateTime EmpleadoUniformesDetalleFecha, string EmpleadoUniformesDetalleArticuloDescr, int TipoMovimientoId, string EmpleadoUniformesDetalleArticuloTipoDescr, int EstadoSolicitudId,int EmpleadoUniformesDetalleId)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            int cambiouni = InventarioRepository.InsertNuevoMovimientos(this.ConnectionSringTG, EmpleadoId, EmpresaId, CentroCostosId, AreaId, ArticuloId, EmpleadoUniformesDetalleCantidad,
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            int cambiouni = InventarioRepository.InsertNuevoMovimientos(this.ConnectionStringTG, EmpleadoId, EmpresaId, CentroCostosId, AreaId, ArticuloId, EmpleadoUniformesDetalleCantidad,
                 EmpleadoUniformesDetalleFecha, EmpleadoUniformesDetalleArticuloDescr, TipoMovimientoId, EmpleadoUniformesDetalleArticuloTipoDescr, EstadoSolicitudId, EmpleadoUniformesDetalleId);
             return cambiouni;
         }
 
         public List<EntregaUniformesMes> GetSelectCambiosUni(string FechaInicial, string FechaFinal, int Gasolinera)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<EntregaUniformesMes> EntregaUniformes = InventarioRepository.GetEntregaMes(this.ConnectionSringTG, FechaInicial, FechaFinal,Gasolinera);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<EntregaUniformesMes> EntregaUniformes = InventarioRepository.GetEntregaMes(this.ConnectionStringTG, FechaInicial, FechaFinal,Gasolinera);
             return EntregaUniformes;
         }
 
         public List<SelectCambiosCompras> GetSelectCambiosInvCompras(int Ejercicio, int Periodo)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<SelectCambiosCompras> selectCambios = InventarioRepository.GetSelectCambiosCompra(this.ConnectionSringTG, Ejercicio, Periodo);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<SelectCambiosCompras> selectCambios = InventarioRepository.GetSelectCambiosCompra(this.ConnectionStringTG, Ejercicio, Periodo);
             return selectCambios;
         }
         public int GetEmpleadoValida(int EmpleadoId)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            int SelectEmpleado = InventarioRepository.GetEmpleadoVal(this.ConnectionSringTG, EmpleadoId);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            int SelectEmpleado = InventarioRepository.GetEmpleadoVal(this.ConnectionStringTG, EmpleadoId);
             return SelectEmpleado;
         }
-        public List<EmpleadoDevolucion> GetEmpleadoDev(int EmpleadoIds, int Gasolinera)
+        public List<EmpleadoDevolucion> GetEmpleadoDevolucion(int EmpleadoIds, int Gasolinera)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<EmpleadoDevolucion> SelectEmpleado = InventarioRepository.GetDevolucionEmpleado(this.ConnectionSringTG, EmpleadoIds, Gasolinera);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<EmpleadoDevolucion> SelectEmpleado = InventarioRepository.GetDevolucionEmpleado(this.ConnectionStringTG, EmpleadoIds, Gasolinera);
             return SelectEmpleado;
         }
 
         public List<RespuestaDevolucionEncabezado> GetRecepcionDevolucionEncabezado(int EmpleadoId, int MovimientoId)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<RespuestaDevolucionEncabezado> respuestadevolucion = InventarioRepository.SelectRecepcionDevEncabezado(this.ConnectionSringTG, EmpleadoId, MovimientoId);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<RespuestaDevolucionEncabezado> respuestadevolucion = InventarioRepository.SelectRecepcionDevEncabezado(this.ConnectionStringTG, EmpleadoId, MovimientoId);
             return respuestadevolucion;
         }
 
-        public DevolucionArticulos DeArticulos(int MovimientoDetalleId, int MovimientoId, int SolicitudId, int ArticuloId,
+        public DevolucionArticulos DevolucionArticulos(int MovimientoDetalleId, int MovimientoId, int SolicitudId, int ArticuloId,
             string MovimientoDetalleArticuloDescr, int MovimientoDetalleArticuloCantidad, int TipoMovimientoId,
             string MovimientoDetalleArticuloTipoDescr, DateTime MovimientoDetalleFecha, string MovimientoDetalleObservaciones)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            DevolucionArticulos deves = InventarioRepository.DevolArticulos(this.ConnectionSringTG, MovimientoDetalleId, MovimientoId, SolicitudId, ArticuloId,
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            DevolucionArticulos deves = InventarioRepository.DevolArticulos(this.ConnectionStringTG, MovimientoDetalleId, MovimientoId, SolicitudId, ArticuloId,
             MovimientoDetalleArticuloDescr, MovimientoDetalleArticuloCantidad, TipoMovimientoId,
             MovimientoDetalleArticuloTipoDescr, MovimientoDetalleFecha, MovimientoDetalleObservaciones);
             return deves;
         }
 
-        public DevolucionArticulos DeArticulosdb(int MovimientoDetalleId, int MovimientoId, int SolicitudId, int ArticuloId,
+        public DevolucionArticulos DevolucionArticulosdb(int MovimientoDetalleId, int MovimientoId, int SolicitudId, int ArticuloId,
             string MovimientoDetalleArticuloDescr, int MovimientoDetalleArticuloCantidad, int TipoMovimientoId,
             string MovimientoDetalleArticuloTipoDescr, DateTime MovimientoDetalleFecha, string MovimientoDetalleObservaciones)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            DevolucionArticulos deves = InventarioRepository.DevolArticulosdb(this.ConnectionSringTG, MovimientoDetalleId, MovimientoId, SolicitudId, ArticuloId,
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            DevolucionArticulos deves = InventarioRepository.DevolArticulosdb(this.ConnectionStringTG, MovimientoDetalleId, MovimientoId, SolicitudId, ArticuloId,
             MovimientoDetalleArticuloDescr, MovimientoDetalleArticuloCantidad, TipoMovimientoId,
             MovimientoDetalleArticuloTipoDescr, MovimientoDetalleFecha, MovimientoDetalleObservaciones);
             return deves;
         }
 
-        public MovimientoDetalle GetDevolucionDetalle(int MovimientoDetalleId, int MovimientoId, int SolicitudId, int ArticuloId,
+        public MovimientoDetalle InsertDevolucionDetalle(int MovimientoDetalleId, int MovimientoId, int SolicitudId, int ArticuloId,
             string MovimientoDetalleArticuloDescr, int MovimientoDetalleArticuloCantidad, int TipoMovimientoId, 
             string MovimientoDetalleArticuloTipoDescr, DateTime MovimientoDetalleFecha, string MovimientoDetalleObservaciones, int EstadoSolicitudId)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            MovimientoDetalle detalles = InventarioRepository.InsertDevolucionDetalle(this.ConnectionSringTG, MovimientoDetalleId, MovimientoId,SolicitudId, ArticuloId,
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            MovimientoDetalle detalles = InventarioRepository.InsertDevolucionDetalle(this.ConnectionStringTG, MovimientoDetalleId, MovimientoId,SolicitudId, ArticuloId,
             MovimientoDetalleArticuloDescr, MovimientoDetalleArticuloCantidad, TipoMovimientoId,
             MovimientoDetalleArticuloTipoDescr, MovimientoDetalleFecha, MovimientoDetalleObservaciones, EstadoSolicitudId);
             return detalles;
         }
 
-        public RespuestaGenerica<InventarioResponse> GetInve(int ArticuloId, int SolicitudDetalleArticuloCantidad)
+        public RespuestaGenerica<InventarioResponse> GetInventario(int ArticuloId, int SolicitudDetalleArticuloCantidad)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            RespuestaGenerica<InventarioResponse> inve = InventarioRepository.GetInventario(this.ConnectionSringTG, ArticuloId, SolicitudDetalleArticuloCantidad);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            RespuestaGenerica<InventarioResponse> inve = InventarioRepository.GetInventario(this.ConnectionStringTG, ArticuloId, SolicitudDetalleArticuloCantidad);
             return inve;
         }
 
-        public List<InventarioResponses> GetInven(InventarioEmpp inventarios)
+        public List<InventarioExistenciaResponse> GetInventarioEmpleado(InventarioEmpleado inventarios)
         {
-            List<InventarioResponses> getresponses = new List<InventarioResponses>();
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
+            List<InventarioExistenciaResponse> getresponses = new List<InventarioExistenciaResponse>();
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
             foreach (var i in inventarios.movimientoDetalle)
             {
-                getresponses.Add( InventarioRepository.GetInventarioEmpleado(this.ConnectionSringTG, i.ArticuloId, i.MovimientoDetalleArticuloCantidad));
+                getresponses.Add( InventarioRepository.GetInventarioEmpleado(this.ConnectionStringTG, i.ArticuloId, i.MovimientoDetalleArticuloCantidad));
             }
             return getresponses;
         }
@@ -431,8 +431,8 @@ namespace Total.Business
             string EmpleadoMaterno, DateTime EmpleadoFechaIngreso, int DepartamentoId, int AreaId, int PuestoId,
             int EmpresaId, int EstacionesId, bool EmpleadoEstatus)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            int InserSelectPrintEmpleado = InventarioRepository.InsertEmpleadoss(this.ConnectionSringTG, EmpleadoId,
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            int InserSelectPrintEmpleado = InventarioRepository.InsertEmpleados(this.ConnectionStringTG, EmpleadoId,
                 EmpleadoNombre, EmpleadoRFC, EmpleadoPaterno, EmpleadoMaterno, EmpleadoFechaIngreso,
                 DepartamentoId, AreaId, PuestoId, EmpresaId, EstacionesId, EmpleadoEstatus);
             return InserSelectPrintEmpleado;
@@ -442,8 +442,8 @@ namespace Total.Business
             string EmpleadoMaterno, DateTime EmpleadoFechaIngreso, int DepartamentoId, int AreaId, int PuestoId,
             int EmpresaId, int EstacionesId, bool EmpleadoEstatus)
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            int InserSelectPrintEmpleado = InventarioRepository.ModificarEmpleados(this.ConnectionSringTG, EmpleadoId,
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            int InserSelectPrintEmpleado = InventarioRepository.ModificarEmpleados(this.ConnectionStringTG, EmpleadoId,
                 EmpleadoNombre, EmpleadoRFC, EmpleadoPaterno, EmpleadoMaterno, EmpleadoFechaIngreso,
                 DepartamentoId, AreaId, PuestoId, EmpresaId, EstacionesId, EmpleadoEstatus);
             return InserSelectPrintEmpleado;
@@ -451,8 +451,8 @@ namespace Total.Business
 
         public List<Empleado> GetSelectAltaEmpleados()
         {
-            this.ConnectionSringTG = this.DataRepository.ConexioTG();
-            List<Empleado> SelectEmpleado = InventarioRepository.GetSelectEmpleados(this.ConnectionSringTG);
+            this.ConnectionStringTG = this.DataRepository.ConexionTG();
+            List<Empleado> SelectEmpleado = InventarioRepository.GetSelectEmpleados(this.ConnectionStringTG);
             return SelectEmpleado;
         }
 

@@ -13,9 +13,9 @@ namespace Total.Business
     public class JsonBusiness
     {
         public DataRepository DataRepository { get; set; }
-        private string ConnectionSringCentral;
-        private string ConnectionSringEstacion;
-        private string ConnectionSringTG;
+        private string ConnectionStringCentral;
+        private string ConnectionStringEstacion;
+        private string ConnectionStringTG;
         public JsonBusiness()
         {
             DataRepository = new DataRepository();
@@ -185,7 +185,7 @@ namespace Total.Business
                 if (Aprobada["retcode"] == 1)
                 {
                     dynamic data2 = dic["result"];
-                    factura = DesglozarRespuesta(data2["data"]);
+                    factura = DesglosarRespuesta(data2["data"]);
 
 
                     factura.CodigoError = 0;
@@ -215,7 +215,7 @@ namespace Total.Business
         }
 
 
-        private Factura DesglozarRespuesta(string respuesta)
+        private Factura DesglosarRespuesta(string respuesta)
         {
             Factura factura = new Factura();
 

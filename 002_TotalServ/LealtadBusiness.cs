@@ -7,22 +7,22 @@ namespace Total.Business
     public class LealtadBusiness
     {
         public DataRepository DataRepository { get; set; }
-        public LealtadReporitory LealtadReporitory { get; set; }
+        public LealtadRepository LealtadRepository { get; set; }
 
-        private string ConnectionSringCentral;
-        private string ConnectionSringTG;
+        private string ConnectionStringCentral;
+        private string ConnectionStringTG;
 
         public LealtadBusiness()
         {
             DataRepository = new DataRepository();
-            LealtadReporitory = new LealtadReporitory();
+            LealtadRepository = new LealtadRepository();
         }
 
-        public RespuestaGenerica<LealtadResponse> InsertCli
+        public RespuestaGenerica<LealtadResponse> InsertClientes
             (int cod, string den, string dom, string col, string del, string ciu, string est, int tel, string rfc, int codext, int CodVal)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return LealtadReporitory.SetClientes(ConnectionSringTG, cod, den, dom, col, del, ciu, est, tel, rfc,codext,  CodVal);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return LealtadRepository.SetClientes(ConnectionStringTG, cod, den, dom, col, del, ciu, est, tel, rfc,codext,  CodVal);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace Total.Business
         public DataRepository DataRepository { get; set; }
         public LecturaRepository LecturaRepository { get; set; }
 
-        private string ConnectionSringTG;
+        private string ConnectionStringTG;
 
         public LecturaBusiness()
         {
@@ -21,14 +21,14 @@ namespace Total.Business
 
         public List<Lectura> getLecturas(Lectura data)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return LecturaRepository.GetLecturas(ConnectionSringTG, data);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return LecturaRepository.GetLecturas(ConnectionStringTG, data);
         }
 
         public RespuestaGenerica<LecturaResponse> setLecturas (Lectura data)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return LecturaRepository.SetLecturas(ConnectionSringTG, data);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return LecturaRepository.SetLecturas(ConnectionStringTG, data);
         }        
     }
 }

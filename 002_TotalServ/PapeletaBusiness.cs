@@ -15,8 +15,8 @@ namespace Total.Business
 {
     public class PapeletaBusiness
     {
-        private string ConnectionSringCentral;
-        private string ConnectionSringTG;
+        private string ConnectionStringCentral;
+        private string ConnectionStringTG;
         // Los PDF se escriben en archivos de nombre fijo: una impresión a la vez
         private static readonly object ImpresionEnCurso = new object();
 
@@ -33,34 +33,34 @@ namespace Total.Business
 
         public List<Models.Papeleta> GetRegistrosPapeletas(string fecha, int turno, int gasolinera)
         {
-            this.ConnectionSringTG = DataRepository.ConexioTG();
-            return PapeletaRepository.GetRegistrosPapeletas(ConnectionSringTG, fecha, turno, gasolinera);
+            this.ConnectionStringTG = DataRepository.ConexionTG();
+            return PapeletaRepository.GetRegistrosPapeletas(ConnectionStringTG, fecha, turno, gasolinera);
         }
 
         public RespuestaGenerica<PapeletaResponse> SetPapeleta(int codigoEstacion, int IdTipoImporte, string NumeroRemision, int turno, decimal tipoCambio, string selladora, int fajillas,
                                                       string encargado, string fechaRegistro, string fechaValores, int IdUsuario, string Descripcion)
         {
-            this.ConnectionSringTG = DataRepository.ConexioTG();
-            return PapeletaRepository.SetPapeleta(ConnectionSringTG, codigoEstacion, IdTipoImporte, NumeroRemision, turno, tipoCambio,
+            this.ConnectionStringTG = DataRepository.ConexionTG();
+            return PapeletaRepository.SetPapeleta(ConnectionStringTG, codigoEstacion, IdTipoImporte, NumeroRemision, turno, tipoCambio,
                                                    encargado, selladora, fajillas, fechaRegistro, fechaValores, IdUsuario, Descripcion);
         }
 
         public List<PapeletasView> GetPapeletasReimpresion(int codigoEstacion, int? FolioPapeleta, int? turno, DateTime fechaInicio, DateTime fechaFin)
         {
-            this.ConnectionSringTG = DataRepository.ConexioTG();
-            return PapeletaRepository.GetPapeletasReimpresion(ConnectionSringTG, codigoEstacion, FolioPapeleta, turno, fechaInicio, fechaFin);
+            this.ConnectionStringTG = DataRepository.ConexionTG();
+            return PapeletaRepository.GetPapeletasReimpresion(ConnectionStringTG, codigoEstacion, FolioPapeleta, turno, fechaInicio, fechaFin);
         }
 
         public List<TipoImporte> GetTiposImporte()
         {
-            this.ConnectionSringTG = DataRepository.ConexioTG();
-            return PapeletaRepository.GetTiposImporte(ConnectionSringTG);
+            this.ConnectionStringTG = DataRepository.ConexionTG();
+            return PapeletaRepository.GetTiposImporte(ConnectionStringTG);
         }
 
         public RespuestaGenerica<Models.Common.RespuestaProcedimiento> SetPapeletaRemision(int folioPapeleta, string numeroRemision, string notas)
         {
-            this.ConnectionSringTG = DataRepository.ConexioTG();
-            return PapeletaRepository.SetPapeletaRemision(ConnectionSringTG, folioPapeleta, numeroRemision, notas);
+            this.ConnectionStringTG = DataRepository.ConexionTG();
+            return PapeletaRepository.SetPapeletaRemision(ConnectionStringTG, folioPapeleta, numeroRemision, notas);
         }
 
         //Genera PDFs de las papeletas
@@ -73,11 +73,11 @@ namespace Total.Business
             try
             {
                 #region Variables
-                this.ConnectionSringTG = DataRepository.ConexioTG();
+                this.ConnectionStringTG = DataRepository.ConexionTG();
                 var ruta = WebConfigurationManager.AppSettings["RutaReportes"];
                 #endregion
 
-                var papeleta = this.PapeletaRepository.GetPapeleta(ConnectionSringTG, FolioPapeleta);
+                var papeleta = this.PapeletaRepository.GetPapeleta(ConnectionStringTG, FolioPapeleta);
 
                 if (System.IO.File.Exists(ruta + "ImpresionPapeletaMonedaNacional.pdf"))
                 {
@@ -90,7 +90,7 @@ namespace Total.Business
                         Document doc = new Document();
                         //Codigo para establecer margenes
                         doc.SetMargins(0, 0, 70, 0);
-                        Font New_Roman_10 = new Font(Font.UNDEFINED, 10, Font.BOLD);
+                        Font fuenteNegrita10 = new Font(Font.UNDEFINED, 10, Font.BOLD);
 
                         //variable que sea igual a la ruta. no tiene que ser existente
                         using System.IO.FileStream archivo = new System.IO.FileStream(ruta + "ImpresionPapeletaMonedaNacional.pdf", System.IO.FileMode.Create);
@@ -100,7 +100,7 @@ namespace Total.Business
 
                         Paragraph parrafo = new Paragraph();
                         parrafo.SpacingAfter = 19;
-                        parrafo.Font = New_Roman_10;
+                        parrafo.Font = fuenteNegrita10;
                         //Codigo en realizar por cada parrafo para imprimir
                         parrafo.Add(new Chunk($"No. Cta: {papeleta.NumeroCuenta}" +
                             $"                                                                                                  {papeleta.FolioPapeleta.ToString()}"));
@@ -108,28 +108,28 @@ namespace Total.Business
 
                         Paragraph datosPapeleta = new Paragraph();
                         datosPapeleta.SpacingAfter = 5;
-                        datosPapeleta.Font = New_Roman_10;
+                        datosPapeleta.Font = fuenteNegrita10;
                         datosPapeleta.Add(new Chunk($"{papeleta.FechaValores}"));
                         doc.Add(datosPapeleta);
 
                         doc.Add(new Paragraph($"Turno: {papeleta.Turno}             TC:{papeleta.TipoCambio}" +
-                                              $"                                                                         X", New_Roman_10));
+                                              $"                                                                         X", fuenteNegrita10));
 
-                        doc.Add(new Paragraph($"                               {papeleta.NombreEstacion}", New_Roman_10));
+                        doc.Add(new Paragraph($"                               {papeleta.NombreEstacion}", fuenteNegrita10));
 
                         Paragraph direccion = new Paragraph();
                         direccion.SpacingBefore = 2;
                         direccion.SpacingAfter = 2;
-                        direccion.Font = New_Roman_10;
+                        direccion.Font = fuenteNegrita10;
                         direccion.Add(new Chunk($"                {papeleta.DireccionEstacion}"));
                         doc.Add(direccion);
 
-                        doc.Add(new Paragraph($"              {"1(uno)"}", New_Roman_10));
+                        doc.Add(new Paragraph($"              {"1(uno)"}", fuenteNegrita10));
 
                         Paragraph datos;
                         datos = new Paragraph();
                         datos.SpacingBefore = 3;
-                        datos.Font = New_Roman_10;
+                        datos.Font = fuenteNegrita10;
                         datos.Add(new Chunk(
                             $"                            {papeleta.ImporteMN.Value.ToString("c")}"));
 
@@ -137,7 +137,7 @@ namespace Total.Business
 
                         doc.Add(new Paragraph(
                             $"                               {papeleta.ImporteMNLetra.ToLower().Substring(0, papeleta.ImporteMNLetra.Length > 70 ? 70 : papeleta.ImporteMNLetra.Length)}",
-                            New_Roman_10));
+                            fuenteNegrita10));
 
                         doc.Add(new Paragraph(
                             $"------------------                                    "));
@@ -147,21 +147,21 @@ namespace Total.Business
 
                         doc.Add(new Paragraph(
                             $"                            {papeleta.ImporteMN.Value.ToString("c")}                {papeleta.ImporteMNLetra.ToLower().Substring(0, papeleta.ImporteMNLetra.Length > 70 ? 70 : papeleta.ImporteMNLetra.Length)}",
-                            New_Roman_10));
+                            fuenteNegrita10));
 
                         doc.Add(new Paragraph(
                             $"                              {papeleta.NombreBanco}",
-                            New_Roman_10));
+                            fuenteNegrita10));
 
                         doc.Add(new Paragraph($"               {papeleta.DireccionBanco}",
-                            New_Roman_10));
+                            fuenteNegrita10));
 
                         doc.Add(new Paragraph(
-                            $"                                   {"NA"}                                               {papeleta.Selladora}", New_Roman_10));
+                            $"                                   {"NA"}                                               {papeleta.Selladora}", fuenteNegrita10));
 
                         Paragraph fajillas = new Paragraph();
                         fajillas.SpacingBefore = 28;
-                        fajillas.Font = New_Roman_10;
+                        fajillas.Font = fuenteNegrita10;
                         fajillas.Add(new Chunk(
                              $@"                {papeleta.Encargado}                                                                         {papeleta.Fajillas.ToString()}"));
                         doc.Add(fajillas);
@@ -174,13 +174,13 @@ namespace Total.Business
                     {
                         respuesta.exito = false;
                         respuesta.mensaje = $"No se encontró la papeleta con el folio {FolioPapeleta.ToString()}";
-                        this.SeguridadRepository.GuardarBitacoraErrores(ConnectionSringTG, "Impresión Papeleta", $"No se encontró la papeleta con el folio {FolioPapeleta.ToString()}", "", "");
+                        this.SeguridadRepository.GuardarBitacoraErrores(ConnectionStringTG, "Impresión Papeleta", $"No se encontró la papeleta con el folio {FolioPapeleta.ToString()}", "", "");
                         return respuesta;
                     }
                 }
                 catch (Exception ex)
                 {
-                    this.SeguridadRepository.GuardarBitacoraErrores(ConnectionSringTG, "Generacion de PDF de Papeleta", "Ocurrió un error al imprimir la papeleta", ex.Message, ex.StackTrace);
+                    this.SeguridadRepository.GuardarBitacoraErrores(ConnectionStringTG, "Generacion de PDF de Papeleta", "Ocurrió un error al imprimir la papeleta", ex.Message, ex.StackTrace);
                     respuesta.exito = false;
                     respuesta.mensaje = $"Ocurrió un error al imprimir la papeleta {ex.Message}";
                     return respuesta;
@@ -195,7 +195,7 @@ namespace Total.Business
             {
                 respuesta.exito = false;
                 respuesta.mensaje = $"Ocurrió un error al imprimir la papeleta {ex.Message}";
-                this.SeguridadRepository.GuardarBitacoraErrores(ConnectionSringTG, "Impresión de Papeleta", "Ocurrió un error al imprimir la papeleta", ex.Message, ex.StackTrace);
+                this.SeguridadRepository.GuardarBitacoraErrores(ConnectionStringTG, "Impresión de Papeleta", "Ocurrió un error al imprimir la papeleta", ex.Message, ex.StackTrace);
             }
 
             #endregion    
@@ -206,7 +206,7 @@ namespace Total.Business
 
 
         //Genera PDFs de las papeletas
-        public RespuestaGenerica<string> ImprimirPapeletadll(int FolioPapeleta)
+        public RespuestaGenerica<string> ImprimirPapeletaDolares(int FolioPapeleta)
         {
 
 
@@ -218,11 +218,11 @@ namespace Total.Business
             {
                 #region Variables
 
-                this.ConnectionSringTG = DataRepository.ConexioTG();
+                this.ConnectionStringTG = DataRepository.ConexionTG();
                 var ruta = WebConfigurationManager.AppSettings["RutaReportes"];
                 #endregion
 
-                var papeleta = this.PapeletaRepository.GetPapeleta(ConnectionSringTG, FolioPapeleta);
+                var papeleta = this.PapeletaRepository.GetPapeleta(ConnectionStringTG, FolioPapeleta);
 
                 if (System.IO.File.Exists(ruta + "ImpresionPapeletaDolares.pdf"))
                 {
@@ -235,7 +235,7 @@ namespace Total.Business
                         Document doc = new Document();
                         //Codigo para establecer margenes
                         doc.SetMargins(0, 0, 70, 0);
-                        Font New_Roman_10 = new Font(Font.UNDEFINED, 10, Font.BOLD);
+                        Font fuenteNegrita10 = new Font(Font.UNDEFINED, 10, Font.BOLD);
 
                         //variable que sea igual a la ruta. no tiene que ser existente
                         using System.IO.FileStream archivo = new System.IO.FileStream(ruta + "ImpresionPapeletaDolares.pdf", System.IO.FileMode.Create);
@@ -245,7 +245,7 @@ namespace Total.Business
 
                         Paragraph parrafo = new Paragraph();
                         parrafo.SpacingAfter = 19;
-                        parrafo.Font = New_Roman_10;
+                        parrafo.Font = fuenteNegrita10;
                         //Codigo en realizar por cada parrafo para imprimir
                         parrafo.Add(new Chunk($"No. Cta: {papeleta.NumeroCuenta}" +
                             $"                                                                                                  {papeleta.FolioPapeleta.ToString()}"));
@@ -253,28 +253,28 @@ namespace Total.Business
 
                         Paragraph datosPapeleta = new Paragraph();
                         datosPapeleta.SpacingAfter = 5;
-                        datosPapeleta.Font = New_Roman_10;
+                        datosPapeleta.Font = fuenteNegrita10;
                         datosPapeleta.Add(new Chunk($"{papeleta.FechaValores}"));
                         doc.Add(datosPapeleta);
 
                         doc.Add(new Paragraph($"Turno: {papeleta.Turno}             TC:{papeleta.TipoCambio}" +
-                                              $"                                                                         X", New_Roman_10));
+                                              $"                                                                         X", fuenteNegrita10));
 
-                        doc.Add(new Paragraph($"                               {papeleta.NombreEstacion}", New_Roman_10));
+                        doc.Add(new Paragraph($"                               {papeleta.NombreEstacion}", fuenteNegrita10));
 
                         Paragraph direccion = new Paragraph();
                         direccion.SpacingBefore = 2;
                         direccion.SpacingAfter = 2;
-                        direccion.Font = New_Roman_10;
+                        direccion.Font = fuenteNegrita10;
                         direccion.Add(new Chunk($"                {papeleta.DireccionEstacion}"));
                         doc.Add(direccion);
 
-                        doc.Add(new Paragraph($"              {"1(uno)"}", New_Roman_10));
+                        doc.Add(new Paragraph($"              {"1(uno)"}", fuenteNegrita10));
 
                         Paragraph datos;
                         datos = new Paragraph();
                         datos.SpacingBefore = 3;
-                        datos.Font = New_Roman_10;
+                        datos.Font = fuenteNegrita10;
                         doc.Add(new Paragraph(
                            $"------------------                                    "));
                         doc.Add(datos);
@@ -284,32 +284,32 @@ namespace Total.Business
 
                         doc.Add(new Paragraph(
                             $@"                     {papeleta.ImporteUSD.Value.ToString("c")}USD                                                     {papeleta.ImporteUSDLetra.ToLower().Substring(0, papeleta.ImporteUSDLetra.Length > 50 ? 50 : papeleta.ImporteUSDLetra.Length)}",
-                            New_Roman_10));
+                            fuenteNegrita10));
 
                         doc.Add(new Paragraph(
                             $@"------------------   {papeleta.ImporteUSDaMN.Value.ToString("c")}USD/MN                                  {papeleta.ImporteUSDaMNLetra.ToLower().Substring(0, papeleta.ImporteUSDaMNLetra.Length > 50 ? 50 : papeleta.ImporteUSDaMNLetra.Length)}",
-                            New_Roman_10));
+                            fuenteNegrita10));
 
 
                         datos.SpacingBefore = 3;
-                        datos.Font = New_Roman_10;
+                        datos.Font = fuenteNegrita10;
                         doc.Add(new Paragraph(
                             $"                     {papeleta.ImporteUSDaMN.Value.ToString("c")}USD/MN                                  {papeleta.ImporteUSDaMNLetra.ToLower().Substring(0, papeleta.ImporteUSDaMNLetra.Length > 50 ? 50 : papeleta.ImporteUSDaMNLetra.Length)}",
-                            New_Roman_10));
+                            fuenteNegrita10));
 
                         doc.Add(new Paragraph(
                             $"                              {papeleta.NombreBanco}",
-                            New_Roman_10));
+                            fuenteNegrita10));
 
                         doc.Add(new Paragraph($"               {papeleta.DireccionBanco}",
-                            New_Roman_10));
+                            fuenteNegrita10));
 
                         doc.Add(new Paragraph(
-                            $"                                   {"NA"}                                               {papeleta.Selladora}", New_Roman_10));
+                            $"                                   {"NA"}                                               {papeleta.Selladora}", fuenteNegrita10));
 
                         Paragraph fajillas = new Paragraph();
                         fajillas.SpacingBefore = 28;
-                        fajillas.Font = New_Roman_10;
+                        fajillas.Font = fuenteNegrita10;
                         fajillas.Add(new Chunk(
                              $@"                {papeleta.Encargado}                                                                         {papeleta.Fajillas.ToString()}"));
                         doc.Add(fajillas);
@@ -322,13 +322,13 @@ namespace Total.Business
                     {
                         respuesta.exito = false;
                         respuesta.mensaje = $"No se encontró la papeleta con el folio {FolioPapeleta.ToString()}";
-                        this.SeguridadRepository.GuardarBitacoraErrores(ConnectionSringTG, "Impresión Papeleta", $"No se encontró la papeleta con el folio {FolioPapeleta.ToString()}", "", "");
+                        this.SeguridadRepository.GuardarBitacoraErrores(ConnectionStringTG, "Impresión Papeleta", $"No se encontró la papeleta con el folio {FolioPapeleta.ToString()}", "", "");
                         return respuesta;
                     }
                 }
                 catch (Exception ex)
                 {
-                    this.SeguridadRepository.GuardarBitacoraErrores(ConnectionSringTG, "Generacion de PDF de Papeleta", "Ocurrió un error al imprimir la papeleta", ex.Message, ex.StackTrace);
+                    this.SeguridadRepository.GuardarBitacoraErrores(ConnectionStringTG, "Generacion de PDF de Papeleta", "Ocurrió un error al imprimir la papeleta", ex.Message, ex.StackTrace);
                     respuesta.exito = false;
                     respuesta.mensaje = $"Ocurrió un error al imprimir la papeleta {ex.Message}";
                     return respuesta;
@@ -343,7 +343,7 @@ namespace Total.Business
             {
                 respuesta.exito = false;
                 respuesta.mensaje = $"Ocurrió un error al imprimir la papeleta {ex.Message}";
-                this.SeguridadRepository.GuardarBitacoraErrores(ConnectionSringTG, "Impresión de Papeleta", "Ocurrió un error al imprimir la papeleta", ex.Message, ex.StackTrace);
+                this.SeguridadRepository.GuardarBitacoraErrores(ConnectionStringTG, "Impresión de Papeleta", "Ocurrió un error al imprimir la papeleta", ex.Message, ex.StackTrace);
             }
             #endregion
 

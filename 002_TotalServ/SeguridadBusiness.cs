@@ -11,8 +11,8 @@ namespace Total.Business
 {
     public class SeguridadBusiness
     {
-        private string ConnectionSringCentral;
-        private string ConnectionSringTG;
+        private string ConnectionStringCentral;
+        private string ConnectionStringTG;
 
         public DataRepository DataRepository { get; set; }
 
@@ -26,28 +26,28 @@ namespace Total.Business
 
         public Datos_usuario Login(string Usuario, string Password)
         {
-            this.ConnectionSringTG = DataRepository.ConexioTG();
-            return SeguridadRepository.Login(ConnectionSringTG, Usuario, Password);
+            this.ConnectionStringTG = DataRepository.ConexionTG();
+            return SeguridadRepository.Login(ConnectionStringTG, Usuario, Password);
         }
 
         public bool CambiarPassword(int Id, string Password)
         {
-            this.ConnectionSringTG = DataRepository.ConexioTG();
-            return SeguridadRepository.CambiarPassword(ConnectionSringTG, Id, Password);
+            this.ConnectionStringTG = DataRepository.ConexionTG();
+            return SeguridadRepository.CambiarPassword(ConnectionStringTG, Id, Password);
         }
 
         public List<MenuPermisos> GetMenuPermisos(int? IdPerfil, bool Permisos, bool NuevoPerfil = false)
         {
-            this.ConnectionSringTG = DataRepository.ConexioTG();
-            return SeguridadRepository.GetMenuPermisos(ConnectionSringTG, IdPerfil, Permisos, NuevoPerfil);
+            this.ConnectionStringTG = DataRepository.ConexionTG();
+            return SeguridadRepository.GetMenuPermisos(ConnectionStringTG, IdPerfil, Permisos, NuevoPerfil);
         }
 
         public Models.Common.RespuestaProcedimiento SetPermisos(int IdPerfil, string NombrePerfil, bool SuperUser, bool AdminUser, bool PermiteConsultarUnaEstacion, bool PermiteConsultarMultiplesEstaciones, bool PermiteConsultarTodasEstaciones, List<MenuPermisos> Permisos)
         {
             string xml = this.PrepararXMLPermisos(Permisos);
 
-            this.ConnectionSringTG = DataRepository.ConexioTG();
-            return this.SeguridadRepository.SetPermisos(ConnectionSringTG, IdPerfil, NombrePerfil, SuperUser, AdminUser, PermiteConsultarUnaEstacion, PermiteConsultarMultiplesEstaciones, PermiteConsultarTodasEstaciones, xml);
+            this.ConnectionStringTG = DataRepository.ConexionTG();
+            return this.SeguridadRepository.SetPermisos(ConnectionStringTG, IdPerfil, NombrePerfil, SuperUser, AdminUser, PermiteConsultarUnaEstacion, PermiteConsultarMultiplesEstaciones, PermiteConsultarTodasEstaciones, xml);
         }
 
 
@@ -55,45 +55,45 @@ namespace Total.Business
         {
             string xml = this.PrepararXMLPermisos(Permisos);
 
-            this.ConnectionSringTG = DataRepository.ConexioTG();
-            return this.SeguridadRepository.SetPerfil(ConnectionSringTG, IdPerfil, NombrePerfil, SuperUser, AdminUser, PermiteConsultarUnaEstacion, PermiteConsultarMultiplesEstaciones, PermiteConsultarTodasEstaciones, xml);
+            this.ConnectionStringTG = DataRepository.ConexionTG();
+            return this.SeguridadRepository.SetPerfil(ConnectionStringTG, IdPerfil, NombrePerfil, SuperUser, AdminUser, PermiteConsultarUnaEstacion, PermiteConsultarMultiplesEstaciones, PermiteConsultarTodasEstaciones, xml);
         }
 
         #region Módulos, SubModulos y Vistas
         public List<Models.Modulo> GetModulos(int IdPerfil, int? IdModulo)
         { 
-            this.ConnectionSringTG = DataRepository.ConexioTG();
-            return this.SeguridadRepository.GetModulos(this.ConnectionSringTG, IdPerfil, IdModulo);
+            this.ConnectionStringTG = DataRepository.ConexionTG();
+            return this.SeguridadRepository.GetModulos(this.ConnectionStringTG, IdPerfil, IdModulo);
         }
 
          public List<Models.SubModulo> GetSubModulos(int IdPerfil, int? IdModulo, int? IdSubModulo)
         { 
-            this.ConnectionSringTG = DataRepository.ConexioTG();
-            return this.SeguridadRepository.GetSubModulos(this.ConnectionSringTG, IdPerfil, IdModulo, IdSubModulo);
+            this.ConnectionStringTG = DataRepository.ConexionTG();
+            return this.SeguridadRepository.GetSubModulos(this.ConnectionStringTG, IdPerfil, IdModulo, IdSubModulo);
         }
 
         public List<Models.Vista> GetVistas(int IdPerfil, int? IdVista)
         {
-            this.ConnectionSringTG = DataRepository.ConexioTG();
-            return this.SeguridadRepository.GetVistas(this.ConnectionSringTG, IdPerfil, IdVista);
+            this.ConnectionStringTG = DataRepository.ConexionTG();
+            return this.SeguridadRepository.GetVistas(this.ConnectionStringTG, IdPerfil, IdVista);
         }
 
         public Models.RespuestaModulo SetModulo(int? IdModulo, string Nombre)
         {
-            this.ConnectionSringTG = DataRepository.ConexioTG();
-            return this.SeguridadRepository.SetModulo(this.ConnectionSringTG, Nombre, IdModulo);
+            this.ConnectionStringTG = DataRepository.ConexionTG();
+            return this.SeguridadRepository.SetModulo(this.ConnectionStringTG, Nombre, IdModulo);
         }
 
         public Models.RespuestaSubModulo SetSubModulo(int? IdSubModulo, string Nombre, int IdModulo, string RouteURL)
         {
-            this.ConnectionSringTG = DataRepository.ConexioTG();
-            return this.SeguridadRepository.SetSubModulo(this.ConnectionSringTG, Nombre, IdModulo, RouteURL, IdSubModulo);
+            this.ConnectionStringTG = DataRepository.ConexionTG();
+            return this.SeguridadRepository.SetSubModulo(this.ConnectionStringTG, Nombre, IdModulo, RouteURL, IdSubModulo);
         }
 
         public Models.RespuestaVista SetVista(int? IdVista, string Nombre, int IdModulo, int IdSubModulo, string RouteURL)
         {
-            this.ConnectionSringTG = DataRepository.ConexioTG();
-            return this.SeguridadRepository.SetVista(this.ConnectionSringTG, Nombre, IdModulo, IdSubModulo, RouteURL, IdVista);
+            this.ConnectionStringTG = DataRepository.ConexionTG();
+            return this.SeguridadRepository.SetVista(this.ConnectionStringTG, Nombre, IdModulo, IdSubModulo, RouteURL, IdVista);
         }
         #endregion
 

@@ -22,8 +22,8 @@ namespace Total.Business
         public GasolineraBusiness GasolineraBusiness { get; set; }
         // El PDF se escribe en un archivo de nombre fijo: una impresión a la vez
         private static readonly object ImpresionEnCurso = new object();
-        string ConnectionSringCentral = string.Empty;
-        string ConnectionSringTG = string.Empty;
+        string ConnectionStringCentral = string.Empty;
+        string ConnectionStringTG = string.Empty;
         public TabuladorBusiness()
         {
             DataRepository = new DataRepository();
@@ -35,63 +35,63 @@ namespace Total.Business
 
         public RespuestaGenerica<TabuladorResponse> SetTabulador(int CodigoEstacion, DateTime fecha, int turno, string usuario)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return TabuladorRepository.SetTabulador(ConnectionSringTG, CodigoEstacion, fecha, turno, usuario);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return TabuladorRepository.SetTabulador(ConnectionStringTG, CodigoEstacion, fecha, turno, usuario);
         }
 
         public RespuestaGenerica<TabuladorResponse> SetTabuladorDetalle(int id, int isla, int codigoValor, int cantidad, double monto, string moneda, double tipoCambio, double valor, int turno, int estacion, string usuario)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return TabuladorRepository.SetTabuladorDetalle(ConnectionSringTG, id, isla, codigoValor, cantidad, monto, moneda, tipoCambio, valor, turno, estacion,usuario);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return TabuladorRepository.SetTabuladorDetalle(ConnectionStringTG, id, isla, codigoValor, cantidad, monto, moneda, tipoCambio, valor, turno, estacion,usuario);
         }
 
         public RespuestaGenerica<TabuladorResponse> SetTabuladorDetalleEliminar(int id, int secuencial, string usuarioCambio, int isla, int codigovalor, int despacho, int turno)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return TabuladorRepository.SetTabuladorDetalleEliminar(ConnectionSringTG, id, secuencial, usuarioCambio, isla, codigovalor, despacho, turno);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return TabuladorRepository.SetTabuladorDetalleEliminar(ConnectionStringTG, id, secuencial, usuarioCambio, isla, codigovalor, despacho, turno);
         }
 
         public RespuestaGenerica<TabuladorResponse> SetTabuladorDetalleEliminarDenominacion(int id, int denominacion)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return TabuladorRepository.SetTabuladorDetalleEliminarDenominacion(ConnectionSringTG, id, denominacion);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return TabuladorRepository.SetTabuladorDetalleEliminarDenominacion(ConnectionStringTG, id, denominacion);
         }
 
         public List<(string mensaje, bool response)> SetTabuladorDenominacion(DCPeticionTabuladorDenominaciones data)
         {
             List<(string mensaje, bool response)> Respuesta = new List<(string mensaje, bool response)>();
-            ConnectionSringTG = DataRepository.ConexioTG();
+            ConnectionStringTG = DataRepository.ConexionTG();
 
             if (!data.Nuevo)
             {
-                TabuladorRepository.setTabuladorRecolectaDenominacionesEliminar(ConnectionSringTG, data.Id, data.IdRecolecta);
+                TabuladorRepository.setTabuladorRecolectaDenominacionesEliminar(ConnectionStringTG, data.Id, data.IdRecolecta);
             }
 
             foreach (var item in data.Denominaciones)
             {
                 if (item.Cantidad > 0)
                 {
-                    Respuesta.Add(TabuladorRepository.SetTabuladorDenominacion(ConnectionSringTG, data.Id, item.Denominacion, item.Cantidad, data.TipoCambio, data.IdRecolecta));
+                    Respuesta.Add(TabuladorRepository.SetTabuladorDenominacion(ConnectionStringTG, data.Id, item.Denominacion, item.Cantidad, data.TipoCambio, data.IdRecolecta));
                 }
             }
             
             if(data.Nuevo)
-                TabuladorRepository.SetTabuladorRecolectaCerrar(ConnectionSringTG, data.Id, data.IdRecolecta, data.CodigoValor);
+                TabuladorRepository.SetTabuladorRecolectaCerrar(ConnectionStringTG, data.Id, data.IdRecolecta, data.CodigoValor);
             
             return Respuesta;
         }
 
         public RespuestaGenerica<TabuladorResponse> SetTabuladorRecolecta(int id, int CodigoValor)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return TabuladorRepository.SetTabuladorRecolecta(ConnectionSringTG, id, CodigoValor);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return TabuladorRepository.SetTabuladorRecolecta(ConnectionStringTG, id, CodigoValor);
         }
 
         public Tabulador getTabulador(int Id)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
+            ConnectionStringTG = DataRepository.ConexionTG();
             Tabulador oTabulador = new Tabulador();
-            oTabulador = TabuladorRepository.getTabulador(ConnectionSringTG, Id);
+            oTabulador = TabuladorRepository.getTabulador(ConnectionStringTG, Id);
 
             if (oTabulador != null)
             {
@@ -114,50 +114,50 @@ namespace Total.Business
 
         public List<Tabulador> getTabuladores(int codigoEstacion, string fecha, int turno)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return TabuladorRepository.getTabuladores(ConnectionSringTG, codigoEstacion, fecha, turno);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return TabuladorRepository.getTabuladores(ConnectionStringTG, codigoEstacion, fecha, turno);
         }
 
         public List<TabuladorDenominacion> getDenominaciones()
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return TabuladorRepository.getDenominaciones(ConnectionSringTG);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return TabuladorRepository.getDenominaciones(ConnectionStringTG);
         }
 
         public List<TabuladorDenominacion> getDenominacionesRecolecta(int idTabulador, int idRecolecta)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return TabuladorRepository.getDenominacionesRecolecta(ConnectionSringTG, idTabulador, idRecolecta);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return TabuladorRepository.getDenominacionesRecolecta(ConnectionStringTG, idTabulador, idRecolecta);
         }
 
         public List<Valores> getValores()
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return TabuladorRepository.getValores(ConnectionSringTG);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return TabuladorRepository.getValores(ConnectionStringTG);
         }
 
         public RespuestaGenerica<TabuladorResponse> SetCerrarTabulador(int id)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return TabuladorRepository.SetCerrarTabulador(ConnectionSringTG, id);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return TabuladorRepository.SetCerrarTabulador(ConnectionStringTG, id);
         }
 
         public RespuestaGenerica<TabuladorResponse> SetAbrirTabulador(int id)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return TabuladorRepository.SetAbrirTabulador(ConnectionSringTG, id);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return TabuladorRepository.SetAbrirTabulador(ConnectionStringTG, id);
         }
 
-        public RespuestaGenerica<string> ImprimirPapeleta(int id)
+        public RespuestaGenerica<string> ImprimirTabulador(int id)
         {
             RespuestaGenerica<string> oRespuesta = new RespuestaGenerica<string>();
 
             lock (ImpresionEnCurso)
             try
             {                 
-                ConnectionSringTG = DataRepository.ConexioTG();
+                ConnectionStringTG = DataRepository.ConexionTG();
                 String rutaReportes = WebConfigurationManager.AppSettings["RutaReportes"];
-                Tabulador papeleta = TabuladorRepository.getTabulador(ConnectionSringTG, id);
+                Tabulador papeleta = TabuladorRepository.getTabulador(ConnectionStringTG, id);
 
                 if (File.Exists(rutaReportes + "ImpresionTabulador.pdf"))
                 {
@@ -252,63 +252,63 @@ namespace Total.Business
 
         public List<TabuladorDespachos> GetTabuladorDespachostj(string FechaIni, string FechaFin, int gasolinera, int turno)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return TabuladorRepository.GetTabuladorDespachosTarj(ConnectionSringTG, FechaIni, FechaFin, gasolinera, turno);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return TabuladorRepository.GetTabuladorDespachosTarj(ConnectionStringTG, FechaIni, FechaFin, gasolinera, turno);
         }
 
 
 
         public List<TabuladorButton> ListTabuladorButtonGral()
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return TabuladorRepository.ListTabuladorButton(ConnectionSringTG);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return TabuladorRepository.ListTabuladorButton(ConnectionStringTG);
         }
 
         public List<TabuladorButton> GetSelectValores(int ValorCodigo)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return TabuladorRepository.SelectValores(ConnectionSringTG, ValorCodigo);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return TabuladorRepository.SelectValores(ConnectionStringTG, ValorCodigo);
         }
 
         public List<TabuladorEstaciones> GetSelectValoresEstacion(int EstacionId)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return TabuladorRepository.SelectValoresEstacion(ConnectionSringTG, EstacionId);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return TabuladorRepository.SelectValoresEstacion(ConnectionStringTG, EstacionId);
         }
 
         public List<TabuladorIsla> GetSelectValoresIsla(int EstacionId, int IslaId)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return TabuladorRepository.SelectValoresIsla(ConnectionSringTG, EstacionId, IslaId);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return TabuladorRepository.SelectValoresIsla(ConnectionStringTG, EstacionId, IslaId);
         }
 
         public RespuestaGenerica<TabuladorGral> SetTabuladorDetalleVal(int Id, int CodigoEstacion, string CodigoRut, string CodigoTar, int Isla, int Secuencial, int CodigoValor, string Usuario, string Moneda, int turno, double TipoCambio, string ValorInternoTarj, int Despacho, string Fecha, double Monto, int Producto, double Litros)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return TabuladorRepository.InsertSolicitudValores(ConnectionSringTG, Id, CodigoEstacion, CodigoRut, CodigoTar, Isla, Secuencial, CodigoValor, Usuario, Moneda, turno, TipoCambio, ValorInternoTarj, Despacho, Fecha, Monto,Producto,Litros);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return TabuladorRepository.InsertSolicitudValores(ConnectionStringTG, Id, CodigoEstacion, CodigoRut, CodigoTar, Isla, Secuencial, CodigoValor, Usuario, Moneda, turno, TipoCambio, ValorInternoTarj, Despacho, Fecha, Monto,Producto,Litros);
         }
 
         public RespuestaGenerica<TabuladorDetalleDTO> setActualizarIsla(string Id, string Secuencial, string Isla, string CodigoEstacion, string Fecha)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return TabuladorRepository.ActualizarIsla(ConnectionSringTG, Id, Secuencial, Isla, CodigoEstacion, Fecha);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return TabuladorRepository.ActualizarIsla(ConnectionStringTG, Id, Secuencial, Isla, CodigoEstacion, Fecha);
         }
 
         public List<VentasFormaPagoTotalizado> GetVentasFormaPag(string fechaInicial, string fechaFinal, int gasolinera, int turno, int isla)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return TabuladorRepository.GetVentasFormaPagoTotalizado(ConnectionSringTG, fechaInicial, fechaFinal, gasolinera, turno, isla);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return TabuladorRepository.GetVentasFormaPagoTotalizado(ConnectionStringTG, fechaInicial, fechaFinal, gasolinera, turno, isla);
         }
         public List<DespachosDetalleClientes> GetVentasFormaPagCli(string fechaInicial, string fechaFinal, int gasolinera, int turno, int isla, int valorw)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return TabuladorRepository.GetVentasFormaPagoClientes(ConnectionSringTG, fechaInicial, fechaFinal, gasolinera, turno, isla, valorw);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return TabuladorRepository.GetVentasFormaPagoClientes(ConnectionStringTG, fechaInicial, fechaFinal, gasolinera, turno, isla, valorw);
         }
 
         public List<DespachosDetalleClientes> GetVentasTotIsla(string fechaInicial, string fechaFinal, int gasolinera, int turno)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return TabuladorRepository.GetVentasTotalizadoIsla(ConnectionSringTG, fechaInicial, fechaFinal, gasolinera, turno);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return TabuladorRepository.GetVentasTotalizadoIsla(ConnectionStringTG, fechaInicial, fechaFinal, gasolinera, turno);
         }
     }
 }

@@ -15,8 +15,8 @@ namespace Total.Business
 
         public DataRepository DataRepository { get; set; }
         public UsuarioRepository UsuarioRepository { get; set; }
-        string ConnectionSringCentral = string.Empty;
-        string ConnectionSringTG = string.Empty;
+        string ConnectionStringCentral = string.Empty;
+        string ConnectionStringTG = string.Empty;
         public UsuarioBusiness()
         {
             DataRepository = new DataRepository();
@@ -27,39 +27,39 @@ namespace Total.Business
 
         public List<Datos_usuario> GetUsuarios(int IdUsuarioLogeado, string Nombre)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return UsuarioRepository.GetUsuarios(ConnectionSringTG, IdUsuarioLogeado, Nombre);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return UsuarioRepository.GetUsuarios(ConnectionStringTG, IdUsuarioLogeado, Nombre);
         }
 
         public List<Perfil> GetPerfiles(int? IdUsuarioLogeado, int? IdPerfil)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return UsuarioRepository.GetPerfiles(ConnectionSringTG, IdUsuarioLogeado, IdPerfil);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return UsuarioRepository.GetPerfiles(ConnectionStringTG, IdUsuarioLogeado, IdPerfil);
         }
 
         public Datos_usuario GetUsuario(int Id)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return UsuarioRepository.GetUsuario(ConnectionSringTG, Id);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return UsuarioRepository.GetUsuario(ConnectionStringTG, Id);
         }
 
         public Datos_usuario SetUsuario(Datos_usuario datos_usuario)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return UsuarioRepository.SetUsuario(ConnectionSringTG, datos_usuario);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return UsuarioRepository.SetUsuario(ConnectionStringTG, datos_usuario);
         }
 
         public UsuarioEstaciones SetUsuarioEstacion(UsuarioEstaciones usuario_estacion)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
+            ConnectionStringTG = DataRepository.ConexionTG();
             string XMLGasolineras = PrepararXMLGasolinerasUsuario(usuario_estacion.Gasolineras);
-            return UsuarioRepository.SetUsuarioEstacion(ConnectionSringTG, usuario_estacion.IdUsuario, XMLGasolineras);
+            return UsuarioRepository.SetUsuarioEstacion(ConnectionStringTG, usuario_estacion.IdUsuario, XMLGasolineras);
         }
 
         public List<UsuarioEstacion> GetUsuarioEstacion(int IdUsuario)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return UsuarioRepository.GetUsuarioEstacion(ConnectionSringTG, IdUsuario);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return UsuarioRepository.GetUsuarioEstacion(ConnectionStringTG, IdUsuario);
         }
 
         

@@ -13,8 +13,8 @@ namespace Total.Business
 
         public DataRepository DataRepository { get; set; }
         public VentasRepository VentasRepository { get; set; }
-        string ConnectionSringCentral = string.Empty;
-        string ConnectionSringTG = string.Empty;
+        string ConnectionStringCentral = string.Empty;
+        string ConnectionStringTG = string.Empty;
         public VentasBusiness()
         {
             DataRepository = new DataRepository();
@@ -25,99 +25,99 @@ namespace Total.Business
 
         public List<VentasEstacionFecha> GetVentasEstacionFecha(string fechaInicial, string fechaFinal, int gasolinera)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return VentasRepository.GetVentasEstacionFecha(ConnectionSringTG, fechaInicial, fechaFinal, gasolinera);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return VentasRepository.GetVentasEstacionFecha(ConnectionStringTG, fechaInicial, fechaFinal, gasolinera);
         }
 
         public List<VentasCredito> GetVentasCredito(string fechaInicial, string fechaFinal, int tipo) 
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return VentasRepository.GetVentasCredito(ConnectionSringTG, fechaInicial, fechaFinal, tipo);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return VentasRepository.GetVentasCredito(ConnectionStringTG, fechaInicial, fechaFinal, tipo);
         }
 
         public List<VentasFormaPago> GetVentasFormaPago(string fechaInicial, string fechaFinal)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return VentasRepository.GetVentasFormaPago(ConnectionSringTG, fechaInicial, fechaFinal);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return VentasRepository.GetVentasFormaPago(ConnectionStringTG, fechaInicial, fechaFinal);
         }
 
         public List<TickVales> GetTickVales(string fechaInicial, string fechaFinal, int gasolinera)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return VentasRepository.GetTickVales(ConnectionSringTG, fechaInicial, fechaFinal, gasolinera);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return VentasRepository.GetTickVales(ConnectionStringTG, fechaInicial, fechaFinal, gasolinera);
         }
         
         public List<GastosAEstacion> GetGastosAEstacion(string fechaInicial, string fechaFinal, int gasolinera)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return VentasRepository.GetGastosAEstacion(ConnectionSringTG, fechaInicial, fechaFinal, gasolinera);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return VentasRepository.GetGastosAEstacion(ConnectionStringTG, fechaInicial, fechaFinal, gasolinera);
         }
 
         public List<VentasMasCien> GetVentasMasCien(string fechaInicial, string fechaFinal, int gasolinera)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return VentasRepository.GetVentasMasCien(ConnectionSringTG, fechaInicial, fechaFinal, gasolinera);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return VentasRepository.GetVentasMasCien(ConnectionStringTG, fechaInicial, fechaFinal, gasolinera);
         }
 
         public List<ConceptosValores> GetConceptosValores(string fechaInicial, string fechaFinal, int gasolinera)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return VentasRepository.GetConceptosValores(ConnectionSringTG, fechaInicial, fechaFinal, gasolinera);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return VentasRepository.GetConceptosValores(ConnectionStringTG, fechaInicial, fechaFinal, gasolinera);
         }
 
         public List<ConceptosValores> GetConceptosValoresTotalizados(string fechaInicial, string fechaFinal, int gasolinera)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return VentasRepository.GetConceptosValoresTotalizado(ConnectionSringTG, fechaInicial, fechaFinal, gasolinera);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return VentasRepository.GetConceptosValoresTotalizado(ConnectionStringTG, fechaInicial, fechaFinal, gasolinera);
         }
         
         public List<VentasClientes> GetVentasClientes(string fechaInicial, string fechaFinal, int gasolinera, int Tipo)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return VentasRepository.GetVentasClientes(ConnectionSringTG, fechaInicial, fechaFinal, gasolinera, Tipo);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return VentasRepository.GetVentasClientes(ConnectionStringTG, fechaInicial, fechaFinal, gasolinera, Tipo);
         }
 
         public List<VentasVsDespachos> GetVentasVsDespachos(string fechaInicial, string fechaFinal, int gasolinera, int producto)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return VentasRepository.GetVentasVsDespachos(ConnectionSringTG, fechaInicial, fechaFinal, gasolinera, producto);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return VentasRepository.GetVentasVsDespachos(ConnectionStringTG, fechaInicial, fechaFinal, gasolinera, producto);
         }
 
         public List<VentasFormaPagoTotalizado> GetVentasFormaPag(string fechaInicial, string fechaFinal, int gasolinera)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return VentasRepository.GetVentasFormaPagoTotalizado(ConnectionSringTG, fechaInicial, fechaFinal, gasolinera);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return VentasRepository.GetVentasFormaPagoTotalizado(ConnectionStringTG, fechaInicial, fechaFinal, gasolinera);
         }
 
         
         public List<VentasFormaPagoProductos> GetVentasFormaPagProducto(string fechaInicial, string fechaFinal, int gasolinera, int producto)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return VentasRepository.GetVentasFormaPagoProductos(ConnectionSringTG, fechaInicial, fechaFinal, gasolinera, producto);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return VentasRepository.GetVentasFormaPagoProductos(ConnectionStringTG, fechaInicial, fechaFinal, gasolinera, producto);
         }
 
         public List<VentasFormaPagoDetalle> GetVentasFormaPagDeta(string fechaInicial, string fechaFinal, int gasolinera)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return VentasRepository.GetVentasFormaPagoDeta(ConnectionSringTG, fechaInicial, fechaFinal, gasolinera);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return VentasRepository.GetVentasFormaPagoDeta(ConnectionStringTG, fechaInicial, fechaFinal, gasolinera);
         }
 
         public List<VentasCombustibleProductosDetalle> GetVentasProdCombDetalle(string fechaInicial, string fechaFinal, int gasolinera, string unidad)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return VentasRepository.GetVentasCombProd(ConnectionSringTG, fechaInicial, fechaFinal, gasolinera, unidad);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return VentasRepository.GetVentasCombProd(ConnectionStringTG, fechaInicial, fechaFinal, gasolinera, unidad);
         }
 
         public List<VentasManuales> GetConceptosManual(string fechaInicial, string fechaFinal, int gasolinera)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return VentasRepository.GetConceptosVManual(ConnectionSringTG, fechaInicial, fechaFinal, gasolinera);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return VentasRepository.GetConceptosVManual(ConnectionStringTG, fechaInicial, fechaFinal, gasolinera);
         }
         
         public List<VentasFacturas> GetVentasFacturas(string fechaInicial, string fechaFinal, int gasolinera)
         {
-            ConnectionSringTG = DataRepository.ConexioTG();
-            return VentasRepository.GetVentasFacturas(ConnectionSringTG, fechaInicial, fechaFinal, gasolinera);
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return VentasRepository.GetVentasFacturas(ConnectionStringTG, fechaInicial, fechaFinal, gasolinera);
         }
     }
 }

@@ -10,8 +10,8 @@ namespace Total.Business
 
         public DataRepository DataRepository { get; set; }
         public VolumetricoRepository VolumetricoRepository { get; set; }
-        string ConnectionSringCentral = string.Empty;
-        string ConnectionSringTG = string.Empty;
+        string ConnectionStringCentral = string.Empty;
+        string ConnectionStringTG = string.Empty;
         public VolumetricoBusiness()
         {
             DataRepository = new DataRepository();
@@ -22,8 +22,8 @@ namespace Total.Business
 
         public List<VolumetricoPendiente> GetVolumetricosPendientes()
         {
-            ConnectionSringCentral = DataRepository.ConexioTG();
-            return VolumetricoRepository.GetVentasCredito(ConnectionSringCentral);
+            ConnectionStringCentral = DataRepository.ConexionTG();
+            return VolumetricoRepository.GetVolumetricosPendientes(ConnectionStringCentral);
         }
 
     }

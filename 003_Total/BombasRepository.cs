@@ -8,7 +8,7 @@ namespace Total.Data
 {
     public class BombasRepository
     {
-        public List<Bombas> ObtenerBomas(string connectionString, int gasolinera)
+        public List<Bombas> ObtenerBombas(string connectionString, int gasolinera)
         {
             List<Bombas> bombas = new List<Bombas>();
 

@@ -13,7 +13,7 @@ namespace Total.Data
             return connectionString;
         }
 
-        public string ConexioTG()
+        public string ConexionTG()
         {
             connectionString = "SERVER=" + ConfigurationManager.AppSettings["ServidorBD"] + ";DATABASE=TG;User id=operador; Password=PASSWORD_PLACEHOLDER;";
 

@@ -44,7 +44,7 @@ namespace Total.Data
             return objeto;
         }
 
-        public CentroCostos GetCentroCost(string connectionString, int codgas)
+        public CentroCostos GetCentroCosto(string connectionString, int codgas)
         {
 
             CentroCostos objeto = new CentroCostos();

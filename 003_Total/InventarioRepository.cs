@@ -951,7 +951,7 @@ namespace Total.Data
             return response;
         }
 
-        public List<ReporteMovimientoEmpleado> GetMoviEmpelado(string connectionString)
+        public List<ReporteMovimientoEmpleado> GetMovimientoEmpleado(string connectionString)
         {
             List<ReporteMovimientoEmpleado> response = new List<ReporteMovimientoEmpleado>();
             using (var connection = new SqlConnection(connectionString))
@@ -1405,12 +1405,12 @@ namespace Total.Data
 
 
 
-        public InventarioResponses GetInventarioEmpleado(
+        public InventarioExistenciaResponse GetInventarioEmpleado(
             string connectionString,
             int ArticuloId,
             int MovimientoDetalleArticuloCantidad)
         {
-            InventarioResponses response = new InventarioResponses();
+            InventarioExistenciaResponse response = new InventarioExistenciaResponse();
             DynamicParameters parameter = new DynamicParameters();
             parameter.Add("@articuloId", ArticuloId, DbType.String,
                 null, null, null, null);
@@ -1418,7 +1418,7 @@ namespace Total.Data
               null, null, null, null);
             using (var connection = new SqlConnection(connectionString))
             {
-                response = connection.Query<InventarioResponses>(
+                response = connection.Query<InventarioExistenciaResponse>(
                     "sp_inv_validacioninv",
                     parameter,
                     commandType: CommandType.StoredProcedure
@@ -1445,7 +1445,7 @@ namespace Total.Data
 
 
 
-        public int InsertEmpleadoss(
+        public int InsertEmpleados(
             string connectionString,
             int    EmpleadoId,
             string EmpleadoNombre,

@@ -8,7 +8,7 @@ using Total.Models.Respuestas.Common;
 using Total.Models.Respuestas.RespuestasProc;
 namespace Total.Data
 {
-    public class LealtadReporitory
+    public class LealtadRepository
     {
 
         #region SetClientes

@@ -9,7 +9,7 @@ namespace Total.Data
 {
     public class VolumetricoRepository
     {
-        public List<VolumetricoPendiente> GetVentasCredito(string connectionString)
+        public List<VolumetricoPendiente> GetVolumetricosPendientes(string connectionString)
         {
             var resultado = new List<VolumetricoPendiente>();
             using (var conexion = new SqlConnection(connectionString))

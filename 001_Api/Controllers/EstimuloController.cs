@@ -21,7 +21,7 @@ namespace Total.Api.Controllers
             {
                 DCPeticionEstimulo p = Peticion.Datos;
                 List<Estimulo> l = new List<Estimulo>();
-                EstimuloBusines b = new EstimuloBusines();
+                EstimuloBusiness b = new EstimuloBusiness();
                 l = b.GetEstimulo(p.FechaInicial, p.FechaFinal, p.Estimulo87,p.Estimulo91);
 
 

@@ -75,7 +75,7 @@ namespace Total.Api.Controllers
             {
                 CentroCostos cc = new CentroCostos();
                 GasolineraBusiness nG = new GasolineraBusiness();
-                cc = nG.GetCC(Peticion.Datos);
+                cc = nG.GetCentroCosto(Peticion.Datos);
 
                 resp.respuesta.Add(cc);
                 resp.exito = true;
@@ -101,7 +101,7 @@ namespace Total.Api.Controllers
             {
                 List<CentroCostos> l = new List<CentroCostos>();
                 GasolineraBusiness nG = new GasolineraBusiness();
-                l = nG.GetCCON();
+                l = nG.GetCentroCostos();
 
                 resp.respuesta = l;
                 resp.exito = true;

@@ -312,14 +312,14 @@ namespace Total.Api.Controllers
             {
                 InventarioBusiness wsDatos = new InventarioBusiness();
 
-                verify = wsDatos.GetSolicitud(Peticion.Datos.Solicitud.SolicitudFecha, Peticion.Datos.Solicitud.EmpleadoId, Peticion.Datos.Solicitud.EstadoSolicitudId, Peticion.Datos.Solicitud.SolicitudObservaciones);
+                verify = wsDatos.InsertSolicitud(Peticion.Datos.Solicitud.SolicitudFecha, Peticion.Datos.Solicitud.EmpleadoId, Peticion.Datos.Solicitud.EstadoSolicitudId, Peticion.Datos.Solicitud.SolicitudObservaciones);
 
                 if (verify > 0)
                 {
                     respuesta.respuesta.Add(verify);
                     foreach (var obj in Peticion.Datos.SolicitudDetalle)
                     {
-                        wsDatos.GetSolicitudDetalle(verify, obj.ArticuloId, obj.SolicitudDetalleArticuloDescr,
+                        wsDatos.InsertSolicitudDetalle(verify, obj.ArticuloId, obj.SolicitudDetalleArticuloDescr,
                       obj.SolicitudDetalleArticuloCantidad, obj.TipoMovimientoId, obj.SolicitudDetalleArticuloTipoDescr, obj.SolicitudDetalleFecha, obj.SolicitudDetalleObservaciones, obj.EstadoSolicitudId);
                     }
                     respuesta.exito = true;
@@ -431,7 +431,7 @@ namespace Total.Api.Controllers
                 InventarioBusiness wsDatos = new InventarioBusiness();
 
 
-                verify = wsDatos.GetCancelarSolicitud(Peticion.Datos.SolDetalleId);
+                verify = wsDatos.CancelarSolicitud(Peticion.Datos.SolDetalleId);
 
                 respuesta.respuesta.Add(verify);
                 respuesta.exito = true;
@@ -455,7 +455,7 @@ namespace Total.Api.Controllers
             {
                 InventarioBusiness wsDatos = new InventarioBusiness();
 
-                verify = wsDatos.GetMovimiento(Peticion.Datos.Movimiento.MovimientoFecha,Peticion.Datos.Movimiento.SolicitudId, Peticion.Datos.Movimiento.EmpleadoId, 
+                verify = wsDatos.InsertMovimiento(Peticion.Datos.Movimiento.MovimientoFecha,Peticion.Datos.Movimiento.SolicitudId, Peticion.Datos.Movimiento.EmpleadoId, 
                     Peticion.Datos.Movimiento.EstadoSolicitudId, Peticion.Datos.Movimiento.MovimientoObservaciones);
 
                 if (verify > 0)
@@ -463,7 +463,7 @@ namespace Total.Api.Controllers
                     respuesta.respuesta.Add(verify);
                     foreach (var obj in Peticion.Datos.MovimientoDetalle)
                     {
-                        wsDatos.GetMovimientoDetalle(verify, obj.SolicitudId, obj.ArticuloId, obj.MovimientoDetalleArticuloDescr,
+                        wsDatos.InsertMovimientoDetalle(verify, obj.SolicitudId, obj.ArticuloId, obj.MovimientoDetalleArticuloDescr,
                       obj.MovimientoDetalleArticuloCantidad, obj.TipoMovimientoId, obj.MovimientoDetalleArticuloTipoDescr, obj.MovimientoDetalleFecha, obj.MovimientoDetalleObservaciones, obj.EstadoSolicitudId);
                     }                    
                     respuesta.exito = true;
@@ -494,14 +494,14 @@ namespace Total.Api.Controllers
                 int verify = Peticion.Datos.movimiento.SolicitudId;
                 InventarioBusiness wsDatos = new InventarioBusiness();
 
-                verify = wsDatos.GetAutorizarMovimiento(Peticion.Datos.movimiento.MovimientoFecha,Peticion.Datos.movimiento.MovimientoId, Peticion.Datos.movimiento.SolicitudId, Peticion.Datos.movimiento.EmpleadoId,
+                verify = wsDatos.AutorizarMovimiento(Peticion.Datos.movimiento.MovimientoFecha,Peticion.Datos.movimiento.MovimientoId, Peticion.Datos.movimiento.SolicitudId, Peticion.Datos.movimiento.EmpleadoId,
                     Peticion.Datos.movimiento.EstadoSolicitudId, Peticion.Datos.movimiento.MovimientoObservaciones);
 
                 
                     respuesta.respuesta.Add(verify);
                     foreach (var obj in Peticion.Datos.movimientoDetalle)
                     {
-                        wsDatos.GetAutorizarMovimientoDetalle(verify, obj.SolicitudId, obj.ArticuloId, obj.MovimientoDetalleArticuloDescr,
+                        wsDatos.AutorizarMovimientoDetalle(verify, obj.SolicitudId, obj.ArticuloId, obj.MovimientoDetalleArticuloDescr,
                       obj.MovimientoDetalleArticuloCantidad, obj.TipoMovimientoId, obj.MovimientoDetalleArticuloTipoDescr, obj.MovimientoDetalleFecha, obj.MovimientoDetalleObservaciones, obj.EstadoSolicitudId);
                     }
                     respuesta.exito = true;
@@ -607,7 +607,7 @@ namespace Total.Api.Controllers
             {
                 InventarioBusiness wsDatos = new InventarioBusiness();
 
-                verify = wsDatos.GetInventarioCantidadesTransito(Peticion.Datos.InventarioId, Peticion.Datos.ArticuloId,
+                verify = wsDatos.InsertInventarioCantidadesTransito(Peticion.Datos.InventarioId, Peticion.Datos.ArticuloId,
                     Peticion.Datos.TipoMovimientoId, Peticion.Datos.InventarioDetalleTransitoFecha, Peticion.Datos.InventarioDetalleTransitoCantidad, Peticion.Datos.EstadoSolicitudId);
 
                 respuesta.respuesta.Add(verify);
@@ -707,7 +707,7 @@ namespace Total.Api.Controllers
             {
                 InventarioBusiness wsDatos = new InventarioBusiness();
 
-                verify = wsDatos.GetInventarioCantidadesEntrada(Peticion.Datos.InventarioDetalleTransitoId, Peticion.Datos.InventarioId, Peticion.Datos.ArticuloId,
+                verify = wsDatos.InsertInventarioCantidadesEntrada(Peticion.Datos.InventarioDetalleTransitoId, Peticion.Datos.InventarioId, Peticion.Datos.ArticuloId,
                   Peticion.Datos.TipoMovimientoId, Peticion.Datos.InventarioDetalleEntradaFecha, Peticion.Datos.InventarioDetalleEntradaCantidad, Peticion.Datos.AlmacenId, Peticion.Datos.ProveedorId, Peticion.Datos.NoOrden, Peticion.Datos.NoFactura);
 
                 respuesta.respuesta.Add(verify);
@@ -732,7 +732,7 @@ namespace Total.Api.Controllers
             {
                 InventarioBusiness wsDatos = new InventarioBusiness();
 
-                verify = wsDatos.GetEliminarInventarioTransito(Peticion.Datos.InventarioDetalleTransitoId, Peticion.Datos.InventarioId, Peticion.Datos.ArticuloId,
+                verify = wsDatos.EliminarInventarioTransito(Peticion.Datos.InventarioDetalleTransitoId, Peticion.Datos.InventarioId, Peticion.Datos.ArticuloId,
                     Peticion.Datos.TipoMovimientoId, Peticion.Datos.InventarioDetalleTransitoFecha, Peticion.Datos.InventarioDetalleTransitoCantidad, Peticion.Datos.EstadoSolicitudId);
 
                 respuesta.respuesta.Add(verify);
@@ -855,7 +855,7 @@ namespace Total.Api.Controllers
             {
                 InventarioBusiness wsDatos = new InventarioBusiness();
 
-                    int verify = wsDatos.GetCambioMovimiento(Peticion.Datos);
+                    int verify = wsDatos.InsertCambioMovimiento(Peticion.Datos);
                     respuesta.respuesta.Add(verify);
                     respuesta.exito = true;
                     respuesta.mensaje = "OK";
@@ -935,7 +935,7 @@ namespace Total.Api.Controllers
                 InventarioBusiness wsDatos = new InventarioBusiness();
 
 
-                verify = wsDatos.EliminarUnis(Peticion.Datos.EmpleadoUniformesDetalleId);
+                verify = wsDatos.EliminarUniforme(Peticion.Datos.EmpleadoUniformesDetalleId);
 
                 respuesta.respuesta.Add(verify);
                 respuesta.exito = true;
@@ -961,7 +961,7 @@ namespace Total.Api.Controllers
                 InventarioBusiness wsDatos = new InventarioBusiness();
                     foreach (var obj in Peticion.Datos.uniforme)
                     {
-                        verify = wsDatos.GetUniformesEmp(obj.EmpleadoId, obj.EmpresaId, obj.CentroCostosId, obj.AreaId,
+                        verify = wsDatos.InsertCambioUniformes(obj.EmpleadoId, obj.EmpresaId, obj.CentroCostosId, obj.AreaId,
                       obj.ArticuloId, obj.EmpleadoUniformesDetalleCantidad, obj.EmpleadoUniformesDetalleFecha,
                         obj.ArticuloDescripcion, obj.TipoMovimientoId, obj.EmpleadoUniformesDetalleArticuloTipoDescr, obj.EstadoSolicitudId, obj.EmpleadoUniformesDetalleId);
                     }
@@ -989,7 +989,7 @@ namespace Total.Api.Controllers
                 InventarioBusiness wsDatos = new InventarioBusiness();
                 foreach (var obj in Peticion.Datos.uniforme)
                 {
-                    verify = wsDatos.GetUniformesEmpNuevo(obj.EmpleadoId, obj.EmpresaId, obj.CentroCostosId, obj.AreaId,
+                    verify = wsDatos.InsertNuevoMovimientos(obj.EmpleadoId, obj.EmpresaId, obj.CentroCostosId, obj.AreaId,
                   obj.ArticuloId, obj.EmpleadoUniformesDetalleCantidad, obj.EmpleadoUniformesDetalleFecha,
                     obj.ArticuloDescripcion, obj.TipoMovimientoId, obj.EmpleadoUniformesDetalleArticuloTipoDescr, obj.EstadoSolicitudId, obj.EmpleadoUniformesDetalleId);
                 }
@@ -1061,7 +1061,7 @@ namespace Total.Api.Controllers
 
 
         [HttpPost]
-        public IHttpActionResult GetValidaEmpleado(PeticionGenerica<EmpleadUniforme> Peticion)
+        public IHttpActionResult GetValidaEmpleado(PeticionGenerica<EmpleadoUniforme> Peticion)
         {
             RespuestaGenerica<int> respuesta = new RespuestaGenerica<int>();
             int verify = 0;
@@ -1105,7 +1105,7 @@ namespace Total.Api.Controllers
                 InventarioBusiness wsDatos = new InventarioBusiness();
 
 
-                verify = wsDatos.GetCancelarSolicitudPreau(Peticion.Datos.SolDetalleId);
+                verify = wsDatos.CancelarSolicitudPre(Peticion.Datos.SolDetalleId);
 
                 respuesta.respuesta.Add(verify);
                 respuesta.exito = true;
@@ -1131,7 +1131,7 @@ namespace Total.Api.Controllers
                 InventarioBusiness wsDatos = new InventarioBusiness();
 
 
-                verify = wsDatos.GetCancelarSolicitudAut(Peticion.Datos.SolDetalleId);
+                verify = wsDatos.CancelarSolicitudAutor(Peticion.Datos.SolDetalleId);
 
                 respuesta.respuesta.Add(verify);
                 respuesta.exito = true;
@@ -1157,7 +1157,7 @@ namespace Total.Api.Controllers
                 InventarioBusiness wsDatos = new InventarioBusiness();
 
 
-                verify = wsDatos.GetEmpleadoDev(Peticion.Datos.EmpleadoId, Peticion.Datos.gasolinera);
+                verify = wsDatos.GetEmpleadoDevolucion(Peticion.Datos.EmpleadoId, Peticion.Datos.gasolinera);
 
                 respuesta.respuesta = verify;
                 respuesta.exito = true;
@@ -1208,7 +1208,7 @@ namespace Total.Api.Controllers
                 InventarioBusiness wsDatos = new InventarioBusiness();
 
 
-                verify = wsDatos.DeArticulos(Peticion.Datos.MovimientoDetalleId, Peticion.Datos.MovimientoId, Peticion.Datos.SolicitudId,
+                verify = wsDatos.DevolucionArticulos(Peticion.Datos.MovimientoDetalleId, Peticion.Datos.MovimientoId, Peticion.Datos.SolicitudId,
                     Peticion.Datos.ArticuloId, Peticion.Datos.MovimientoDetalleArticuloDescr, Peticion.Datos.MovimientoDetalleArticuloCantidad,
                     Peticion.Datos.TipoMovimientoId, Peticion.Datos.MovimientoDetalleArticuloTipoDescr, Peticion.Datos.MovimientoDetalleFecha, Peticion.Datos.MovimientoDetalleObservaciones);
 
@@ -1236,7 +1236,7 @@ namespace Total.Api.Controllers
                 InventarioBusiness wsDatos = new InventarioBusiness();
 
 
-                verify = wsDatos.DeArticulosdb(Peticion.Datos.MovimientoDetalleId, Peticion.Datos.MovimientoId, Peticion.Datos.SolicitudId,
+                verify = wsDatos.DevolucionArticulosdb(Peticion.Datos.MovimientoDetalleId, Peticion.Datos.MovimientoId, Peticion.Datos.SolicitudId,
                     Peticion.Datos.ArticuloId, Peticion.Datos.MovimientoDetalleArticuloDescr, Peticion.Datos.MovimientoDetalleArticuloCantidad,
                     Peticion.Datos.TipoMovimientoId, Peticion.Datos.MovimientoDetalleArticuloTipoDescr, Peticion.Datos.MovimientoDetalleFecha, Peticion.Datos.MovimientoDetalleObservaciones);
 
@@ -1254,7 +1254,7 @@ namespace Total.Api.Controllers
         }
 
         [HttpPost]
-        public IHttpActionResult InsertDevolucionArticulos(PeticionGenerica<MovimientoDetalleDevss> Peticion)
+        public IHttpActionResult InsertDevolucionArticulos(PeticionGenerica<MovimientoDevolucion> Peticion)
         {
             RespuestaGenerica<int> respuesta = new RespuestaGenerica<int>();
             try
@@ -1263,7 +1263,7 @@ namespace Total.Api.Controllers
                
                     foreach (var obj in Peticion.Datos.MovimientoDetalle)
                     {
-                        wsDatos.GetDevolucionDetalle(obj.MovimientoDetalleId, obj.MovimientoId, obj.SolicitudId, obj.ArticuloId,
+                        wsDatos.InsertDevolucionDetalle(obj.MovimientoDetalleId, obj.MovimientoId, obj.SolicitudId, obj.ArticuloId,
                       obj.MovimientoDetalleArticuloDescr, obj.MovimientoDetalleArticuloCantidad, obj.TipoMovimientoId, obj.MovimientoDetalleArticuloTipoDescr, obj.MovimientoDetalleFecha, obj.MovimientoDetalleObservaciones, obj.EstadoSolicitudId);
                     }
                     respuesta.exito = true;
@@ -1290,7 +1290,7 @@ namespace Total.Api.Controllers
             {
                 InventarioBusiness wsDatos = new InventarioBusiness();
 
-                RespuestaGenerica<InventarioResponse> verify = wsDatos.GetInve(Peticion.Datos.ArticuloId, Peticion.Datos.SolicitudDetalleArticuloCantidad);
+                RespuestaGenerica<InventarioResponse> verify = wsDatos.GetInventario(Peticion.Datos.ArticuloId, Peticion.Datos.SolicitudDetalleArticuloCantidad);
 
 
 
@@ -1319,16 +1319,16 @@ namespace Total.Api.Controllers
 
 
         [HttpPost]
-        public IHttpActionResult GetEmpleadoInventarioGene(PeticionGenerica<InventarioEmpp> Peticion)
+        public IHttpActionResult GetEmpleadoInventarioGene(PeticionGenerica<InventarioEmpleado> Peticion)
         {
-            RespuestaGenerica<InventarioResponses> respuesta = new RespuestaGenerica<InventarioResponses>();
+            RespuestaGenerica<InventarioExistenciaResponse> respuesta = new RespuestaGenerica<InventarioExistenciaResponse>();
 
             try
             {
-                List<InventarioResponses> lista = new List<InventarioResponses>();
+                List<InventarioExistenciaResponse> lista = new List<InventarioExistenciaResponse>();
                 InventarioBusiness wsDatos = new InventarioBusiness();
 
-                lista = wsDatos.GetInven(Peticion.Datos);
+                lista = wsDatos.GetInventarioEmpleado(Peticion.Datos);
 
 
                 respuesta.respuesta = lista;

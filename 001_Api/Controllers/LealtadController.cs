@@ -24,7 +24,7 @@ namespace Total.Api.Controllers
             {
                 LealtadCentral pet = Peticion.Datos;
                 LealtadBusiness lealB = new LealtadBusiness();
-                RespuestaGenerica<LealtadResponse> rg = lealB.InsertCli(pet.cod, pet.den, pet.dom, pet.col, pet.del, pet.ciu, pet.est, pet.tel, pet.rfc, pet.codext, pet.CodVal);
+                RespuestaGenerica<LealtadResponse> rg = lealB.InsertClientes(pet.cod, pet.den, pet.dom, pet.col, pet.del, pet.ciu, pet.est, pet.tel, pet.rfc, pet.codext, pet.CodVal);
 
                 if (rg.exito)
                 {

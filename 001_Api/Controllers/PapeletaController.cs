@@ -85,7 +85,7 @@ namespace Total.Api.Controllers
             try
             {
                 PapeletaBusiness papeletaBusiness = new PapeletaBusiness();
-                respuesta = papeletaBusiness.ImprimirPapeletadll(Peticion.Datos);
+                respuesta = papeletaBusiness.ImprimirPapeletaDolares(Peticion.Datos);
             }
             catch (System.Exception e)
             {

@@ -467,7 +467,7 @@ namespace Total.Api.Controllers
                 var tabuladorBusiness = new TabuladorBusiness();
                 var tabulador= Peticion.Datos;
 
-                var response = tabuladorBusiness.ImprimirPapeleta(tabulador.Id);
+                var response = tabuladorBusiness.ImprimirTabulador(tabulador.Id);
                 ocInternalAPIResponse=response;
             }
             catch(Exception ex) 

@@ -17,7 +17,7 @@ namespace Total.Models.Respuestas.RespuestasProc
         public int ArticuloId { get; set; }
     }
 
-    public class InventarioResponses : RespuestaProcedimiento
+    public class InventarioExistenciaResponse : RespuestaProcedimiento
     {
         public int ArticuloId { get; set; }
         public int Existencia { get; set; }

@@ -2,7 +2,7 @@ using System;
 
 namespace Total.Models
 {
-    public class EmpleadUniforme
+    public class EmpleadoUniforme
     {
         public Int32 EmpleadoId { get; set; }
     }

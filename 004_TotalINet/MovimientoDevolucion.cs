@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace Total.Models
 {
-    public class MovimientoDetalleDevss
+    public class MovimientoDevolucion
     {
         public Movimiento Movimiento { get; set; }
         public List<MovimientoDetalle> MovimientoDetalle { get; set; }

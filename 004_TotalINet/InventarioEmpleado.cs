@@ -2,7 +2,7 @@ using Total.Models.Common;
 
 namespace Total.Models
 {
-    public class InventarioEmpp : RespuestaProcedimiento
+    public class InventarioEmpleado : RespuestaProcedimiento
     {
         public MovimientoDetalle[] movimientoDetalle { get; set; }
     }
