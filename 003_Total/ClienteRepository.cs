@@ -12,7 +12,6 @@ namespace Total.Data
         public Cliente ObtenerCliente(string connectionString, int codigo, int? tarjeta = null)
         {
             Cliente cliente = new Cliente();
-            Vehiculo vehiculo = new Vehiculo();
 
             string query = @"
             SELECT cod 'Id'
@@ -36,14 +35,14 @@ namespace Total.Data
 
             if (tarjeta > 0)
             {
-                queryVehiculo = string.Format(@"
+                queryVehiculo = @"
                 SELECT ISNULL(plc, '') 'VehiculoDesc'
                        ,CONVERT(VARCHAR(100), nroeco) 'NroEco'
                        ,ISNULL(nropat, '') 'NroPat'
                        ,ISNULL(acumes, 0) 'AcumMes'
                        ,ISNULL(rut, '') 'Ruta'
                 FROM ClientesVehiculos 
-                WHERE tar = @tarjeta AND codcli = @codigo");
+                WHERE tar = @tarjeta AND codcli = @codigo";
             }
 
             using (SqlConnection connection = new SqlConnection(connectionString))
@@ -52,8 +51,7 @@ namespace Total.Data
 
                 if (cliente != null && !string.IsNullOrEmpty(queryVehiculo))
                 {
-                    vehiculo = connection.Query<Vehiculo>(queryVehiculo, new { tarjeta = tarjeta.Value, codigo }).FirstOrDefault();
-                    cliente.Vehiculo = vehiculo;
+                    cliente.Vehiculo = connection.Query<Vehiculo>(queryVehiculo, new { tarjeta = tarjeta.Value, codigo }).FirstOrDefault();
                 }
             }
             return cliente;
@@ -81,14 +79,14 @@ namespace Total.Data
 
         public List<SaldoClientes> ObtenerSaldoClientes(string connectionString)
         {
-            List<SaldoClientes> saldoEstaciones = new List<SaldoClientes>();
+            List<SaldoClientes> saldoClientes = new List<SaldoClientes>();
 
             using (SqlConnection connection = new SqlConnection(connectionString))
             {
-                saldoEstaciones = connection.Query<SaldoClientes>("sp_consulta_saldo_clientes", commandType: CommandType.StoredProcedure).ToList();
+                saldoClientes = connection.Query<SaldoClientes>("sp_consulta_saldo_clientes", commandType: CommandType.StoredProcedure).ToList();
             }
 
-            return saldoEstaciones;
+            return saldoClientes;
         }
 
         public List<FacturasAVencer> ObtenerFacturasAVencer(string connectionString)

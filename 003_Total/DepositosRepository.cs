@@ -31,12 +31,12 @@ namespace Total.Data
             return depositos;
         }
 
-        public List<DepositosEstacion> GetDepositosEstacion(string connectionString, int gasolinera, string fechaIncial, string fechaFinal)
+        public List<DepositosEstacion> GetDepositosEstacion(string connectionString, int gasolinera, string fechaInicial, string fechaFinal)
         {
             List<DepositosEstacion> depositos = new List<DepositosEstacion>();
 
             var parameters = new DynamicParameters();
-            parameters.Add("@fecha_inicial", fechaIncial, DbType.String);
+            parameters.Add("@fecha_inicial", fechaInicial, DbType.String);
             parameters.Add("@fecha_final", fechaFinal, DbType.String);
             parameters.Add("@cod_gas", gasolinera, DbType.Int32);
             using (SqlConnection connection = new SqlConnection(connectionString))

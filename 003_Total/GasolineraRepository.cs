@@ -22,7 +22,7 @@ namespace Total.Data
 
             using (var conn = new SqlConnection(connectionString))
             {
-                estacion = conn.Query<Estacion>("sp_consulta_gasolinera", parameters, null, true, null, CommandType.StoredProcedure).FirstOrDefault();
+                estacion = conn.Query<Estacion>("sp_consulta_gasolinera", parameters, commandType: CommandType.StoredProcedure).FirstOrDefault();
             }
 
             return estacion;
@@ -32,46 +32,44 @@ namespace Total.Data
         public List<Estacion> GetEstaciones(string connectionString)
         {
 
-            List<Estacion> objeto = new List<Estacion>();
-            var parameters = new DynamicParameters();
+            List<Estacion> estaciones = new List<Estacion>();
 
 
             using (var conn = new SqlConnection(connectionString))
             {
-                objeto = conn.Query<Estacion>("sp_consulta_gasolineras", null, null, true, null, CommandType.StoredProcedure).ToList();
+                estaciones = conn.Query<Estacion>("sp_consulta_gasolineras", commandType: CommandType.StoredProcedure).ToList();
             }
 
-            return objeto;
+            return estaciones;
         }
 
         public CentroCostos GetCentroCosto(string connectionString, int codgas)
         {
 
-            CentroCostos objeto = new CentroCostos();
+            CentroCostos centroCostos = new CentroCostos();
             var parameters = new DynamicParameters();
             parameters.Add("@codgas", codgas, DbType.Int32);
 
             using (var conn = new SqlConnection(connectionString))
             {
-                objeto = conn.Query<CentroCostos>("sp_consulta_centrocostosac", parameters, null, true, null, CommandType.StoredProcedure).FirstOrDefault();
+                centroCostos = conn.Query<CentroCostos>("sp_consulta_centrocostosac", parameters, commandType: CommandType.StoredProcedure).FirstOrDefault();
             }
 
-            return objeto;
+            return centroCostos;
 
         }
 
         public List<CentroCostos>GetCentroCostos(string connectionString)
         {
 
-            List<CentroCostos> objeto = new List<CentroCostos>();
-            var parameters = new DynamicParameters();        
+            List<CentroCostos> centrosCostos = new List<CentroCostos>();
             
             using (var conn = new SqlConnection(connectionString))
             {
-                objeto = conn.Query<CentroCostos>("sp_consulta_centrocostos", null, null, true, null, CommandType.StoredProcedure).ToList();
+                centrosCostos = conn.Query<CentroCostos>("sp_consulta_centrocostos", commandType: CommandType.StoredProcedure).ToList();
             }
 
-            return objeto;
+            return centrosCostos;
         }
 
         public TipoCambio GetTipoDeCambio(string connectionString, int codgas)
@@ -82,7 +80,7 @@ namespace Total.Data
 
             using (var conn = new SqlConnection(connectionString))
             { 
-                tipocambio = conn.Query<TipoCambio>("sp_consulta_tipo_cambio", parameters, null, true, null, CommandType.StoredProcedure).FirstOrDefault();
+                tipocambio = conn.Query<TipoCambio>("sp_consulta_tipo_cambio", parameters, commandType: CommandType.StoredProcedure).FirstOrDefault();
             }
 
             return tipocambio;
@@ -92,16 +90,16 @@ namespace Total.Data
         public List<Responsable> GetResponsables(string connectionString, int codgas)
         {
 
-            List<Responsable> objeto = new List<Responsable>();
+            List<Responsable> responsables = new List<Responsable>();
             var parameters = new DynamicParameters();
             parameters.Add("@Gasolinera", codgas, DbType.Int32);
 
             using (var conn = new SqlConnection(connectionString))
             {
-                objeto = conn.Query<Responsable>("sp_consulta_responsables", parameters, null, true, null, CommandType.StoredProcedure).ToList();
+                responsables = conn.Query<Responsable>("sp_consulta_responsables", parameters, commandType: CommandType.StoredProcedure).ToList();
             }
 
-            return objeto;
+            return responsables;
 
         }
 
@@ -111,14 +109,14 @@ namespace Total.Data
         parameters.Add("@CodigoEstacion", gasolinera, DbType.Int32);
 
 
-            List<Bombas> bombas = new List<Bombas>();
+            List<Bombas> islas = new List<Bombas>();
 
             using (var conn = new SqlConnection(connectionString))
             {
-                bombas = conn.Query<Bombas>("sp_consulta_Islas", parameters, null, true, null, CommandType.StoredProcedure).ToList();
+                islas = conn.Query<Bombas>("sp_consulta_Islas", parameters, commandType: CommandType.StoredProcedure).ToList();
             }
 
-            return bombas;
+            return islas;
 
 
         }
@@ -134,17 +132,17 @@ namespace Total.Data
             parameters.Add("@Responsable", data.Responsable, DbType.Int32);
             parameters.Add("@Nombre", data.Nombre, DbType.String);
 
-            RespuestaProcedimiento rsata;
+            RespuestaProcedimiento respuesta;
 
 
             using (var conn = new SqlConnection(connectionString))
             {
 
-                rsata = conn.Query<RespuestaProcedimiento>("sp_asignar_vendedor", parameters, null, true, null, CommandType.StoredProcedure).FirstOrDefault();
+                respuesta = conn.Query<RespuestaProcedimiento>("sp_asignar_vendedor", parameters, commandType: CommandType.StoredProcedure).FirstOrDefault();
 
             }
 
-            return rsata;
+            return respuesta;
 
 
 
@@ -164,7 +162,7 @@ namespace Total.Data
             {
 
 
-                asignaciones = conn.Query<Asignacion>("sp_consulta_Asignaciones", parameters, null, true, null, CommandType.StoredProcedure).ToList();
+                asignaciones = conn.Query<Asignacion>("sp_consulta_Asignaciones", parameters, commandType: CommandType.StoredProcedure).ToList();
 
             }
 

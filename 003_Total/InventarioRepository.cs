@@ -21,7 +21,7 @@ namespace Total.Data
             Empleado response = new Empleado();
             DynamicParameters parameter = new DynamicParameters();
 
-            parameter.Add("@EmpleadoIds", EmpleadoIds, DbType.Int32, null, null, null, null);
+            parameter.Add("@EmpleadoIds", EmpleadoIds, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 response = connection.Query<Empleado>(
@@ -39,9 +39,9 @@ namespace Total.Data
             SelectCambiosAnti response = new SelectCambiosAnti();
             DynamicParameters parameter = new DynamicParameters();
 
-            parameter.Add("@EmpleadoIds", EmpleadoId, DbType.Int32, null, null, null, null);
-            parameter.Add("@MovimientoId", MovimientoId, DbType.Int32, null, null, null, null);
-            parameter.Add("@MovimientoFechaCambio", MovimientoFechaCambio, DbType.DateTime, null, null, null, null);
+            parameter.Add("@EmpleadoIds", EmpleadoId, DbType.Int32);
+            parameter.Add("@MovimientoId", MovimientoId, DbType.Int32);
+            parameter.Add("@MovimientoFechaCambio", MovimientoFechaCambio, DbType.DateTime);
             using (var connection = new SqlConnection(connectionString))
             {
                 response = connection.Query<SelectCambiosAnti>(
@@ -60,7 +60,7 @@ namespace Total.Data
             Empleado response = new Empleado();
             DynamicParameters parameter = new DynamicParameters();
 
-            parameter.Add("@EmpleadoIds", EmpleadoIds, DbType.Int32, null, null, null, null);
+            parameter.Add("@EmpleadoIds", EmpleadoIds, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 response = connection.Query<Empleado>(
@@ -79,7 +79,6 @@ namespace Total.Data
             {
                 response = connection.Query<TipoMovimiento>(
                     "sp_inv_tipomovimiento",
-                    null,
                     commandType: CommandType.StoredProcedure
                 ).ToList();
             }
@@ -93,7 +92,6 @@ namespace Total.Data
             {
                 response = connection.Query<Articulo>(
                     "sp_inv_articulo",
-                    null,
                     commandType: CommandType.StoredProcedure
                 ).ToList();
             }
@@ -106,7 +104,6 @@ namespace Total.Data
             {
                 response = connection.Query<Area>(
                     "sp_inv_area",
-                    null,
                     commandType: CommandType.StoredProcedure
                 ).ToList();
             }
@@ -120,7 +117,6 @@ namespace Total.Data
             {
                 response = connection.Query<Departamento>(
                     "sp_inv_departamento",
-                    null,
                     commandType: CommandType.StoredProcedure
                 ).ToList();
             }
@@ -133,7 +129,6 @@ namespace Total.Data
             {
                 response = connection.Query<Puesto>(
                     "sp_inv_puesto", 
-                    null,
                     commandType: CommandType.StoredProcedure
                 ).ToList();
             }
@@ -147,7 +142,6 @@ namespace Total.Data
             {
                 response = connection.Query<Empresa>(
                     "sp_inv_empresa",
-                    null,
                     commandType: CommandType.StoredProcedure
                 ).ToList();
             }
@@ -161,7 +155,6 @@ namespace Total.Data
             {
                 response = connection.Query<Estaciones>(
                     "sp_inv_estaciones",
-                    null,
                     commandType: CommandType.StoredProcedure
                 ).ToList();
             }
@@ -173,7 +166,7 @@ namespace Total.Data
             Empleado response = new Empleado();
             DynamicParameters parameter = new DynamicParameters();
 
-            parameter.Add("@EmpleadoIds", EmpleadoIds, DbType.Int32, null, null, null, null);
+            parameter.Add("@EmpleadoIds", EmpleadoIds, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 response = connection.Query<Empleado>(
@@ -196,18 +189,12 @@ namespace Total.Data
             int response = 0;
             DynamicParameters parameter = new DynamicParameters();
 
-            parameter.Add("@fechasolicitud", SolicitudFecha, DbType.DateTime,
-                null, null, null, null);
-            parameter.Add("@idempleado", EmpleadoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@estatus", EstadoSolicitudId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@observaciones", SolicitudObservaciones, DbType.String,
-                null, null, null, null);            
-            parameter.Add("@solicitudCambio", cambio, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@solicitudid", DbType.Int32, null, 
-                ParameterDirection.Output, null, null, null);
+            parameter.Add("@fechasolicitud", SolicitudFecha, DbType.DateTime);
+            parameter.Add("@idempleado", EmpleadoId, DbType.Int32);
+            parameter.Add("@estatus", EstadoSolicitudId, DbType.Int32);
+            parameter.Add("@observaciones", SolicitudObservaciones, DbType.String);
+            parameter.Add("@solicitudCambio", cambio, DbType.Int32);
+            parameter.Add("@solicitudid", dbType: DbType.Int32, direction: ParameterDirection.Output);
             using (var connection = new SqlConnection(connectionString))
             {
                 connection.Execute(
@@ -235,24 +222,15 @@ namespace Total.Data
         {
             SolicitudDetalle response = new SolicitudDetalle();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@solicitudId", SolicitudId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@articulos", ArticuloId, DbType.String,
-                null, null, null, null);
-            parameter.Add("@articulosdescr", SolicitudDetalleArticuloDescr, DbType.String,
-                null, null, null, null);
-            parameter.Add("@cantidadart", SolicitudDetalleArticuloCantidad, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@tipoart", TipoMovimientoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@tipoartdescr", SolicitudDetalleArticuloTipoDescr, DbType.String,
-                null, null, null, null);
-            parameter.Add("@fechasolicitud", SolicitudDetalleFecha, DbType.DateTime,
-               null, null, null, null);             
-            parameter.Add("@observaciones", SolicitudDetalleObservaciones, DbType.String,
-                null, null, null, null);
-            parameter.Add("@estado", EstadoSolicitudId, DbType.Int32,
-                null, null, null, null);
+            parameter.Add("@solicitudId", SolicitudId, DbType.Int32);
+            parameter.Add("@articulos", ArticuloId, DbType.String);
+            parameter.Add("@articulosdescr", SolicitudDetalleArticuloDescr, DbType.String);
+            parameter.Add("@cantidadart", SolicitudDetalleArticuloCantidad, DbType.Int32);
+            parameter.Add("@tipoart", TipoMovimientoId, DbType.Int32);
+            parameter.Add("@tipoartdescr", SolicitudDetalleArticuloTipoDescr, DbType.String);
+            parameter.Add("@fechasolicitud", SolicitudDetalleFecha, DbType.DateTime);
+            parameter.Add("@observaciones", SolicitudDetalleObservaciones, DbType.String);
+            parameter.Add("@estado", EstadoSolicitudId, DbType.Int32);
 
             using (var connection = new SqlConnection(connectionString))
             {
@@ -268,7 +246,7 @@ namespace Total.Data
         {
             List<SolicitudesView> response = new List<SolicitudesView>();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@cod_gasS", gasolinera, DbType.Int32, null, null, null, null);
+            parameter.Add("@cod_gasS", gasolinera, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 response = connection.Query<SolicitudesView>(
@@ -287,7 +265,6 @@ namespace Total.Data
             {
                 response = connection.Query<InventarioView>(
                     "sp_inv_inventario_cantidades", 
-                    null,
                     commandType: CommandType.StoredProcedure
                 ).ToList();
             }
@@ -297,7 +274,7 @@ namespace Total.Data
         {
             List<RecepcionSolicitudDetalle> response = new List<RecepcionSolicitudDetalle>();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@SolDetalleId", SolicitudId, DbType.Int32, null, null, null, null);
+            parameter.Add("@SolDetalleId", SolicitudId, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 response = connection.Query<RecepcionSolicitudDetalle>(
@@ -313,7 +290,7 @@ namespace Total.Data
         {
             List<RecepcionMovimientoDetalle> response = new List<RecepcionMovimientoDetalle>();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@SolDetalleId", SolicitudId, DbType.Int32, null, null, null, null);
+            parameter.Add("@SolDetalleId", SolicitudId, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 response = connection.Query<RecepcionMovimientoDetalle>(
@@ -328,10 +305,8 @@ namespace Total.Data
         public CancelarSolicitud CancelarSolicitud(string connectionString,
            int SolicitudId)
         {
-            CancelarSolicitud response = new CancelarSolicitud();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@solicitudId", SolicitudId, DbType.Int32,
-                null, null, null, null);
+            parameter.Add("@solicitudId", SolicitudId, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 connection.Execute(
@@ -340,16 +315,14 @@ namespace Total.Data
                     commandType: CommandType.StoredProcedure);
 
             }
-            return response;
+            return new CancelarSolicitud();
         }
 
         public CancelarSolicitud CancelarSolicitudPre(string connectionString,
           int SolicitudId)
         {
-            CancelarSolicitud response = new CancelarSolicitud();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@solicitudId", SolicitudId, DbType.Int32,
-                null, null, null, null);
+            parameter.Add("@solicitudId", SolicitudId, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 connection.Execute(
@@ -358,16 +331,14 @@ namespace Total.Data
                     commandType: CommandType.StoredProcedure);
 
             }
-            return response;
+            return new CancelarSolicitud();
         }
 
         public CancelarSolicitud CancelarSolicitudAutor(string connectionString,
           int SolicitudId)
         {
-            CancelarSolicitud response = new CancelarSolicitud();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@solicitudId", SolicitudId, DbType.Int32,
-                null, null, null, null);
+            parameter.Add("@solicitudId", SolicitudId, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 connection.Execute(
@@ -376,7 +347,7 @@ namespace Total.Data
                     commandType: CommandType.StoredProcedure);
 
             }
-            return response;
+            return new CancelarSolicitud();
         }
 
         public int InsertMovimiento(
@@ -391,18 +362,12 @@ namespace Total.Data
   
             DynamicParameters parameter = new DynamicParameters();            
 
-            parameter.Add("@fechasolicitud", MovimientoFecha, DbType.DateTime,
-                null, null, null, null);
-            parameter.Add("@solicitudid", SolicitudId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@idempleado", EmpleadoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@estatus", EstadoSolicitudId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@observaciones", MovimientoObservaciones, DbType.String,
-                null, null, null, null);                      
-            parameter.Add("@movimientoid", DbType.Int32, null,
-                ParameterDirection.Output, null, null, null);
+            parameter.Add("@fechasolicitud", MovimientoFecha, DbType.DateTime);
+            parameter.Add("@solicitudid", SolicitudId, DbType.Int32);
+            parameter.Add("@idempleado", EmpleadoId, DbType.Int32);
+            parameter.Add("@estatus", EstadoSolicitudId, DbType.Int32);
+            parameter.Add("@observaciones", MovimientoObservaciones, DbType.String);
+            parameter.Add("@movimientoid", dbType: DbType.Int32, direction: ParameterDirection.Output);
             using (var connection = new SqlConnection(connectionString))
             {
                 connection.Execute(
@@ -430,26 +395,16 @@ namespace Total.Data
         {
             MovimientoDetalle response = new MovimientoDetalle();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@movimientoId", MovimientoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@solicitudId", SolicitudId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@articulos", ArticuloId, DbType.String,
-                null, null, null, null);
-            parameter.Add("@articulosdescr", MovimientoDetalleArticuloDescr, DbType.String,
-                null, null, null, null);
-            parameter.Add("@cantidadart", MovimientoDetalleArticuloCantidad, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@tipoart", TipoMovimientoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@tipoartdescr", MovimientoDetalleArticuloTipoDescr, DbType.String,
-                null, null, null, null);
-            parameter.Add("@fechasolicitud", MovimientoDetalleFecha, DbType.DateTime,
-                null, null, null, null);
-            parameter.Add("@observaciones", MovimientoDetalleObservaciones, DbType.String,
-                null, null, null, null);
-            parameter.Add("@estado", EstadoSolicitudId, DbType.Int32,
-                null, null, null, null);
+            parameter.Add("@movimientoId", MovimientoId, DbType.Int32);
+            parameter.Add("@solicitudId", SolicitudId, DbType.Int32);
+            parameter.Add("@articulos", ArticuloId, DbType.String);
+            parameter.Add("@articulosdescr", MovimientoDetalleArticuloDescr, DbType.String);
+            parameter.Add("@cantidadart", MovimientoDetalleArticuloCantidad, DbType.Int32);
+            parameter.Add("@tipoart", TipoMovimientoId, DbType.Int32);
+            parameter.Add("@tipoartdescr", MovimientoDetalleArticuloTipoDescr, DbType.String);
+            parameter.Add("@fechasolicitud", MovimientoDetalleFecha, DbType.DateTime);
+            parameter.Add("@observaciones", MovimientoDetalleObservaciones, DbType.String);
+            parameter.Add("@estado", EstadoSolicitudId, DbType.Int32);
 
             using (var connection = new SqlConnection(connectionString))
             {
@@ -471,21 +426,13 @@ namespace Total.Data
         int EstadoSolicitudId,
         string MovimientoObservaciones)
         {
-            int response = MovimientoId;
-
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@movimientoId", MovimientoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@fechasolicitud", MovimientoFecha, DbType.DateTime,
-                null, null, null, null);
-            parameter.Add("@solicitudid", SolicitudId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@idempleado", EmpleadoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@estatus", EstadoSolicitudId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@observaciones", MovimientoObservaciones, DbType.String,
-                null, null, null, null);
+            parameter.Add("@movimientoId", MovimientoId, DbType.Int32);
+            parameter.Add("@fechasolicitud", MovimientoFecha, DbType.DateTime);
+            parameter.Add("@solicitudid", SolicitudId, DbType.Int32);
+            parameter.Add("@idempleado", EmpleadoId, DbType.Int32);
+            parameter.Add("@estatus", EstadoSolicitudId, DbType.Int32);
+            parameter.Add("@observaciones", MovimientoObservaciones, DbType.String);
             
             using (var connection = new SqlConnection(connectionString))
             {
@@ -495,7 +442,7 @@ namespace Total.Data
                     commandType: CommandType.StoredProcedure);
 
             }
-            return response;
+            return MovimientoId;
         }
 
         public AutorizarMovimientoDetalle AutorizarMovimientoDetalle(
@@ -513,26 +460,16 @@ namespace Total.Data
         {
             AutorizarMovimientoDetalle response = new AutorizarMovimientoDetalle();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@movimientoid", MovimientoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@solicitudid", SolicitudId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@articulos", ArticuloId, DbType.String,
-                null, null, null, null);
-            parameter.Add("@articulosdescr", MovimientoDetalleArticuloDescr, DbType.String,
-                null, null, null, null);
-            parameter.Add("@cantidadart", MovimientoDetalleArticuloCantidad, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@tipoart", TipoMovimientoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@tipoartdescr", MovimientoDetalleArticuloTipoDescr, DbType.String,
-                null, null, null, null);
-            parameter.Add("@fechasolicitud", MovimientoDetalleFecha, DbType.DateTime,
-                null, null, null, null);
-            parameter.Add("@observaciones", MovimientoDetalleObservaciones, DbType.String,
-                null, null, null, null);
-            parameter.Add("@estatus", 1, DbType.Int32,
-                null, null, null, null);
+            parameter.Add("@movimientoid", MovimientoId, DbType.Int32);
+            parameter.Add("@solicitudid", SolicitudId, DbType.Int32);
+            parameter.Add("@articulos", ArticuloId, DbType.String);
+            parameter.Add("@articulosdescr", MovimientoDetalleArticuloDescr, DbType.String);
+            parameter.Add("@cantidadart", MovimientoDetalleArticuloCantidad, DbType.Int32);
+            parameter.Add("@tipoart", TipoMovimientoId, DbType.Int32);
+            parameter.Add("@tipoartdescr", MovimientoDetalleArticuloTipoDescr, DbType.String);
+            parameter.Add("@fechasolicitud", MovimientoDetalleFecha, DbType.DateTime);
+            parameter.Add("@observaciones", MovimientoDetalleObservaciones, DbType.String);
+            parameter.Add("@estatus", 1, DbType.Int32);
 
             using (var connection = new SqlConnection(connectionString))
             {
@@ -560,28 +497,17 @@ namespace Total.Data
         {
             EliminarArticulos response = new EliminarArticulos();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@movimientodetalleid", MovimientoDetalleId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@movimientoid", MovimientoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@solicitudid", SolicitudId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@articulos", ArticuloId, DbType.String,
-                null, null, null, null);
-            parameter.Add("@articulosdescr", MovimientoDetalleArticuloDescr, DbType.String,
-                null, null, null, null);
-            parameter.Add("@cantidadart", MovimientoDetalleArticuloCantidad, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@tipoart", TipoMovimientoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@tipoartdescr", MovimientoDetalleArticuloTipoDescr, DbType.String,
-                null, null, null, null);
-            parameter.Add("@fechasolicitud", MovimientoDetalleFecha, DbType.DateTime,
-                null, null, null, null);
-            parameter.Add("@observaciones", MovimientoDetalleObservaciones, DbType.String,
-                null, null, null, null);
-            parameter.Add("@estatus", 7, DbType.Int32,
-                null, null, null, null);
+            parameter.Add("@movimientodetalleid", MovimientoDetalleId, DbType.Int32);
+            parameter.Add("@movimientoid", MovimientoId, DbType.Int32);
+            parameter.Add("@solicitudid", SolicitudId, DbType.Int32);
+            parameter.Add("@articulos", ArticuloId, DbType.String);
+            parameter.Add("@articulosdescr", MovimientoDetalleArticuloDescr, DbType.String);
+            parameter.Add("@cantidadart", MovimientoDetalleArticuloCantidad, DbType.Int32);
+            parameter.Add("@tipoart", TipoMovimientoId, DbType.Int32);
+            parameter.Add("@tipoartdescr", MovimientoDetalleArticuloTipoDescr, DbType.String);
+            parameter.Add("@fechasolicitud", MovimientoDetalleFecha, DbType.DateTime);
+            parameter.Add("@observaciones", MovimientoDetalleObservaciones, DbType.String);
+            parameter.Add("@estatus", 7, DbType.Int32);
 
             using (var connection = new SqlConnection(connectionString))
             {
@@ -608,28 +534,17 @@ namespace Total.Data
         {
             EliminarArticulos response = new EliminarArticulos();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@movimientodetalleid", MovimientoDetalleId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@movimientoid", MovimientoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@solicitudid", SolicitudId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@articulos", ArticuloId, DbType.String,
-                null, null, null, null);
-            parameter.Add("@articulosdescr", MovimientoDetalleArticuloDescr, DbType.String,
-                null, null, null, null);
-            parameter.Add("@cantidadart", MovimientoDetalleArticuloCantidad, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@tipoart", TipoMovimientoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@tipoartdescr", MovimientoDetalleArticuloTipoDescr, DbType.String,
-                null, null, null, null);
-            parameter.Add("@fechasolicitud", MovimientoDetalleFecha, DbType.DateTime,
-                null, null, null, null);
-            parameter.Add("@observaciones", MovimientoDetalleObservaciones, DbType.String,
-                null, null, null, null);
-            parameter.Add("@estatus", 7, DbType.Int32,
-                null, null, null, null);
+            parameter.Add("@movimientodetalleid", MovimientoDetalleId, DbType.Int32);
+            parameter.Add("@movimientoid", MovimientoId, DbType.Int32);
+            parameter.Add("@solicitudid", SolicitudId, DbType.Int32);
+            parameter.Add("@articulos", ArticuloId, DbType.String);
+            parameter.Add("@articulosdescr", MovimientoDetalleArticuloDescr, DbType.String);
+            parameter.Add("@cantidadart", MovimientoDetalleArticuloCantidad, DbType.Int32);
+            parameter.Add("@tipoart", TipoMovimientoId, DbType.Int32);
+            parameter.Add("@tipoartdescr", MovimientoDetalleArticuloTipoDescr, DbType.String);
+            parameter.Add("@fechasolicitud", MovimientoDetalleFecha, DbType.DateTime);
+            parameter.Add("@observaciones", MovimientoDetalleObservaciones, DbType.String);
+            parameter.Add("@estatus", 7, DbType.Int32);
 
             using (var connection = new SqlConnection(connectionString))
             {
@@ -647,7 +562,7 @@ namespace Total.Data
         {
             List<InventarioCantidadesView> response = new List<InventarioCantidadesView>();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@InventarioId", InventarioId, DbType.Int32, null, null, null, null);
+            parameter.Add("@InventarioId", InventarioId, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 response = connection.Query<InventarioCantidadesView>(
@@ -669,21 +584,13 @@ namespace Total.Data
         int InventarioDetalleTransitoCantidad,
         int EstadoSolicitudId)
         {
-            int response = 0;
-
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@InventarioId", InventarioId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@ArticuloId", ArticuloId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@TMovimientoId", 5, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@InvDetalleFecha", InventarioDetalleTransitoFecha, DbType.DateTime,
-                null, null, null, null);
-            parameter.Add("@InvDetalleCant", InventarioDetalleTransitoCantidad, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@EstadoSolicitudId", EstadoSolicitudId, DbType.Int32,
-                null, null, null, null);
+            parameter.Add("@InventarioId", InventarioId, DbType.Int32);
+            parameter.Add("@ArticuloId", ArticuloId, DbType.Int32);
+            parameter.Add("@TMovimientoId", 5, DbType.Int32);
+            parameter.Add("@InvDetalleFecha", InventarioDetalleTransitoFecha, DbType.DateTime);
+            parameter.Add("@InvDetalleCant", InventarioDetalleTransitoCantidad, DbType.Int32);
+            parameter.Add("@EstadoSolicitudId", EstadoSolicitudId, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 connection.Execute(
@@ -692,14 +599,14 @@ namespace Total.Data
                     commandType: CommandType.StoredProcedure);
 
             }
-            return response;
+            return 0;
         }
 
         public List<InventarioCantidadesTransitoDetalle> InventarioCantidadesTransitoDetalle(string connectionString, int InventarioId)
         {
             List<InventarioCantidadesTransitoDetalle> response = new List<InventarioCantidadesTransitoDetalle>();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@InventarioId", InventarioId, DbType.Int32, null, null, null, null);
+            parameter.Add("@InventarioId", InventarioId, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 response = connection.Query<InventarioCantidadesTransitoDetalle>(
@@ -715,7 +622,7 @@ namespace Total.Data
         {
             List<InventarioCantidadesEntradaDetalle> response = new List<InventarioCantidadesEntradaDetalle>();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@InventarioDetalleTransitoId", InventarioDetalleTransitoId, DbType.Int32, null, null, null, null);
+            parameter.Add("@InventarioDetalleTransitoId", InventarioDetalleTransitoId, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 response = connection.Query<InventarioCantidadesEntradaDetalle>(
@@ -736,7 +643,6 @@ namespace Total.Data
             {
                 response = connection.Query<Proveedor>(
                     "sp_inv_proveedor",
-                    null,
                     commandType: CommandType.StoredProcedure
                 ).ToList();
             }
@@ -757,29 +663,17 @@ namespace Total.Data
         string NoOrden,
         string NoFactura)
         {
-            int response = 0;
-
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@InventarioDetalleTransitoId", InventarioDetalleTransitoId, DbType.Int32,
-               null, null, null, null);
-            parameter.Add("@InventarioId", InventarioId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@ArticuloId", ArticuloId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@TMovimientoId", 6, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@InvEntradaDetalleFecha", InventarioDetalleEntradaFecha, DbType.DateTime,
-                null, null, null, null);
-            parameter.Add("@InvEntradaDetalleCant", InventarioDetalleEntradaCantidad, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@AlmacenId", AlmacenId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@ProvId", ProveedorId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@Noorden", NoOrden, DbType.String,
-                null, null, null, null);
-            parameter.Add("@Nofactura", NoFactura, DbType.String,
-                null, null, null, null);
+            parameter.Add("@InventarioDetalleTransitoId", InventarioDetalleTransitoId, DbType.Int32);
+            parameter.Add("@InventarioId", InventarioId, DbType.Int32);
+            parameter.Add("@ArticuloId", ArticuloId, DbType.Int32);
+            parameter.Add("@TMovimientoId", 6, DbType.Int32);
+            parameter.Add("@InvEntradaDetalleFecha", InventarioDetalleEntradaFecha, DbType.DateTime);
+            parameter.Add("@InvEntradaDetalleCant", InventarioDetalleEntradaCantidad, DbType.Int32);
+            parameter.Add("@AlmacenId", AlmacenId, DbType.Int32);
+            parameter.Add("@ProvId", ProveedorId, DbType.Int32);
+            parameter.Add("@Noorden", NoOrden, DbType.String);
+            parameter.Add("@Nofactura", NoFactura, DbType.String);
 
             using (var connection = new SqlConnection(connectionString))
             {
@@ -789,7 +683,7 @@ namespace Total.Data
                     commandType: CommandType.StoredProcedure);
 
             }
-            return response;
+            return 0;
         }
 
 
@@ -803,23 +697,14 @@ namespace Total.Data
         int InventarioDetalleTransitoCantidad,
         int EstadoSolicitudId)
         {
-            int response = 0;
-
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@InventarioDetalleTransitoId", InventarioDetalleTransitoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@InventarioId", InventarioId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@ArticuloId", ArticuloId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@TMovimientoId", 9, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@InvDetalleFecha", InventarioDetalleTransitoFecha, DbType.DateTime,
-                null, null, null, null);
-            parameter.Add("@InvDetalleCant", InventarioDetalleTransitoCantidad, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@EstadoSolicitudId", 9, DbType.Int32,
-                null, null, null, null);
+            parameter.Add("@InventarioDetalleTransitoId", InventarioDetalleTransitoId, DbType.Int32);
+            parameter.Add("@InventarioId", InventarioId, DbType.Int32);
+            parameter.Add("@ArticuloId", ArticuloId, DbType.Int32);
+            parameter.Add("@TMovimientoId", 9, DbType.Int32);
+            parameter.Add("@InvDetalleFecha", InventarioDetalleTransitoFecha, DbType.DateTime);
+            parameter.Add("@InvDetalleCant", InventarioDetalleTransitoCantidad, DbType.Int32);
+            parameter.Add("@EstadoSolicitudId", 9, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 connection.Execute(
@@ -828,16 +713,16 @@ namespace Total.Data
                     commandType: CommandType.StoredProcedure);
 
             }
-            return response;
+            return 0;
         }
 
         public List<SelectCambios> GetSelectCambios(string connectionString, int Ejercicio, int Periodo, int gasolinera )
         {            
             List<SelectCambios> response = new List<SelectCambios>();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@Ejercicio", Ejercicio, DbType.Int32, null, null, null, null);
-            parameter.Add("@Periodo", Periodo, DbType.Int32, null, null, null, null);
-            parameter.Add("@cod_gas", gasolinera, DbType.Int32, null, null, null, null);
+            parameter.Add("@Ejercicio", Ejercicio, DbType.Int32);
+            parameter.Add("@Periodo", Periodo, DbType.Int32);
+            parameter.Add("@cod_gas", gasolinera, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {                       response = connection.Query<SelectCambios>(
                 "sp_inv_listado_cambios",
@@ -852,7 +737,7 @@ namespace Total.Data
         {
             List<SelectCambios> response = new List<SelectCambios>();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@EmpleadoId", EmpleadoId, DbType.Int32, null, null, null, null);
+            parameter.Add("@EmpleadoId", EmpleadoId, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 response = connection.Query<SelectCambios>(
@@ -868,8 +753,8 @@ namespace Total.Data
         {
             List<RecepcionCambioEncabezado> response = new List<RecepcionCambioEncabezado>();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@Ejercicio", Ejercicio, DbType.Int32, null, null, null, null);
-            parameter.Add("@Periodo", Periodo, DbType.Int32, null, null, null, null);
+            parameter.Add("@Ejercicio", Ejercicio, DbType.Int32);
+            parameter.Add("@Periodo", Periodo, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 response = connection.Query<RecepcionCambioEncabezado>(
@@ -885,8 +770,8 @@ namespace Total.Data
         {
             List<RecepcionCambioEncabezado> response = new List<RecepcionCambioEncabezado>();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@EmpleadoId", EmpleadoId, DbType.Int32, null, null, null, null);
-            parameter.Add("@MovimientoId", MovimientoId, DbType.Int32, null, null, null, null);
+            parameter.Add("@EmpleadoId", EmpleadoId, DbType.Int32);
+            parameter.Add("@MovimientoId", MovimientoId, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 response = connection.Query<RecepcionCambioEncabezado>(
@@ -913,33 +798,19 @@ namespace Total.Data
         int TipoMovimientoId,
         string MovimientoDetalleArticuloTipoDescr)
         {
-            int response = 0;
-
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@MovimientoDetalleId", MovimientoDetalleId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@movimientoid", MovimientoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@fechasolicitud ", MovimientoFecha, DbType.DateTime,
-                null, null, null, null);
-            parameter.Add("@idempleado ", EmpleadoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@estatus ", 6, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@observaciones ", MovimientoDetalleObservaciones, DbType.String,
-                null, null, null, null);
-            parameter.Add("@solicitudid ", SolicitudId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@articulos", ArticuloId, DbType.String,
-                null, null, null, null);
-            parameter.Add("@articulosdescr ", MovimientoDetalleArticuloDescr, DbType.String,
-                null, null, null, null);
-            parameter.Add("@cantidadart ", MovimientoDetalleArticuloCantidad, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@tipoart ", TipoMovimientoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@tipoartdescr", MovimientoDetalleArticuloTipoDescr, DbType.String,
-                null, null, null, null);
+            parameter.Add("@MovimientoDetalleId", MovimientoDetalleId, DbType.Int32);
+            parameter.Add("@movimientoid", MovimientoId, DbType.Int32);
+            parameter.Add("@fechasolicitud ", MovimientoFecha, DbType.DateTime);
+            parameter.Add("@idempleado ", EmpleadoId, DbType.Int32);
+            parameter.Add("@estatus ", 6, DbType.Int32);
+            parameter.Add("@observaciones ", MovimientoDetalleObservaciones, DbType.String);
+            parameter.Add("@solicitudid ", SolicitudId, DbType.Int32);
+            parameter.Add("@articulos", ArticuloId, DbType.String);
+            parameter.Add("@articulosdescr ", MovimientoDetalleArticuloDescr, DbType.String);
+            parameter.Add("@cantidadart ", MovimientoDetalleArticuloCantidad, DbType.Int32);
+            parameter.Add("@tipoart ", TipoMovimientoId, DbType.Int32);
+            parameter.Add("@tipoartdescr", MovimientoDetalleArticuloTipoDescr, DbType.String);
             
             using (var connection = new SqlConnection(connectionString))
             {
@@ -948,7 +819,7 @@ namespace Total.Data
                     parameter,
                     commandType: CommandType.StoredProcedure);
             }
-            return response;
+            return 0;
         }
 
         public List<ReporteMovimientoEmpleado> GetMovimientoEmpleado(string connectionString)
@@ -958,7 +829,6 @@ namespace Total.Data
             {
                 response = connection.Query<ReporteMovimientoEmpleado>(
                     "sp_inv_consulta_movimiento_empleado",
-                    null,
                     commandType: CommandType.StoredProcedure
                 ).ToList();
             }
@@ -969,7 +839,7 @@ namespace Total.Data
         {
             List<RecepcionCambioUniforme> response = new List<RecepcionCambioUniforme>();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@EmpleadoId", EmpleadoId, DbType.Int32, null, null, null, null);
+            parameter.Add("@EmpleadoId", EmpleadoId, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 response = connection.Query<RecepcionCambioUniforme>(
@@ -987,10 +857,8 @@ namespace Total.Data
         {
             EliminarCambioUniformes response = new EliminarCambioUniformes();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@EmpleadoUniformesDetalleId", EmpleadoUniformesDetalleId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@estatus", 9, DbType.Int32,
-                null, null, null, null);
+            parameter.Add("@EmpleadoUniformesDetalleId", EmpleadoUniformesDetalleId, DbType.Int32);
+            parameter.Add("@estatus", 9, DbType.Int32);
 
             using (var connection = new SqlConnection(connectionString))
             {
@@ -1019,33 +887,19 @@ namespace Total.Data
         int EstadoSolicitudId,
         int EmpleadoUniformesDetalleId)
         {
-            int response = 0;
-
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@EmpleadoId", EmpleadoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@EmpresaId", EmpresaId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@CentroCostosId ", CentroCostosId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@AreaId ", AreaId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@ArticuloId ", ArticuloId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@EmpleadoUniformesDetalleCantidad ", EmpleadoUniformesDetalleCantidad, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@EmpleadoUniformesDetalleFecha", EmpleadoUniformesDetalleFecha, DbType.DateTime,
-                null, null, null, null);
-            parameter.Add("@EmpleadoUniformesDetalleArticuloDescr  ", EmpleadoUniformesDetalleArticuloDescr, DbType.String,
-                null, null, null, null);
-            parameter.Add("@TipoMovimientoId ", TipoMovimientoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@EmpleadoUniformesDetalleArticuloTipoDescr", EmpleadoUniformesDetalleArticuloTipoDescr, DbType.String,
-                null, null, null, null);
-            parameter.Add("@EstadoSolicitudId ", EstadoSolicitudId, DbType.Int32,
-               null, null, null, null);
-            parameter.Add("@EmpleadoUniformesDetalleId ", EmpleadoUniformesDetalleId, DbType.Int32,
-               null, null, null, null);
+            parameter.Add("@EmpleadoId", EmpleadoId, DbType.Int32);
+            parameter.Add("@EmpresaId", EmpresaId, DbType.Int32);
+            parameter.Add("@CentroCostosId ", CentroCostosId, DbType.Int32);
+            parameter.Add("@AreaId ", AreaId, DbType.Int32);
+            parameter.Add("@ArticuloId ", ArticuloId, DbType.Int32);
+            parameter.Add("@EmpleadoUniformesDetalleCantidad ", EmpleadoUniformesDetalleCantidad, DbType.Int32);
+            parameter.Add("@EmpleadoUniformesDetalleFecha", EmpleadoUniformesDetalleFecha, DbType.DateTime);
+            parameter.Add("@EmpleadoUniformesDetalleArticuloDescr  ", EmpleadoUniformesDetalleArticuloDescr, DbType.String);
+            parameter.Add("@TipoMovimientoId ", TipoMovimientoId, DbType.Int32);
+            parameter.Add("@EmpleadoUniformesDetalleArticuloTipoDescr", EmpleadoUniformesDetalleArticuloTipoDescr, DbType.String);
+            parameter.Add("@EstadoSolicitudId ", EstadoSolicitudId, DbType.Int32);
+            parameter.Add("@EmpleadoUniformesDetalleId ", EmpleadoUniformesDetalleId, DbType.Int32);
 
             using (var connection = new SqlConnection(connectionString))
             {
@@ -1055,7 +909,7 @@ namespace Total.Data
                     commandType: CommandType.StoredProcedure);
 
             }
-            return response;
+            return 0;
         }
 
         public int InsertNuevoMovimientos(
@@ -1073,33 +927,19 @@ namespace Total.Data
          int EstadoSolicitudId,
          int EmpleadoUniformesDetalleId)
         {
-            int response = 0;
-
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@EmpleadoId", EmpleadoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@EmpresaId", EmpresaId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@CentroCostosId ", CentroCostosId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@AreaId ", AreaId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@ArticuloId ", ArticuloId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@EmpleadoUniformesDetalleCantidad ", EmpleadoUniformesDetalleCantidad, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@EmpleadoUniformesDetalleFecha", EmpleadoUniformesDetalleFecha, DbType.DateTime,
-                null, null, null, null);
-            parameter.Add("@EmpleadoUniformesDetalleArticuloDescr  ", EmpleadoUniformesDetalleArticuloDescr, DbType.String,
-                null, null, null, null);
-            parameter.Add("@TipoMovimientoId ", TipoMovimientoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@EmpleadoUniformesDetalleArticuloTipoDescr", EmpleadoUniformesDetalleArticuloTipoDescr, DbType.String,
-                null, null, null, null);
-            parameter.Add("@EstadoSolicitudId ", EstadoSolicitudId, DbType.Int32,
-               null, null, null, null);
-            parameter.Add("@EmpleadoUniformesDetalleId ", EmpleadoUniformesDetalleId, DbType.Int32,
-               null, null, null, null);
+            parameter.Add("@EmpleadoId", EmpleadoId, DbType.Int32);
+            parameter.Add("@EmpresaId", EmpresaId, DbType.Int32);
+            parameter.Add("@CentroCostosId ", CentroCostosId, DbType.Int32);
+            parameter.Add("@AreaId ", AreaId, DbType.Int32);
+            parameter.Add("@ArticuloId ", ArticuloId, DbType.Int32);
+            parameter.Add("@EmpleadoUniformesDetalleCantidad ", EmpleadoUniformesDetalleCantidad, DbType.Int32);
+            parameter.Add("@EmpleadoUniformesDetalleFecha", EmpleadoUniformesDetalleFecha, DbType.DateTime);
+            parameter.Add("@EmpleadoUniformesDetalleArticuloDescr  ", EmpleadoUniformesDetalleArticuloDescr, DbType.String);
+            parameter.Add("@TipoMovimientoId ", TipoMovimientoId, DbType.Int32);
+            parameter.Add("@EmpleadoUniformesDetalleArticuloTipoDescr", EmpleadoUniformesDetalleArticuloTipoDescr, DbType.String);
+            parameter.Add("@EstadoSolicitudId ", EstadoSolicitudId, DbType.Int32);
+            parameter.Add("@EmpleadoUniformesDetalleId ", EmpleadoUniformesDetalleId, DbType.Int32);
 
             using (var connection = new SqlConnection(connectionString))
             {
@@ -1109,7 +949,7 @@ namespace Total.Data
                     commandType: CommandType.StoredProcedure);
 
             }
-            return response;
+            return 0;
         }
 
         public List<EntregaUniformesMes> GetEntregaMes(
@@ -1120,12 +960,9 @@ namespace Total.Data
         {
             List<EntregaUniformesMes> response = new List<EntregaUniformesMes>();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@fecha_inicial", fechaInicial, DbType.String,
-                null, null, null, null);
-            parameter.Add("@fecha_final", fechaFinal, DbType.String,
-                null, null, null, null);
-            parameter.Add("@cod_gas", gasolinera, DbType.Int32,
-                null, null, null, null);
+            parameter.Add("@fecha_inicial", fechaInicial, DbType.String);
+            parameter.Add("@fecha_final", fechaFinal, DbType.String);
+            parameter.Add("@cod_gas", gasolinera, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 response = connection.Query<EntregaUniformesMes>(
@@ -1141,8 +978,8 @@ namespace Total.Data
         {
             List<SelectCambiosCompras> response = new List<SelectCambiosCompras>();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@Ejercicio", Ejercicio, DbType.Int32, null, null, null, null);
-            parameter.Add("@Periodo", Periodo, DbType.Int32, null, null, null, null);
+            parameter.Add("@Ejercicio", Ejercicio, DbType.Int32);
+            parameter.Add("@Periodo", Periodo, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 response = connection.Query<SelectCambiosCompras>(
@@ -1159,7 +996,7 @@ namespace Total.Data
             int response = 0;
             DynamicParameters parameter = new DynamicParameters();
 
-            parameter.Add("@EmpleadoId", EmpleadoId, DbType.Int32, null, null, null, null);
+            parameter.Add("@EmpleadoId", EmpleadoId, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 response = connection.Query<int>(
@@ -1176,8 +1013,8 @@ namespace Total.Data
             List<EmpleadoDevolucion> response = new List<EmpleadoDevolucion>();
             DynamicParameters parameter = new DynamicParameters();
 
-            parameter.Add("@EmpleadoIds", EmpleadoIds, DbType.Int32, null, null, null, null);
-            parameter.Add("@cod_gas", gasolinera, DbType.Int32, null, null, null, null);
+            parameter.Add("@EmpleadoIds", EmpleadoIds, DbType.Int32);
+            parameter.Add("@cod_gas", gasolinera, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 response = connection.Query<EmpleadoDevolucion>(
@@ -1194,8 +1031,8 @@ namespace Total.Data
         {
             List<RespuestaDevolucionEncabezado> response = new List<RespuestaDevolucionEncabezado>();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@EmpleadoId", EmpleadoId, DbType.Int32, null, null, null, null);
-            parameter.Add("@MovimientoId", MovimientoId, DbType.Int32, null, null, null, null);
+            parameter.Add("@EmpleadoId", EmpleadoId, DbType.Int32);
+            parameter.Add("@MovimientoId", MovimientoId, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 response = connection.Query<RespuestaDevolucionEncabezado>(
@@ -1222,28 +1059,17 @@ namespace Total.Data
         {
             DevolucionArticulos response = new DevolucionArticulos();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@movimientodetalleid", MovimientoDetalleId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@movimientoid", MovimientoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@solicitudid", SolicitudId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@articulos", ArticuloId, DbType.String,
-                null, null, null, null);
-            parameter.Add("@articulosdescr", MovimientoDetalleArticuloDescr, DbType.String,
-                null, null, null, null);
-            parameter.Add("@cantidadart", MovimientoDetalleArticuloCantidad, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@tipoart", TipoMovimientoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@tipoartdescr", MovimientoDetalleArticuloTipoDescr, DbType.String,
-                null, null, null, null);
-            parameter.Add("@fechasolicitud", MovimientoDetalleFecha, DbType.DateTime,
-                null, null, null, null);
-            parameter.Add("@observaciones", MovimientoDetalleObservaciones, DbType.String,
-                null, null, null, null);
-            parameter.Add("@estatus", 10, DbType.Int32,
-                null, null, null, null);
+            parameter.Add("@movimientodetalleid", MovimientoDetalleId, DbType.Int32);
+            parameter.Add("@movimientoid", MovimientoId, DbType.Int32);
+            parameter.Add("@solicitudid", SolicitudId, DbType.Int32);
+            parameter.Add("@articulos", ArticuloId, DbType.String);
+            parameter.Add("@articulosdescr", MovimientoDetalleArticuloDescr, DbType.String);
+            parameter.Add("@cantidadart", MovimientoDetalleArticuloCantidad, DbType.Int32);
+            parameter.Add("@tipoart", TipoMovimientoId, DbType.Int32);
+            parameter.Add("@tipoartdescr", MovimientoDetalleArticuloTipoDescr, DbType.String);
+            parameter.Add("@fechasolicitud", MovimientoDetalleFecha, DbType.DateTime);
+            parameter.Add("@observaciones", MovimientoDetalleObservaciones, DbType.String);
+            parameter.Add("@estatus", 10, DbType.Int32);
 
             using (var connection = new SqlConnection(connectionString))
             {
@@ -1271,28 +1097,17 @@ namespace Total.Data
         {
             DevolucionArticulos response = new DevolucionArticulos();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@movimientodetalleid", MovimientoDetalleId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@movimientoid", MovimientoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@solicitudid", SolicitudId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@articulos", ArticuloId, DbType.String,
-                null, null, null, null);
-            parameter.Add("@articulosdescr", MovimientoDetalleArticuloDescr, DbType.String,
-                null, null, null, null);
-            parameter.Add("@cantidadart", MovimientoDetalleArticuloCantidad, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@tipoart", TipoMovimientoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@tipoartdescr", MovimientoDetalleArticuloTipoDescr, DbType.String,
-                null, null, null, null);
-            parameter.Add("@fechasolicitud", MovimientoDetalleFecha, DbType.DateTime,
-                null, null, null, null);
-            parameter.Add("@observaciones", MovimientoDetalleObservaciones, DbType.String,
-                null, null, null, null);
-            parameter.Add("@estatus", 9, DbType.Int32,
-                null, null, null, null);
+            parameter.Add("@movimientodetalleid", MovimientoDetalleId, DbType.Int32);
+            parameter.Add("@movimientoid", MovimientoId, DbType.Int32);
+            parameter.Add("@solicitudid", SolicitudId, DbType.Int32);
+            parameter.Add("@articulos", ArticuloId, DbType.String);
+            parameter.Add("@articulosdescr", MovimientoDetalleArticuloDescr, DbType.String);
+            parameter.Add("@cantidadart", MovimientoDetalleArticuloCantidad, DbType.Int32);
+            parameter.Add("@tipoart", TipoMovimientoId, DbType.Int32);
+            parameter.Add("@tipoartdescr", MovimientoDetalleArticuloTipoDescr, DbType.String);
+            parameter.Add("@fechasolicitud", MovimientoDetalleFecha, DbType.DateTime);
+            parameter.Add("@observaciones", MovimientoDetalleObservaciones, DbType.String);
+            parameter.Add("@estatus", 9, DbType.Int32);
 
             using (var connection = new SqlConnection(connectionString))
             {
@@ -1321,28 +1136,17 @@ namespace Total.Data
         {
             MovimientoDetalle response = new MovimientoDetalle();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@movimientoId", MovimientoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@movimientodetalleid", MovimientoDetalleId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@solicitudId", SolicitudId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@articulos", ArticuloId, DbType.String,
-                null, null, null, null);
-            parameter.Add("@articulosdescr", MovimientoDetalleArticuloDescr, DbType.String,
-                null, null, null, null);
-            parameter.Add("@cantidadart", MovimientoDetalleArticuloCantidad, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@tipoart", TipoMovimientoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@tipoartdescr", MovimientoDetalleArticuloTipoDescr, DbType.String,
-                null, null, null, null);
-            parameter.Add("@fechasolicitud", MovimientoDetalleFecha, DbType.DateTime,
-                null, null, null, null);
-            parameter.Add("@observaciones", MovimientoDetalleObservaciones, DbType.String,
-                null, null, null, null);
-            parameter.Add("@estado", 4, DbType.Int32,
-                null, null, null, null);
+            parameter.Add("@movimientoId", MovimientoId, DbType.Int32);
+            parameter.Add("@movimientodetalleid", MovimientoDetalleId, DbType.Int32);
+            parameter.Add("@solicitudId", SolicitudId, DbType.Int32);
+            parameter.Add("@articulos", ArticuloId, DbType.String);
+            parameter.Add("@articulosdescr", MovimientoDetalleArticuloDescr, DbType.String);
+            parameter.Add("@cantidadart", MovimientoDetalleArticuloCantidad, DbType.Int32);
+            parameter.Add("@tipoart", TipoMovimientoId, DbType.Int32);
+            parameter.Add("@tipoartdescr", MovimientoDetalleArticuloTipoDescr, DbType.String);
+            parameter.Add("@fechasolicitud", MovimientoDetalleFecha, DbType.DateTime);
+            parameter.Add("@observaciones", MovimientoDetalleObservaciones, DbType.String);
+            parameter.Add("@estado", 4, DbType.Int32);
 
             using (var connection = new SqlConnection(connectionString))
             {
@@ -1370,10 +1174,8 @@ namespace Total.Data
                 string mensaje = "";
 
                 DynamicParameters parameter = new DynamicParameters();
-                parameter.Add("@articuloId", ArticuloId, DbType.Int32,
-                    null, null, null, null);
-                parameter.Add("@cantidadarticulo", SolicitudDetalleArticuloCantidad, DbType.Int32,
-                   null, null, null, null); 
+                parameter.Add("@articuloId", ArticuloId, DbType.Int32);
+                parameter.Add("@cantidadarticulo", SolicitudDetalleArticuloCantidad, DbType.Int32);
                 using (var connection = new SqlConnection(connectionString))
                 {
                     var Respuesta = connection.Query<InventarioResponse>(
@@ -1412,10 +1214,8 @@ namespace Total.Data
         {
             InventarioExistenciaResponse response = new InventarioExistenciaResponse();
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@articuloId", ArticuloId, DbType.String,
-                null, null, null, null);
-            parameter.Add("@cantidadarticulo ", MovimientoDetalleArticuloCantidad, DbType.Int32,
-              null, null, null, null);
+            parameter.Add("@articuloId", ArticuloId, DbType.String);
+            parameter.Add("@cantidadarticulo ", MovimientoDetalleArticuloCantidad, DbType.Int32);
             using (var connection = new SqlConnection(connectionString))
             {
                 response = connection.Query<InventarioExistenciaResponse>(
@@ -1437,7 +1237,7 @@ namespace Total.Data
                     "sp_inv_consulta_empleado",
                     parameter,
                     commandType: CommandType.StoredProcedure
-                ).ToList();;
+                ).ToList();
             }
             return response;
         }
@@ -1460,33 +1260,19 @@ namespace Total.Data
             int EstacionesId,
             Boolean EmpleadoEstatus )
         {
-            int response = 0;
-
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@EmpleadoId", EmpleadoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@EmpleadoNombre", EmpleadoNombre, DbType.String,
-                null, null, null, null);
-            parameter.Add("@EmpleadoPaterno", EmpleadoPaterno, DbType.String,
-                null, null, null, null);
-            parameter.Add("@EmpleadoMaterno", EmpleadoMaterno, DbType.String,
-                null, null, null, null);
-            parameter.Add("@EmpleadoRFC", EmpleadoRFC, DbType.String,
-                null, null, null, null);
-            parameter.Add("@DepartamentoId", DepartamentoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@AreaId", AreaId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@PuestoId", PuestoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@EmpresaId", EmpresaId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@EstacionesId", EstacionesId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@EmpleadoEstatus", EmpleadoEstatus, DbType.Boolean,
-               null, null, null, null);
-            parameter.Add("@EmpleadoFechaIngreso", EmpleadoFechaIngreso, DbType.DateTime,
-               null, null, null, null);
+            parameter.Add("@EmpleadoId", EmpleadoId, DbType.Int32);
+            parameter.Add("@EmpleadoNombre", EmpleadoNombre, DbType.String);
+            parameter.Add("@EmpleadoPaterno", EmpleadoPaterno, DbType.String);
+            parameter.Add("@EmpleadoMaterno", EmpleadoMaterno, DbType.String);
+            parameter.Add("@EmpleadoRFC", EmpleadoRFC, DbType.String);
+            parameter.Add("@DepartamentoId", DepartamentoId, DbType.Int32);
+            parameter.Add("@AreaId", AreaId, DbType.Int32);
+            parameter.Add("@PuestoId", PuestoId, DbType.Int32);
+            parameter.Add("@EmpresaId", EmpresaId, DbType.Int32);
+            parameter.Add("@EstacionesId", EstacionesId, DbType.Int32);
+            parameter.Add("@EmpleadoEstatus", EmpleadoEstatus, DbType.Boolean);
+            parameter.Add("@EmpleadoFechaIngreso", EmpleadoFechaIngreso, DbType.DateTime);
 
             using (var connection = new SqlConnection(connectionString))
             {
@@ -1496,7 +1282,7 @@ namespace Total.Data
                     commandType: CommandType.StoredProcedure);
 
             }
-            return response;
+            return 0;
         }
 
         public int ModificarEmpleados(
@@ -1514,33 +1300,19 @@ namespace Total.Data
             int EstacionesId,
             Boolean EmpleadoEstatus )
         {
-            int response = 0;
-
             DynamicParameters parameter = new DynamicParameters();
-            parameter.Add("@EmpleadoId", EmpleadoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@EmpleadoNombre", EmpleadoNombre, DbType.String,
-                null, null, null, null);
-            parameter.Add("@EmpleadoPaterno", EmpleadoPaterno, DbType.String,
-                null, null, null, null);
-            parameter.Add("@EmpleadoMaterno", EmpleadoMaterno, DbType.String,
-                null, null, null, null);
-            parameter.Add("@EmpleadoRFC", EmpleadoRFC, DbType.String,
-                null, null, null, null);
-            parameter.Add("@DepartamentoId", DepartamentoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@AreaId", AreaId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@PuestoId", PuestoId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@EmpresaId", EmpresaId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@EstacionesId", EstacionesId, DbType.Int32,
-                null, null, null, null);
-            parameter.Add("@EmpleadoEstatus", EmpleadoEstatus, DbType.Boolean,
-               null, null, null, null);
-            parameter.Add("@EmpleadoFechaIngreso", EmpleadoFechaIngreso, DbType.DateTime,
-               null, null, null, null);
+            parameter.Add("@EmpleadoId", EmpleadoId, DbType.Int32);
+            parameter.Add("@EmpleadoNombre", EmpleadoNombre, DbType.String);
+            parameter.Add("@EmpleadoPaterno", EmpleadoPaterno, DbType.String);
+            parameter.Add("@EmpleadoMaterno", EmpleadoMaterno, DbType.String);
+            parameter.Add("@EmpleadoRFC", EmpleadoRFC, DbType.String);
+            parameter.Add("@DepartamentoId", DepartamentoId, DbType.Int32);
+            parameter.Add("@AreaId", AreaId, DbType.Int32);
+            parameter.Add("@PuestoId", PuestoId, DbType.Int32);
+            parameter.Add("@EmpresaId", EmpresaId, DbType.Int32);
+            parameter.Add("@EstacionesId", EstacionesId, DbType.Int32);
+            parameter.Add("@EmpleadoEstatus", EmpleadoEstatus, DbType.Boolean);
+            parameter.Add("@EmpleadoFechaIngreso", EmpleadoFechaIngreso, DbType.DateTime);
 
             using (var connection = new SqlConnection(connectionString))
             {
@@ -1550,7 +1322,7 @@ namespace Total.Data
                     commandType: CommandType.StoredProcedure);
 
             }
-            return response;
+            return 0;
         }
 
     }

@@ -20,34 +20,34 @@ namespace Total.Data
             {
                 string mensaje = "";
                 DynamicParameters param = new DynamicParameters();
-                param.Add("@cod", cod, DbType.Int32, null, null, null, null);
-                param.Add("@den", den, DbType.String, null, null, null, null);
-                param.Add("@dom", dom, DbType.String, null, null, null, null);
-                param.Add("@col", col, DbType.String, null, null, null, null);
-                param.Add("@del", del, DbType.String, null, null, null, null);
-                param.Add("@ciu", ciu, DbType.String, null, null, null, null);
-                param.Add("@est", est, DbType.String, null, null, null, null);
-                param.Add("@tel", tel, DbType.String, null, null, null, null);
-                param.Add("@rfc", rfc, DbType.String, null, null, null, null);
-                param.Add("@codext", codext, DbType.Int32, null, null, null, null);
-                param.Add("@CodVal", CodVal, DbType.Int32, null, null, null, null);
+                param.Add("@cod", cod, DbType.Int32);
+                param.Add("@den", den, DbType.String);
+                param.Add("@dom", dom, DbType.String);
+                param.Add("@col", col, DbType.String);
+                param.Add("@del", del, DbType.String);
+                param.Add("@ciu", ciu, DbType.String);
+                param.Add("@est", est, DbType.String);
+                param.Add("@tel", tel, DbType.String);
+                param.Add("@rfc", rfc, DbType.String);
+                param.Add("@codext", codext, DbType.Int32);
+                param.Add("@CodVal", CodVal, DbType.Int32);
 
                 using (SqlConnection con = new SqlConnection(connectionString))
                 {
-                    var query = con.Query<LealtadResponse>("sp_guardar_lealtad_clientes", param, commandType: CommandType.StoredProcedure).FirstOrDefault();
+                    var resultado = con.Query<LealtadResponse>("sp_guardar_lealtad_clientes", param, commandType: CommandType.StoredProcedure).FirstOrDefault();
 
-                    resul.exito = query.Exitoso;
-                    if (query.ErrorMensaje != null)
+                    resul.exito = resultado.Exitoso;
+                    if (resultado.ErrorMensaje != null)
                     {
-                        mensaje = query.ErrorMensaje;
+                        mensaje = resultado.ErrorMensaje;
                     }
-                    if (query.Mensaje != null)
+                    if (resultado.Mensaje != null)
                     {
-                        mensaje = query.Mensaje;
+                        mensaje = resultado.Mensaje;
 
                     }
                     resul.mensaje = mensaje;
-                    resul.respuesta.Add(query);
+                    resul.respuesta.Add(resultado);
 
                 }
 

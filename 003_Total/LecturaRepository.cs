@@ -16,10 +16,10 @@ namespace Total.Data
             List<Lectura> result = new List<Lectura>();
 
             DynamicParameters param = new DynamicParameters();
-            param.Add("@CodigoEstacion", data.CodigoEstacion, DbType.Int32, null, null, null, null);
-            param.Add("@Fecha", data.Fecha, DbType.String, null, null, null, null);
-            param.Add("@Turno", data.Turno, DbType.Int32, null, null, null, null);
-            param.Add("@IdTabulador", data.IdTabulador, DbType.Int32, null, null, null, null);
+            param.Add("@CodigoEstacion", data.CodigoEstacion, DbType.Int32);
+            param.Add("@Fecha", data.Fecha, DbType.String);
+            param.Add("@Turno", data.Turno, DbType.Int32);
+            param.Add("@IdTabulador", data.IdTabulador, DbType.Int32);
 
             using (SqlConnection con = new SqlConnection(connectionString))
             {
@@ -36,32 +36,32 @@ namespace Total.Data
             {
                 string mensaje = "";
                 DynamicParameters param = new DynamicParameters();
-                param.Add("@CodigoEstacion", data.CodigoEstacion, DbType.Int32, null, null, null, null);
-                param.Add("@Bomba", data.Bomba, DbType.Int32, null, null, null, null);
-                param.Add("@Fecha", data.Fecha, DbType.String, null, null, null, null);
-                param.Add("@Turno", data.Turno, DbType.Int32, null, null, null, null);
-                param.Add("@CodIsla", data.CodIsla, DbType.Int32, null, null, null, null);
-                param.Add("@CodProducto", data.CodProducto, DbType.Int32, null, null, null, null);
-                param.Add("@LecturaInicialMecanica", data.LecturaInicialMecanica, DbType.Double, null, null, null, null);
-                param.Add("@LecturaFinalMecanica", data.LecturaFinalMecanica, DbType.Double, null, null, null, null);
-                param.Add("@Campo", data.Campo, DbType.Int32, null, null, null, null);
+                param.Add("@CodigoEstacion", data.CodigoEstacion, DbType.Int32);
+                param.Add("@Bomba", data.Bomba, DbType.Int32);
+                param.Add("@Fecha", data.Fecha, DbType.String);
+                param.Add("@Turno", data.Turno, DbType.Int32);
+                param.Add("@CodIsla", data.CodIsla, DbType.Int32);
+                param.Add("@CodProducto", data.CodProducto, DbType.Int32);
+                param.Add("@LecturaInicialMecanica", data.LecturaInicialMecanica, DbType.Double);
+                param.Add("@LecturaFinalMecanica", data.LecturaFinalMecanica, DbType.Double);
+                param.Add("@Campo", data.Campo, DbType.Int32);
 
                 using (SqlConnection con = new SqlConnection(connectionString))
                 {
-                    var query = con.Query<LecturaResponse>("sp_actualizar_lectura", param, commandType: CommandType.StoredProcedure).FirstOrDefault();
+                    var resultado = con.Query<LecturaResponse>("sp_actualizar_lectura", param, commandType: CommandType.StoredProcedure).FirstOrDefault();
 
-                    resul.exito = query.Exitoso;
-                    if (query.ErrorMensaje != null)
+                    resul.exito = resultado.Exitoso;
+                    if (resultado.ErrorMensaje != null)
                     {
-                        mensaje = query.ErrorMensaje;
+                        mensaje = resultado.ErrorMensaje;
                     }
-                    if (query.Mensaje != null)
+                    if (resultado.Mensaje != null)
                     {
-                        mensaje = query.Mensaje;
+                        mensaje = resultado.Mensaje;
 
                     }
                     resul.mensaje = mensaje;
-                    resul.respuesta.Add(query);
+                    resul.respuesta.Add(resultado);
 
                 }
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using System.Text;
 using Total.Models;
 using Total.Models.Common;
 using Total.Models.Respuestas.Common;
@@ -34,10 +33,10 @@ namespace Total.Data
         public RespuestaGenerica<PapeletaResponse> SetPapeleta(string connectionString, int codigoEstacion, int IdTipoImporte, string numeroRemision, int turno, decimal tipoCambio, string encargado, string selladora,
             int fajillas, string fechaRegistro, string fechaValores, int IdUsuario, string Descripcion)
         {
-            RespuestaGenerica<PapeletaResponse> papeleta = new RespuestaGenerica<PapeletaResponse>();
+            RespuestaGenerica<PapeletaResponse> respuesta = new RespuestaGenerica<PapeletaResponse>();
             try
             {
-                string mensajes = "";
+                string mensaje = "";
                 DynamicParameters parametros = new DynamicParameters();
                 parametros.Add("@CodigoEstacion", codigoEstacion, DbType.Int32);                
                 parametros.Add("@IdTipoImporte", IdTipoImporte, DbType.Int32);                
@@ -54,29 +53,29 @@ namespace Total.Data
                 {
                     var result = db.Query<PapeletaResponse>("sp_guardar_papeleta", parametros, commandType: CommandType.StoredProcedure).FirstOrDefault();
                     
-                    papeleta.exito = result.Exitoso;
+                    respuesta.exito = result.Exitoso;
 
                     if (result.ErrorMensaje != null)
                     {
-                        mensajes = result.ErrorMensaje;
+                        mensaje = result.ErrorMensaje;
                     }
                     else if (result.Mensaje != null)
                     {
-                        mensajes = result.Mensaje;
+                        mensaje = result.Mensaje;
                     }
                     
-                    papeleta.mensaje = mensajes;
+                    respuesta.mensaje = mensaje;
                     
-                    papeleta.respuesta.Add(result);
+                    respuesta.respuesta.Add(result);
                 }
 
             }
             catch (Exception ex)
             {
-                papeleta.exito = false;
-                papeleta.mensaje = ex.Message;
+                respuesta.exito = false;
+                respuesta.mensaje = ex.Message;
             }
-            return papeleta;
+            return respuesta;
         }
 
         public PapeletasView GetPapeleta(string connectionString, int FolioPapeleta)
@@ -111,8 +110,8 @@ namespace Total.Data
                 parametros.Add("@CodigoEstacion", codigoEstacion, DbType.Int32);
                 parametros.Add("@FolioPapeleta", FolioPapeleta, DbType.Int32);
                 parametros.Add("@Turno", turno, DbType.Int32);
-                parametros.Add("@FechaInicio", Convert.ToDateTime(fechaInicio.ToString("yyyy-MM-dd")), DbType.DateTime);
-                parametros.Add("@FechaFin", Convert.ToDateTime(fechaFin.ToString("yyyy-MM-dd")), DbType.DateTime);
+                parametros.Add("@FechaInicio", fechaInicio.Date, DbType.DateTime);
+                parametros.Add("@FechaFin", fechaFin.Date, DbType.DateTime);
 
                 using (var db = new SqlConnection(connectionString))
                 {
@@ -147,10 +146,10 @@ namespace Total.Data
 
         public RespuestaGenerica<RespuestaProcedimiento> SetPapeletaRemision(string connectionString, int folioPapeleta, string numeroRemision, string notas)
         {
-            RespuestaGenerica<RespuestaProcedimiento> papeleta = new RespuestaGenerica<RespuestaProcedimiento>();
+            RespuestaGenerica<RespuestaProcedimiento> respuesta = new RespuestaGenerica<RespuestaProcedimiento>();
             try
             {
-                StringBuilder mensajes = new StringBuilder("");
+                string mensaje = "";
                 DynamicParameters parametros = new DynamicParameters();
                 parametros.Add("@FolioPapeleta", folioPapeleta, DbType.Int32);
                 parametros.Add("@NumeroRemision", numeroRemision, DbType.String);
@@ -159,25 +158,25 @@ namespace Total.Data
                 {
                     var result = db.Query<RespuestaProcedimiento>("sp_guardar_papeleta_reimpresion", parametros, commandType: CommandType.StoredProcedure).FirstOrDefault();
                     
-                    papeleta.exito = result.Exitoso;
+                    respuesta.exito = result.Exitoso;
 
                     if (result.ErrorMensaje != null)
                     {
-                        mensajes.Append(result.ErrorMensaje);
+                        mensaje = result.ErrorMensaje;
                     }
                                         
-                    papeleta.mensaje = mensajes.ToString();
+                    respuesta.mensaje = mensaje;
                     
-                    papeleta.respuesta.Add(result);
+                    respuesta.respuesta.Add(result);
                 }
 
             }
             catch (Exception ex)
             {
-                papeleta.exito = false;
-                papeleta.mensaje = ex.Message;
+                respuesta.exito = false;
+                respuesta.mensaje = ex.Message;
             }
-            return papeleta;
+            return respuesta;
         }
 
     }

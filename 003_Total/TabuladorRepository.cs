@@ -1,4 +1,3 @@
-#nullable disable
 using Dapper;
 using System;
 using System.Collections.Generic;
@@ -302,7 +301,7 @@ namespace Total.Data
 
             using (var connection = new SqlConnection(connectionString))
             {
-                items = connection.Query<TabuladorDenominacion>("sp_consulta_denominaciones", null, commandType: CommandType.StoredProcedure).ToList();
+                items = connection.Query<TabuladorDenominacion>("sp_consulta_denominaciones", commandType: CommandType.StoredProcedure).ToList();
             }
 
             return items;
@@ -342,7 +341,7 @@ namespace Total.Data
 
             using (var connection = new SqlConnection(connectionString))
             {
-                items = connection.Query<Valores>("sp_consulta_valores", null, commandType: CommandType.StoredProcedure).ToList();
+                items = connection.Query<Valores>("sp_consulta_valores", commandType: CommandType.StoredProcedure).ToList();
             }
 
             return items;
@@ -495,8 +494,6 @@ namespace Total.Data
             var respuesta = new RespuestaGenerica<TabuladorGral>();
             try
             {
-                string mensaje = "";
-
                 var queryParameters = new DynamicParameters();
                 queryParameters.Add("@Id", Id, System.Data.DbType.Int32);
                 queryParameters.Add("@Isla", Isla, System.Data.DbType.Int32);
@@ -523,7 +520,7 @@ namespace Total.Data
                                                                   queryParameters,
                                                                   commandType: CommandType.StoredProcedure).FirstOrDefault();
                     respuesta.exito = true;
-                    respuesta.mensaje = mensaje;
+                    respuesta.mensaje = "";
                 }
                 respuesta.respuesta.Add(res);
                 return respuesta;
@@ -543,8 +540,6 @@ namespace Total.Data
             var respuesta = new RespuestaGenerica<TabuladorDetalleDTO>();
             try
             {
-                string mensaje = "";
-
                 var queryParameters = new DynamicParameters();
                 queryParameters.Add("@Id", int.Parse(Id), System.Data.DbType.Int32);
                 queryParameters.Add("@Isla", int.Parse(Isla), System.Data.DbType.Int32);
@@ -558,7 +553,7 @@ namespace Total.Data
                                                                   queryParameters,
                                                                   commandType: CommandType.StoredProcedure).FirstOrDefault();
                     respuesta.exito = true;
-                    respuesta.mensaje = mensaje;
+                    respuesta.mensaje = "";
                 }
                 respuesta.respuesta.Add(res);
                 return respuesta;
@@ -592,7 +587,7 @@ namespace Total.Data
             return items;
         }
 
-        public List<DespachosDetalleClientes> GetVentasFormaPagoClientes(string connectionString, string fechaInicial, string fechaFinal, int gasolinera, int turno,int isla,int valorw)
+        public List<DespachosDetalleClientes> GetVentasFormaPagoClientes(string connectionString, string fechaInicial, string fechaFinal, int gasolinera, int turno,int isla,int valor)
         {
             var items = new List<DespachosDetalleClientes>();
 
@@ -602,7 +597,7 @@ namespace Total.Data
             queryParameters.Add("@cod_gas", gasolinera, System.Data.DbType.Int32);
             queryParameters.Add("@turno", turno, System.Data.DbType.Int32);
             queryParameters.Add("@isla", isla, System.Data.DbType.Int32);
-            queryParameters.Add("@valor", valorw, System.Data.DbType.Int32);
+            queryParameters.Add("@valor", valor, System.Data.DbType.Int32);
 
             using (var connection = new SqlConnection(connectionString))
             {

@@ -34,7 +34,7 @@ namespace Total.Data
         /// </summary>
         public List<Perfil> GetPerfiles(string connectionString, int? IdUsuarioLogeado, int? IdPerfil)
         {
-            List<Perfil> datos_usuarios = new List<Perfil>();
+            List<Perfil> perfiles = new List<Perfil>();
 
             var parameters = new DynamicParameters();
             parameters.Add("@IdUsuarioLogeado", IdUsuarioLogeado, System.Data.DbType.Int32);
@@ -42,9 +42,9 @@ namespace Total.Data
 
             using (var conn = new SqlConnection(connectionString))
             {
-                datos_usuarios = conn.Query<Perfil>("sp_perfiles", parameters, commandType: System.Data.CommandType.StoredProcedure).ToList();
+                perfiles = conn.Query<Perfil>("sp_perfiles", parameters, commandType: System.Data.CommandType.StoredProcedure).ToList();
             }
-            return datos_usuarios;
+            return perfiles;
         }
 
         /// <summary>

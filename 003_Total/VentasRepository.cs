@@ -22,7 +22,7 @@ namespace Total.Data
 
             using (IDbConnection db = new SqlConnection(connectionString))
             {
-                Result = db.Query<VentasEstacionFecha>("sp_consulta_ventas_dia", param, null,true, null, CommandType.StoredProcedure).ToList();
+                Result = db.Query<VentasEstacionFecha>("sp_consulta_ventas_dia", param, commandType: CommandType.StoredProcedure).ToList();
             } 
 
             return Result;
@@ -39,7 +39,7 @@ namespace Total.Data
 
             using (IDbConnection db = new SqlConnection(connectionString))
             {
-                Result = db.Query<VentasCredito>("sp_consulta_credito", param, null, true, null, CommandType.StoredProcedure).ToList();
+                Result = db.Query<VentasCredito>("sp_consulta_credito", param, commandType: CommandType.StoredProcedure).ToList();
             }
 
             return Result;
@@ -55,7 +55,7 @@ namespace Total.Data
 
             using (IDbConnection db = new SqlConnection(connectionString))
             {
-                Result = db.Query<VentasFormaPago>("sp_consulta_ventas_forma_pago", param, null, true, null, CommandType.StoredProcedure).ToList();
+                Result = db.Query<VentasFormaPago>("sp_consulta_ventas_forma_pago", param, commandType: CommandType.StoredProcedure).ToList();
             }
 
             return Result;
@@ -72,7 +72,7 @@ namespace Total.Data
 
             using (IDbConnection db = new SqlConnection(connectionString))
             {
-                Result = db.Query<TickVales>("sp_consulta_tick_vales", param, null, true, null, CommandType.StoredProcedure).ToList();
+                Result = db.Query<TickVales>("sp_consulta_tick_vales", param, commandType: CommandType.StoredProcedure).ToList();
             }
 
             return Result;
@@ -89,7 +89,7 @@ namespace Total.Data
 
             using (IDbConnection db = new SqlConnection(connectionString))
             {
-                Result = db.Query<GastosAEstacion>("sp_consulta_gastos_estacion", param, null, true, null, CommandType.StoredProcedure).ToList();
+                Result = db.Query<GastosAEstacion>("sp_consulta_gastos_estacion", param, commandType: CommandType.StoredProcedure).ToList();
             }
 
             return Result;
@@ -106,7 +106,7 @@ namespace Total.Data
 
             using (IDbConnection db = new SqlConnection(connectionString))
             {
-                Result = db.Query<VentasMasCien>("sp_consulta_mas_cien", param, null, true, null, CommandType.StoredProcedure).ToList();
+                Result = db.Query<VentasMasCien>("sp_consulta_mas_cien", param, commandType: CommandType.StoredProcedure).ToList();
             }
 
             return Result;
@@ -123,7 +123,7 @@ namespace Total.Data
 
             using (IDbConnection db = new SqlConnection(connectionString))
             {
-                Result = db.Query<ConceptosValores>("sp_consulta_concepto", param, null, true, null, CommandType.StoredProcedure).ToList();
+                Result = db.Query<ConceptosValores>("sp_consulta_concepto", param, commandType: CommandType.StoredProcedure).ToList();
             }
 
             return Result;
@@ -140,7 +140,7 @@ namespace Total.Data
 
             using (IDbConnection db = new SqlConnection(connectionString))
             {
-                Result = db.Query<ConceptosValores>("sp_consulta_concepto_totalizado", param, null, true, null, CommandType.StoredProcedure).ToList();
+                Result = db.Query<ConceptosValores>("sp_consulta_concepto_totalizado", param, commandType: CommandType.StoredProcedure).ToList();
             }
 
             return Result;
@@ -158,7 +158,7 @@ namespace Total.Data
 
             using (IDbConnection db = new SqlConnection(connectionString))
             {
-                Result = db.Query<VentasClientes>("sp_consulta_ventas_clientes", param, null, true, null, CommandType.StoredProcedure).ToList();
+                Result = db.Query<VentasClientes>("sp_consulta_ventas_clientes", param, commandType: CommandType.StoredProcedure).ToList();
             }
 
             return Result;
@@ -176,7 +176,7 @@ namespace Total.Data
 
             using (IDbConnection db = new SqlConnection(connectionString))
             {
-                Result = db.Query<VentasVsDespachos>("sp_consulta_ventas_vs_despachos", param, null, true, null, CommandType.StoredProcedure).ToList();
+                Result = db.Query<VentasVsDespachos>("sp_consulta_ventas_vs_despachos", param, commandType: CommandType.StoredProcedure).ToList();
             }
 
             return Result;
@@ -193,7 +193,7 @@ namespace Total.Data
 
             using (IDbConnection db = new SqlConnection(connectionString))
             {
-                Result = db.Query<VentasFormaPagoTotalizado>("sp_consulta_formapago_tot", param, null, true, null, CommandType.StoredProcedure).ToList();
+                Result = db.Query<VentasFormaPagoTotalizado>("sp_consulta_formapago_tot", param, commandType: CommandType.StoredProcedure).ToList();
             }
 
             return Result;
@@ -211,7 +211,7 @@ namespace Total.Data
 
             using (IDbConnection db = new SqlConnection(connectionString))
             {
-                Result = db.Query<VentasFormaPagoProductos>("sp_consulta_formaspago_tot_combustible", param, null, true, null, CommandType.StoredProcedure).ToList();
+                Result = db.Query<VentasFormaPagoProductos>("sp_consulta_formaspago_tot_combustible", param, commandType: CommandType.StoredProcedure).ToList();
             }
 
             return Result;
@@ -228,7 +228,7 @@ namespace Total.Data
 
             using (IDbConnection db = new SqlConnection(connectionString))
             {
-                Result = db.Query<VentasFormaPagoDetalle>("sp_consulta_formaspago_tot_combustible_det", param, null, true, null, CommandType.StoredProcedure).ToList();
+                Result = db.Query<VentasFormaPagoDetalle>("sp_consulta_formaspago_tot_combustible_det", param, commandType: CommandType.StoredProcedure).ToList();
             }
 
             return Result;
@@ -244,7 +244,7 @@ namespace Total.Data
             param.Add("@unidad", unidad, DbType.String);
             using (IDbConnection db = new SqlConnection(connectionString))
             {
-                Result = db.Query<VentasCombustibleProductosDetalle>("sp_consulta_formaspago_tot_combustibleprod_det", param, null, true, null, CommandType.StoredProcedure).ToList();
+                Result = db.Query<VentasCombustibleProductosDetalle>("sp_consulta_formaspago_tot_combustibleprod_det", param, commandType: CommandType.StoredProcedure).ToList();
             }
 
             return Result;
@@ -261,7 +261,7 @@ namespace Total.Data
 
             using (IDbConnection db = new SqlConnection(connectionString))
             {
-                Result = db.Query<VentasManuales>("sp_conculta_clientesmanuales", param, null, true, null, CommandType.StoredProcedure).ToList();
+                Result = db.Query<VentasManuales>("sp_conculta_clientesmanuales", param, commandType: CommandType.StoredProcedure).ToList();
             }
 
             return Result;
@@ -278,7 +278,7 @@ namespace Total.Data
 
             using (IDbConnection db = new SqlConnection(connectionString))
             {
-                Result = db.Query<VentasFacturas>("sp_consulta_ventasfacturas", param, null, true, null, CommandType.StoredProcedure).ToList();
+                Result = db.Query<VentasFacturas>("sp_consulta_ventasfacturas", param, commandType: CommandType.StoredProcedure).ToList();
             }
 
             return Result;
