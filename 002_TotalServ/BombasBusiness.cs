@@ -21,8 +21,7 @@ namespace Total.Business
         public List<Bombas> ObtenerBombas(int gasolinera)
         {
             ConnectionStringCentral = DataRepository.ConexionCentral();
-            var rta = Repository.ObtenerBombas(ConnectionStringCentral, gasolinera);
-            return rta;
+            return Repository.ObtenerBombas(ConnectionStringCentral, gasolinera);
         }
 
     }

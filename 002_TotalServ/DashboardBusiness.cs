@@ -21,14 +21,14 @@ namespace Total.Business
         public List<DashboardGral> GetDashboardTanques()
         {
             ConnectionStringTG = DataRepository.ConexionTG();
-            var rta = DashboardRepository.GetDashboardTanquesGral(ConnectionStringTG);
-            List<DashboardGral> dashboard = new List<DashboardGral>();
+            var tanques = DashboardRepository.GetDashboardTanquesGral(ConnectionStringTG);
+            List<DashboardGral> detalleTanques = new List<DashboardGral>();
 
-            foreach (Dashboard item in rta)
+            foreach (Dashboard tanque in tanques)
             {
-                dashboard.Add(GetDashboardTGral(item.CodGas, item.NroTanque));
+                detalleTanques.Add(GetDashboardTGral(tanque.CodGas, tanque.NroTanque));
             }
-            return dashboard;
+            return detalleTanques;
         }
 
         public DashboardGral GetDashboardTGral(int CodGas, int NroTanque)

@@ -18,14 +18,12 @@ namespace Total.Business
         public List<Depositos> GetDepositos(string fecha)
         {
             ConnectionStringTG = DataRepository.ConexionTG();
-            var rta = DepositosRepository.GetDepositos(ConnectionStringTG, fecha);
-            return rta;
+            return DepositosRepository.GetDepositos(ConnectionStringTG, fecha);
         }
         public List<DepositosEstacion> GetDepositosEstacion(int gasolinera, string fechaInicial, string fechaFinal)
         {
             ConnectionStringTG = DataRepository.ConexionTG();
-            var rta = DepositosRepository.GetDepositosEstacion(ConnectionStringTG,gasolinera, fechaInicial,  fechaFinal);
-            return rta;
+            return DepositosRepository.GetDepositosEstacion(ConnectionStringTG,gasolinera, fechaInicial,  fechaFinal);
         }
     }
 }

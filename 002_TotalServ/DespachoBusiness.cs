@@ -8,7 +8,7 @@ namespace Total.Business
     {
         string ConnectionStringCentral;
         string ConnectionStringEstacion;
-        string ConexionTG;
+        string ConnectionStringTG;
         public DespachoRepository Repository { get; set; }
         public DataRepository DataRepository { get; set; }
 
@@ -39,13 +39,12 @@ namespace Total.Business
             string fecha, 
             string fechaFin
         ){
-            ConexionTG = DataRepository.ConexionTG();
-            var rta = Repository.getJarreos(
-                ConexionTG, 
+            ConnectionStringTG = DataRepository.ConexionTG();
+            return Repository.getJarreos(
+                ConnectionStringTG, 
                 codigoEstacion,  
                 fecha, 
                 fechaFin);
-            return rta;
         }
 
     }

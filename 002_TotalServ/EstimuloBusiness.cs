@@ -17,8 +17,7 @@ namespace Total.Business
         public List<Estimulo> GetEstimulo(string fechaInicial, string fechaFinal, double estimulo87, double estimulo91)
         {
             ConnectionStringTG = DataRepository.ConexionTG();
-            var rta = EstimuloRepository.GetVentasEstimulo(ConnectionStringTG, fechaInicial,fechaFinal,estimulo87,estimulo91);
-            return rta ;
+            return EstimuloRepository.GetVentasEstimulo(ConnectionStringTG, fechaInicial,fechaFinal,estimulo87,estimulo91);
         }
     }
 }

@@ -24,8 +24,7 @@ namespace Total.Business
         public Estacion GetEstacion(int gasolinera)
         {
             ConnectionStringTG = DataRepository.ConexionTG();
-            var rta = Repository.GetEstacion(ConnectionStringTG, gasolinera);
-            return rta;
+            return Repository.GetEstacion(ConnectionStringTG, gasolinera);
         }
 
         public List<Estacion> GetEstacionesCG()
@@ -52,8 +51,7 @@ namespace Total.Business
         public TipoCambio GetTipoDeCambio(int gasolinera)
         {
             ConnectionStringTG = DataRepository.ConexionTG();
-            var rta = Repository.GetTipoDeCambio(ConnectionStringTG, gasolinera);
-            return rta;
+            return Repository.GetTipoDeCambio(ConnectionStringTG, gasolinera);
         }
 
         public List<Responsable> GetResponsables(int gasolinera)
@@ -67,8 +65,7 @@ namespace Total.Business
         public List<Bombas> getIslas(int gasolinera)
         {
             ConnectionStringTG = DataRepository.ConexionTG();
-            var rta = Repository.getIslas(ConnectionStringTG, gasolinera);
-            return rta;
+            return Repository.getIslas(ConnectionStringTG, gasolinera);
         }
 
 

@@ -23,84 +23,72 @@ namespace Total.Business
         public Empleado GetEmpleado(int EmpleadoIds)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            Empleado listEmpleado = InventarioRepository.GetEmpleado(this.ConnectionStringTG, EmpleadoIds);
-            return listEmpleado;
+            return InventarioRepository.GetEmpleado(this.ConnectionStringTG, EmpleadoIds);
         }
 
         public Empleado GetEmpleadoBuscar(int EmpleadoIds)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            Empleado listEmpleado = InventarioRepository.GetEmpleado(this.ConnectionStringTG, EmpleadoIds);
-            return listEmpleado;
+            return InventarioRepository.GetEmpleado(this.ConnectionStringTG, EmpleadoIds);
         }
         public SelectCambiosAnti GetEmpleadoBuscarAnticipada(int EmpleadoId, int MovimientoId, string MovimientoFechaCambio)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            SelectCambiosAnti listEmpleado = InventarioRepository.GetEmpleadoAnticipado(this.ConnectionStringTG, EmpleadoId, MovimientoId, MovimientoFechaCambio);
-            return listEmpleado;
+            return InventarioRepository.GetEmpleadoAnticipado(this.ConnectionStringTG, EmpleadoId, MovimientoId, MovimientoFechaCambio);
         }
 
         public Empleado GetEmpleadoOtraSolicitud(int EmpleadoIds)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            Empleado listEmpleado = InventarioRepository.GetEmpleadoOtraSolicitud(this.ConnectionStringTG, EmpleadoIds);
-            return listEmpleado;
+            return InventarioRepository.GetEmpleadoOtraSolicitud(this.ConnectionStringTG, EmpleadoIds);
         }
 
         public List<TipoMovimiento> GetTipoMovimiento()
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<TipoMovimiento> listTipoMovimiento = InventarioRepository.GetTipoMovimiento(this.ConnectionStringTG);
-            return listTipoMovimiento;
+            return InventarioRepository.GetTipoMovimiento(this.ConnectionStringTG);
         }
 
         public List<Articulo> GetArticulo()
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<Articulo> listArticulo = InventarioRepository.GetArticulo(this.ConnectionStringTG);
-            return listArticulo;
+            return InventarioRepository.GetArticulo(this.ConnectionStringTG);
         }
 
         public List<Area> GetArea()
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<Area> listArea = InventarioRepository.GetArea(this.ConnectionStringTG);
-            return listArea;
+            return InventarioRepository.GetArea(this.ConnectionStringTG);
         }
 
         public List<Departamento> GetDepartamento()
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<Departamento> listDepartamento = InventarioRepository.GetDepartamento(this.ConnectionStringTG);
-            return listDepartamento;
+            return InventarioRepository.GetDepartamento(this.ConnectionStringTG);
         }
 
         public List<Puesto> GetPuesto()
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<Puesto> listPuesto = InventarioRepository.GetPuesto(this.ConnectionStringTG);
-            return listPuesto;
+            return InventarioRepository.GetPuesto(this.ConnectionStringTG);
         }
 
         public List<Empresa> GetEmpresa()
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<Empresa> listEmpresa = InventarioRepository.GetEmpresa(this.ConnectionStringTG);
-            return listEmpresa;
+            return InventarioRepository.GetEmpresa(this.ConnectionStringTG);
         }
 
         public List<Estaciones> GetEstacion()
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<Estaciones> listEstaciones = InventarioRepository.GetEstacion(this.ConnectionStringTG);
-            return listEstaciones;
+            return InventarioRepository.GetEstacion(this.ConnectionStringTG);
         }
 
         public int InsertSolicitud(DateTime SolicitudFecha, int EmpleadoId, int SolicitudEstatus, string SolicitudObservaciones)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            int solicitud = InventarioRepository.InsertSolicitud(this.ConnectionStringTG, SolicitudFecha, EmpleadoId, SolicitudEstatus, SolicitudObservaciones,0);
-            return solicitud;
+            return InventarioRepository.InsertSolicitud(this.ConnectionStringTG, SolicitudFecha, EmpleadoId, SolicitudEstatus, SolicitudObservaciones,0);
 
         }
 
@@ -109,60 +97,52 @@ namespace Total.Business
            string SolicitudDetalleArticuloTipoDescr, DateTime SolicitudDetalleFecha, string SolicitudDetalleObservaciones, int EstadoSolicitudId)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            SolicitudDetalle solicitud = InventarioRepository.InsertSolicitudDetalle(this.ConnectionStringTG, SolicitudId, ArticuloId,
+            return InventarioRepository.InsertSolicitudDetalle(this.ConnectionStringTG, SolicitudId, ArticuloId,
             SolicitudDetalleArticuloDescr, SolicitudDetalleArticuloCantidad, TipoMovimientoId,
            SolicitudDetalleArticuloTipoDescr, SolicitudDetalleFecha, SolicitudDetalleObservaciones, EstadoSolicitudId);
-            return solicitud;
 
         }
 
         public List<SolicitudesView> GetRecepcionSolicitud(int gasolinera)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<SolicitudesView> solicituds = InventarioRepository.SelectRecepcionSolicitud(this.ConnectionStringTG, gasolinera);
-            return solicituds;
+            return InventarioRepository.SelectRecepcionSolicitud(this.ConnectionStringTG, gasolinera);
         }
 
         public List<InventarioView> GetInventarioCantidades()
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<InventarioView> inventario = InventarioRepository.SelectInventarioCantidades(this.ConnectionStringTG);
-            return inventario;
+            return InventarioRepository.SelectInventarioCantidades(this.ConnectionStringTG);
         }
 
         public List<RecepcionSolicitudDetalle> GetRecepcionSolicitudDetalle(int SolicitudId)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<RecepcionSolicitudDetalle> recepcion = InventarioRepository.SelectRecepcionSolicitudDetalle(this.ConnectionStringTG, SolicitudId);
-            return recepcion;
+            return InventarioRepository.SelectRecepcionSolicitudDetalle(this.ConnectionStringTG, SolicitudId);
         }
 
         public CancelarSolicitud CancelarSolicitud( int SolicitudId)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            CancelarSolicitud cancelars = InventarioRepository.CancelarSolicitud(this.ConnectionStringTG, SolicitudId);
-            return cancelars;
+            return InventarioRepository.CancelarSolicitud(this.ConnectionStringTG, SolicitudId);
         }
 
         public CancelarSolicitud CancelarSolicitudPre(int SolicitudId)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            CancelarSolicitud cancelars = InventarioRepository.CancelarSolicitudPre(this.ConnectionStringTG, SolicitudId);
-            return cancelars;
+            return InventarioRepository.CancelarSolicitudPre(this.ConnectionStringTG, SolicitudId);
         }
 
         public CancelarSolicitud CancelarSolicitudAutor(int SolicitudId)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            CancelarSolicitud cancelars = InventarioRepository.CancelarSolicitudAutor(this.ConnectionStringTG, SolicitudId);
-            return cancelars;
+            return InventarioRepository.CancelarSolicitudAutor(this.ConnectionStringTG, SolicitudId);
         }
 
         public int InsertMovimiento(DateTime MovimientoFecha, int SolicitudId, int EmpleadoId, int EstadoSolicitudId, string MovimientoObservaciones)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            int movimiento = InventarioRepository.InsertMovimiento(this.ConnectionStringTG, MovimientoFecha, SolicitudId, EmpleadoId, EstadoSolicitudId, MovimientoObservaciones);
-            return movimiento;
+            return InventarioRepository.InsertMovimiento(this.ConnectionStringTG, MovimientoFecha, SolicitudId, EmpleadoId, EstadoSolicitudId, MovimientoObservaciones);
         }
 
         public MovimientoDetalle InsertMovimientoDetalle(int MovimientoId,int SolicitudId, int ArticuloId,
@@ -170,17 +150,15 @@ namespace Total.Business
             string MovimientoDetalleArticuloTipoDescr, DateTime MovimientoDetalleFecha, string MovimientoDetalleObservaciones, int EstadoSolicitudId)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            MovimientoDetalle detalles = InventarioRepository.InsertMovimientoDetalle(this.ConnectionStringTG, MovimientoId,SolicitudId, ArticuloId,
+            return InventarioRepository.InsertMovimientoDetalle(this.ConnectionStringTG, MovimientoId,SolicitudId, ArticuloId,
             MovimientoDetalleArticuloDescr, MovimientoDetalleArticuloCantidad, TipoMovimientoId,
             MovimientoDetalleArticuloTipoDescr, MovimientoDetalleFecha, MovimientoDetalleObservaciones, EstadoSolicitudId);
-            return detalles;
         }
 
         public int AutorizarMovimiento(DateTime MovimientoFecha, int MovimientoId,int SolicitudId, int EmpleadoId, int EstadoSolicitudId, string MovimientoObservaciones)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            int movimiento = InventarioRepository.AutorizarMovimiento(this.ConnectionStringTG, MovimientoId, MovimientoFecha, SolicitudId, EmpleadoId, EstadoSolicitudId, MovimientoObservaciones);
-            return movimiento;
+            return InventarioRepository.AutorizarMovimiento(this.ConnectionStringTG, MovimientoId, MovimientoFecha, SolicitudId, EmpleadoId, EstadoSolicitudId, MovimientoObservaciones);
         }
 
         public AutorizarMovimientoDetalle AutorizarMovimientoDetalle(int MovimientoId, int SolicitudId, int ArticuloId,
@@ -188,24 +166,21 @@ namespace Total.Business
             string MovimientoDetalleArticuloTipoDescr, DateTime MovimientoDetalleFecha, string MovimientoDetalleObservaciones, int EstadoSolicitudId)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            AutorizarMovimientoDetalle aus = InventarioRepository.AutorizarMovimientoDetalle(this.ConnectionStringTG, MovimientoId, SolicitudId, ArticuloId,
+            return InventarioRepository.AutorizarMovimientoDetalle(this.ConnectionStringTG, MovimientoId, SolicitudId, ArticuloId,
             MovimientoDetalleArticuloDescr, MovimientoDetalleArticuloCantidad, TipoMovimientoId,
             MovimientoDetalleArticuloTipoDescr, MovimientoDetalleFecha, MovimientoDetalleObservaciones, EstadoSolicitudId);
-            return aus;
         }
 
         public List<RecepcionMovimientoDetalle> GetRecepcionMovimientoDetalle(int SolicitudId)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<RecepcionMovimientoDetalle> recepcions = InventarioRepository.SelectRecepcionMovimientoDetalle(this.ConnectionStringTG, SolicitudId);
-            return recepcions;
+            return InventarioRepository.SelectRecepcionMovimientoDetalle(this.ConnectionStringTG, SolicitudId);
         }
 
         public List<InventarioCantidadesView> GetSelectInventarioDetalle(int InventarioId)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<InventarioCantidadesView> inventariodetalle = InventarioRepository.SelectInventarioDetalle(this.ConnectionStringTG, InventarioId);
-            return inventariodetalle;
+            return InventarioRepository.SelectInventarioDetalle(this.ConnectionStringTG, InventarioId);
         }
 
         public EliminarArticulos EliminarArticulos(int MovimientoDetalleId, int MovimientoId, int SolicitudId, int ArticuloId,
@@ -213,95 +188,84 @@ namespace Total.Business
             string MovimientoDetalleArticuloTipoDescr, DateTime MovimientoDetalleFecha, string MovimientoDetalleObservaciones)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            EliminarArticulos elimars = InventarioRepository.EliminarArticulos(this.ConnectionStringTG, MovimientoDetalleId, MovimientoId, SolicitudId, ArticuloId,
+            return InventarioRepository.EliminarArticulos(this.ConnectionStringTG, MovimientoDetalleId, MovimientoId, SolicitudId, ArticuloId,
             MovimientoDetalleArticuloDescr, MovimientoDetalleArticuloCantidad, TipoMovimientoId,
             MovimientoDetalleArticuloTipoDescr, MovimientoDetalleFecha, MovimientoDetalleObservaciones);
-            return elimars;
         }
 
         public int InsertInventarioCantidadesTransito(int InventarioId, int ArticuloId, int TipoMovimientoId, DateTime InventarioDetalleTransitoFecha, int InventarioDetalleTransitoCantidad,int EstadoSolicitud)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            int transitos = InventarioRepository.InventarioCantidadesTransito(this.ConnectionStringTG, InventarioId,ArticuloId,TipoMovimientoId,
+            return InventarioRepository.InventarioCantidadesTransito(this.ConnectionStringTG, InventarioId,ArticuloId,TipoMovimientoId,
               InventarioDetalleTransitoFecha, InventarioDetalleTransitoCantidad,EstadoSolicitud);
-            return transitos;
         }
 
         public List<InventarioCantidadesTransitoDetalle> SelectInventarioCantidadesTransitoDetalle(int InventarioId)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<InventarioCantidadesTransitoDetalle> transitodetalle = InventarioRepository.InventarioCantidadesTransitoDetalle(this.ConnectionStringTG, InventarioId);
-            return transitodetalle;
+            return InventarioRepository.InventarioCantidadesTransitoDetalle(this.ConnectionStringTG, InventarioId);
         }
 
         public List<InventarioCantidadesEntradaDetalle> SelectInventarioCantidadesEntradaDetalle(int InventarioDetalleTransitoId)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<InventarioCantidadesEntradaDetalle> entradadetalle = InventarioRepository.InventarioCantidadesEntradaDetalle(this.ConnectionStringTG, InventarioDetalleTransitoId);
-            return entradadetalle;
+            return InventarioRepository.InventarioCantidadesEntradaDetalle(this.ConnectionStringTG, InventarioDetalleTransitoId);
         }
 
         public List<Proveedor> GetProveedor()
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List< Proveedor> proveedor = InventarioRepository.GetProveedor(this.ConnectionStringTG);
-            return proveedor;
+            return InventarioRepository.GetProveedor(this.ConnectionStringTG);
         }
 
         public int InsertInventarioCantidadesEntrada(int InventarioDetalleTransitoId, int InventarioId, int ArticuloId, int TipoMovimientoId, DateTime InventarioDetalleEntradaFecha, int InventarioDetalleEntradaCantidad, int AlmacenId, int ProveedorId, string NoOrden, string NoFactura)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            int entradas = InventarioRepository.InventarioCantidadesEntrada(this.ConnectionStringTG, InventarioDetalleTransitoId, InventarioId, ArticuloId, TipoMovimientoId,
+            return InventarioRepository.InventarioCantidadesEntrada(this.ConnectionStringTG, InventarioDetalleTransitoId, InventarioId, ArticuloId, TipoMovimientoId,
               InventarioDetalleEntradaFecha, InventarioDetalleEntradaCantidad, AlmacenId, ProveedorId, NoOrden, NoFactura);
-            return entradas;
         }
 
         public int EliminarInventarioTransito(int InventarioDetalleTransitoId, int InventarioId, int ArticuloId, int TipoMovimientoId, DateTime InventarioDetalleTransitoFecha, int InventarioDetalleTransitoCantidad, int EstadoSolicitudId)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            int transitos = InventarioRepository.EliminarInventarioTransito(this.ConnectionStringTG, InventarioDetalleTransitoId, InventarioId,ArticuloId,TipoMovimientoId,
+            return InventarioRepository.EliminarInventarioTransito(this.ConnectionStringTG, InventarioDetalleTransitoId, InventarioId,ArticuloId,TipoMovimientoId,
                 InventarioDetalleTransitoFecha, InventarioDetalleTransitoCantidad, EstadoSolicitudId);
-            return transitos;
         }       
 
         public List<SelectCambios> GetSelectCambiosInv(int Ejercicio, int Periodo, int gasolinera)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<SelectCambios> selectCambios = InventarioRepository.GetSelectCambios(this.ConnectionStringTG, Ejercicio, Periodo, gasolinera);
-            return selectCambios;
+            return InventarioRepository.GetSelectCambios(this.ConnectionStringTG, Ejercicio, Periodo, gasolinera);
         }
         public List<SelectCambios> GetSelectCambiosInvAnticipada(int EmpleadoId)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<SelectCambios> selectCambios = InventarioRepository.GetSelectCambiosAnticipada(this.ConnectionStringTG, EmpleadoId);
-            return selectCambios;
+            return InventarioRepository.GetSelectCambiosAnticipada(this.ConnectionStringTG, EmpleadoId);
         }
 
         public List<RecepcionCambioEncabezado> GetRecepcionCambioEncabezado(int Ejercicio, int Periodo)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<RecepcionCambioEncabezado> respuestacambio = InventarioRepository.SelectRecepcionCambioEncabezado(this.ConnectionStringTG, Ejercicio, Periodo);
-            return respuestacambio;
+            return InventarioRepository.SelectRecepcionCambioEncabezado(this.ConnectionStringTG, Ejercicio, Periodo);
         }
 
         public List<RecepcionCambioEncabezado> GetRecepcionCambioEncabezadoAnti(int EmpleadoId, int MovimientoId)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<RecepcionCambioEncabezado> respuestacambio = InventarioRepository.SelectRecepcionCambioEncabezadoAnti(this.ConnectionStringTG, EmpleadoId, MovimientoId);
-            return respuestacambio;
+            return InventarioRepository.SelectRecepcionCambioEncabezadoAnti(this.ConnectionStringTG, EmpleadoId, MovimientoId);
         }
 
          public int InsertCambioMovimiento(MovimientoCambioSolicitud cambios)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
             
-            Movimiento getmovimiento = cambios.movimiento;
-            int solicitud = InventarioRepository.InsertSolicitud(this.ConnectionStringTG, getmovimiento.MovimientoFecha, getmovimiento.EmpleadoId, 6, getmovimiento.MovimientoObservaciones, getmovimiento.SolicitudId);
-            foreach (var i in cambios.movimientoDetalle)
+            Movimiento movimiento = cambios.movimiento;
+            int solicitud = InventarioRepository.InsertSolicitud(this.ConnectionStringTG, movimiento.MovimientoFecha, movimiento.EmpleadoId, 6, movimiento.MovimientoObservaciones, movimiento.SolicitudId);
+            foreach (var detalle in cambios.movimientoDetalle)
             {
-                InventarioRepository.InsertSolicitudDetalle(this.ConnectionStringTG, solicitud, i.ArticuloId,
-            i.MovimientoDetalleArticuloDescr, i.MovimientoDetalleArticuloCantidad, i.TipoMovimientoId,
-           i.MovimientoDetalleArticuloTipoDescr, i.MovimientoDetalleFecha, i.MovimientoDetalleObservaciones, i.EstadoSolicitudId);
+                InventarioRepository.InsertSolicitudDetalle(this.ConnectionStringTG, solicitud, detalle.ArticuloId,
+            detalle.MovimientoDetalleArticuloDescr, detalle.MovimientoDetalleArticuloCantidad, detalle.TipoMovimientoId,
+           detalle.MovimientoDetalleArticuloTipoDescr, detalle.MovimientoDetalleFecha, detalle.MovimientoDetalleObservaciones, detalle.EstadoSolicitudId);
             }
             return solicitud;
         }
@@ -309,72 +273,62 @@ namespace Total.Business
         public List<ReporteMovimientoEmpleado> GetMovimientoEmpleado()
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List < ReporteMovimientoEmpleado > movimiento = InventarioRepository.GetMovimientoEmpleado(this.ConnectionStringTG);
-            return movimiento;
+            return InventarioRepository.GetMovimientoEmpleado(this.ConnectionStringTG);
         }
 
         public List<RecepcionCambioUniforme> GetRecepcionCambioUni(int EmpleadoId)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<RecepcionCambioUniforme> uniformeses = InventarioRepository.SelectRecepcionCambioUni(this.ConnectionStringTG, EmpleadoId);
-            return uniformeses;
+            return InventarioRepository.SelectRecepcionCambioUni(this.ConnectionStringTG, EmpleadoId);
         }
 
         public EliminarCambioUniformes EliminarUniforme(int EmpleadoUniformesDetalleId)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            EliminarCambioUniformes unis = InventarioRepository.EliminarUniforme(this.ConnectionStringTG, EmpleadoUniformesDetalleId);
-            return unis;
+            return InventarioRepository.EliminarUniforme(this.ConnectionStringTG, EmpleadoUniformesDetalleId);
         }
 
         public int InsertCambioUniformes(int EmpleadoId,int EmpresaId,int CentroCostosId,int AreaId,int ArticuloId,int EmpleadoUniformesDetalleCantidad, 
        DateTime EmpleadoUniformesDetalleFecha,string EmpleadoUniformesDetalleArticuloDescr, int TipoMovimientoId,string EmpleadoUniformesDetalleArticuloTipoDescr,int EstadoSolicitudId,int EmpleadoUniformesDetalleId)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            int cambiouni = InventarioRepository.InsertCambioUniformes(this.ConnectionStringTG, EmpleadoId, EmpresaId, CentroCostosId, AreaId, ArticuloId, EmpleadoUniformesDetalleCantidad,
+            return InventarioRepository.InsertCambioUniformes(this.ConnectionStringTG, EmpleadoId, EmpresaId, CentroCostosId, AreaId, ArticuloId, EmpleadoUniformesDetalleCantidad,
                 EmpleadoUniformesDetalleFecha, EmpleadoUniformesDetalleArticuloDescr, TipoMovimientoId, EmpleadoUniformesDetalleArticuloTipoDescr, EstadoSolicitudId,EmpleadoUniformesDetalleId);
-            return cambiouni;
         }
         public int InsertNuevoMovimientos(int EmpleadoId, int EmpresaId, int CentroCostosId, int AreaId, int ArticuloId, int EmpleadoUniformesDetalleCantidad,
        DateTime EmpleadoUniformesDetalleFecha, string EmpleadoUniformesDetalleArticuloDescr, int TipoMovimientoId, string EmpleadoUniformesDetalleArticuloTipoDescr, int EstadoSolicitudId,int EmpleadoUniformesDetalleId)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            int cambiouni = InventarioRepository.InsertNuevoMovimientos(this.ConnectionStringTG, EmpleadoId, EmpresaId, CentroCostosId, AreaId, ArticuloId, EmpleadoUniformesDetalleCantidad,
+            return InventarioRepository.InsertNuevoMovimientos(this.ConnectionStringTG, EmpleadoId, EmpresaId, CentroCostosId, AreaId, ArticuloId, EmpleadoUniformesDetalleCantidad,
                 EmpleadoUniformesDetalleFecha, EmpleadoUniformesDetalleArticuloDescr, TipoMovimientoId, EmpleadoUniformesDetalleArticuloTipoDescr, EstadoSolicitudId, EmpleadoUniformesDetalleId);
-            return cambiouni;
         }
 
         public List<EntregaUniformesMes> GetSelectCambiosUni(string FechaInicial, string FechaFinal, int Gasolinera)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<EntregaUniformesMes> EntregaUniformes = InventarioRepository.GetEntregaMes(this.ConnectionStringTG, FechaInicial, FechaFinal,Gasolinera);
-            return EntregaUniformes;
+            return InventarioRepository.GetEntregaMes(this.ConnectionStringTG, FechaInicial, FechaFinal,Gasolinera);
         }
 
         public List<SelectCambiosCompras> GetSelectCambiosInvCompras(int Ejercicio, int Periodo)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<SelectCambiosCompras> selectCambios = InventarioRepository.GetSelectCambiosCompra(this.ConnectionStringTG, Ejercicio, Periodo);
-            return selectCambios;
+            return InventarioRepository.GetSelectCambiosCompra(this.ConnectionStringTG, Ejercicio, Periodo);
         }
         public int GetEmpleadoValida(int EmpleadoId)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            int SelectEmpleado = InventarioRepository.GetEmpleadoVal(this.ConnectionStringTG, EmpleadoId);
-            return SelectEmpleado;
+            return InventarioRepository.GetEmpleadoVal(this.ConnectionStringTG, EmpleadoId);
         }
         public List<EmpleadoDevolucion> GetEmpleadoDevolucion(int EmpleadoIds, int Gasolinera)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<EmpleadoDevolucion> SelectEmpleado = InventarioRepository.GetDevolucionEmpleado(this.ConnectionStringTG, EmpleadoIds, Gasolinera);
-            return SelectEmpleado;
+            return InventarioRepository.GetDevolucionEmpleado(this.ConnectionStringTG, EmpleadoIds, Gasolinera);
         }
 
         public List<RespuestaDevolucionEncabezado> GetRecepcionDevolucionEncabezado(int EmpleadoId, int MovimientoId)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<RespuestaDevolucionEncabezado> respuestadevolucion = InventarioRepository.SelectRecepcionDevEncabezado(this.ConnectionStringTG, EmpleadoId, MovimientoId);
-            return respuestadevolucion;
+            return InventarioRepository.SelectRecepcionDevEncabezado(this.ConnectionStringTG, EmpleadoId, MovimientoId);
         }
 
         public DevolucionArticulos DevolucionArticulos(int MovimientoDetalleId, int MovimientoId, int SolicitudId, int ArticuloId,
@@ -382,10 +336,9 @@ namespace Total.Business
             string MovimientoDetalleArticuloTipoDescr, DateTime MovimientoDetalleFecha, string MovimientoDetalleObservaciones)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            DevolucionArticulos deves = InventarioRepository.DevolArticulos(this.ConnectionStringTG, MovimientoDetalleId, MovimientoId, SolicitudId, ArticuloId,
+            return InventarioRepository.DevolArticulos(this.ConnectionStringTG, MovimientoDetalleId, MovimientoId, SolicitudId, ArticuloId,
             MovimientoDetalleArticuloDescr, MovimientoDetalleArticuloCantidad, TipoMovimientoId,
             MovimientoDetalleArticuloTipoDescr, MovimientoDetalleFecha, MovimientoDetalleObservaciones);
-            return deves;
         }
 
         public DevolucionArticulos DevolucionArticulosdb(int MovimientoDetalleId, int MovimientoId, int SolicitudId, int ArticuloId,
@@ -393,10 +346,9 @@ namespace Total.Business
             string MovimientoDetalleArticuloTipoDescr, DateTime MovimientoDetalleFecha, string MovimientoDetalleObservaciones)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            DevolucionArticulos deves = InventarioRepository.DevolArticulosdb(this.ConnectionStringTG, MovimientoDetalleId, MovimientoId, SolicitudId, ArticuloId,
+            return InventarioRepository.DevolArticulosdb(this.ConnectionStringTG, MovimientoDetalleId, MovimientoId, SolicitudId, ArticuloId,
             MovimientoDetalleArticuloDescr, MovimientoDetalleArticuloCantidad, TipoMovimientoId,
             MovimientoDetalleArticuloTipoDescr, MovimientoDetalleFecha, MovimientoDetalleObservaciones);
-            return deves;
         }
 
         public MovimientoDetalle InsertDevolucionDetalle(int MovimientoDetalleId, int MovimientoId, int SolicitudId, int ArticuloId,
@@ -404,38 +356,35 @@ namespace Total.Business
             string MovimientoDetalleArticuloTipoDescr, DateTime MovimientoDetalleFecha, string MovimientoDetalleObservaciones, int EstadoSolicitudId)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            MovimientoDetalle detalles = InventarioRepository.InsertDevolucionDetalle(this.ConnectionStringTG, MovimientoDetalleId, MovimientoId,SolicitudId, ArticuloId,
+            return InventarioRepository.InsertDevolucionDetalle(this.ConnectionStringTG, MovimientoDetalleId, MovimientoId,SolicitudId, ArticuloId,
             MovimientoDetalleArticuloDescr, MovimientoDetalleArticuloCantidad, TipoMovimientoId,
             MovimientoDetalleArticuloTipoDescr, MovimientoDetalleFecha, MovimientoDetalleObservaciones, EstadoSolicitudId);
-            return detalles;
         }
 
         public RespuestaGenerica<InventarioResponse> GetInventario(int ArticuloId, int SolicitudDetalleArticuloCantidad)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            RespuestaGenerica<InventarioResponse> inve = InventarioRepository.GetInventario(this.ConnectionStringTG, ArticuloId, SolicitudDetalleArticuloCantidad);
-            return inve;
+            return InventarioRepository.GetInventario(this.ConnectionStringTG, ArticuloId, SolicitudDetalleArticuloCantidad);
         }
 
-        public List<InventarioExistenciaResponse> GetInventarioEmpleado(InventarioEmpleado inventarios)
+        public List<InventarioExistenciaResponse> GetInventarioEmpleado(InventarioEmpleado inventarioEmpleado)
         {
-            List<InventarioExistenciaResponse> getresponses = new List<InventarioExistenciaResponse>();
+            List<InventarioExistenciaResponse> respuestas = new List<InventarioExistenciaResponse>();
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            foreach (var i in inventarios.movimientoDetalle)
+            foreach (var detalle in inventarioEmpleado.movimientoDetalle)
             {
-                getresponses.Add( InventarioRepository.GetInventarioEmpleado(this.ConnectionStringTG, i.ArticuloId, i.MovimientoDetalleArticuloCantidad));
+                respuestas.Add( InventarioRepository.GetInventarioEmpleado(this.ConnectionStringTG, detalle.ArticuloId, detalle.MovimientoDetalleArticuloCantidad));
             }
-            return getresponses;
+            return respuestas;
         }
         public int InsertEmpleados(int EmpleadoId, string EmpleadoNombre, string EmpleadoRFC, string EmpleadoPaterno,
             string EmpleadoMaterno, DateTime EmpleadoFechaIngreso, int DepartamentoId, int AreaId, int PuestoId,
             int EmpresaId, int EstacionesId, bool EmpleadoEstatus)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            int InserSelectPrintEmpleado = InventarioRepository.InsertEmpleados(this.ConnectionStringTG, EmpleadoId,
+            return InventarioRepository.InsertEmpleados(this.ConnectionStringTG, EmpleadoId,
                 EmpleadoNombre, EmpleadoRFC, EmpleadoPaterno, EmpleadoMaterno, EmpleadoFechaIngreso,
                 DepartamentoId, AreaId, PuestoId, EmpresaId, EstacionesId, EmpleadoEstatus);
-            return InserSelectPrintEmpleado;
         }
 
         public int ModificarEmpleados(int EmpleadoId, string EmpleadoNombre, string EmpleadoRFC, string EmpleadoPaterno,
@@ -443,17 +392,15 @@ namespace Total.Business
             int EmpresaId, int EstacionesId, bool EmpleadoEstatus)
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            int InserSelectPrintEmpleado = InventarioRepository.ModificarEmpleados(this.ConnectionStringTG, EmpleadoId,
+            return InventarioRepository.ModificarEmpleados(this.ConnectionStringTG, EmpleadoId,
                 EmpleadoNombre, EmpleadoRFC, EmpleadoPaterno, EmpleadoMaterno, EmpleadoFechaIngreso,
                 DepartamentoId, AreaId, PuestoId, EmpresaId, EstacionesId, EmpleadoEstatus);
-            return InserSelectPrintEmpleado;
         }
 
         public List<Empleado> GetSelectAltaEmpleados()
         {
             this.ConnectionStringTG = this.DataRepository.ConexionTG();
-            List<Empleado> SelectEmpleado = InventarioRepository.GetSelectEmpleados(this.ConnectionStringTG);
-            return SelectEmpleado;
+            return InventarioRepository.GetSelectEmpleados(this.ConnectionStringTG);
         }
 
     }

@@ -25,30 +25,30 @@ namespace Total.Business
         public JsonItimbre GetJson(Cliente cliente, Estacion estacion, Despacho despacho)
         {
             JsonItimbre json = new JsonItimbre();
-            List<Conceptos> C = new List<Conceptos>();
-            Impuestos I = new Impuestos();
+            List<Conceptos> conceptos = new List<Conceptos>();
+            Impuestos impuestos = new Impuestos();
 
-            ImpuestosTotal Im = new ImpuestosTotal();
+            ImpuestosTotal impuestosTotal = new ImpuestosTotal();
 
 
-            List<Traslados> T = new List<Traslados>();
-            Datos_factura D = new Datos_factura();
+            List<Traslados> traslados = new List<Traslados>();
+            Datos_factura datosFactura = new Datos_factura();
 
-            List<TrasladosTotal> Tt = new List<TrasladosTotal>();
+            List<TrasladosTotal> trasladosTotal = new List<TrasladosTotal>();
 
-            double pretotal = 0;
+            double total = 0;
             double subtotal = 0;
             double IEPS = 0;
             double IVA = 0;
             double importeSinIva = 0;
-            pretotal = Math.Round(despacho.Total, 2);
+            total = Math.Round(despacho.Total, 2);
             IVA = Math.Round(despacho.ImporteIVA, 2);
             IEPS = Math.Round(despacho.ImporteIEPS, 2);
-            subtotal = pretotal - IVA - IEPS;
+            subtotal = total - IVA - IEPS;
 
             importeSinIva = Math.Round((IVA / despacho.TasaIVA),2);
 
-            T.Add(new Traslados
+            traslados.Add(new Traslados
             {
                 Base = importeSinIva.ToString("F2"),
                 Impuesto = despacho.ClaveIVA,
@@ -57,7 +57,7 @@ namespace Total.Business
                 Importe = IVA.ToString("F2")
             });
 
-            T.Add(new Traslados
+            traslados.Add(new Traslados
             {
                 Base = despacho.BaseIEPS.ToString("F"),
                 Impuesto = despacho.ClaveIEPS,
@@ -67,9 +67,9 @@ namespace Total.Business
                 IEPS.ToString("F")
             });
 
-            I.Traslados = T;
+            impuestos.Traslados = traslados;
 
-            C.Add(new Conceptos
+            conceptos.Add(new Conceptos
             {
                 ClaveProdServ = despacho.ClaveProdServ,
                 ClaveUnidad = despacho.ClaveUnidad,
@@ -79,10 +79,10 @@ namespace Total.Business
                 Cantidad = despacho.Cantidad.ToString("F3"),
                 ValorUnitario = despacho.ValorUnitario.ToString("F"),
                 Importe = subtotal.ToString("F"),
-                Impuestos = I
+                Impuestos = impuestos
             });
 
-            Tt.Add(new TrasladosTotal
+            trasladosTotal.Add(new TrasladosTotal
             {
                 Impuesto = despacho.ClaveIVA,
                 TipoFactor = despacho.TipoFactorIva,
@@ -90,7 +90,7 @@ namespace Total.Business
                 Importe = IVA.ToString("F")
             });
 
-            Tt.Add(new TrasladosTotal
+            trasladosTotal.Add(new TrasladosTotal
             {
                 Impuesto = despacho.ClaveIEPS,
                 TipoFactor = despacho.TipoFactorIEPS,
@@ -98,33 +98,33 @@ namespace Total.Business
                 Importe = IEPS.ToString("F")
             });
 
-            Im.TotalImpuestosTrasladados = (IVA + IEPS).ToString("F2");
+            impuestosTotal.TotalImpuestosTrasladados = (IVA + IEPS).ToString("F2");
 
-            Im.Traslados = Tt;
-
-
-
-            D.FormaPago = despacho.ClaveFormaPago;
-            D.Version = "3.3";
-            D.TipoCambio = "1";
-            D.MetodoPago = "PUE";
-
-            D.RegimenFiscal = estacion.RegimenFiscal;
-            D.LugarExpedicion = estacion.LugarExpedicion;
-
-
-            D.Moneda = "MXN";
-            D.TipoDeComprobante = "I";
-            D.condicionesDePago = "";
-            D.no_sucursal = estacion.NoEstacion;
-            D.Serie = estacion.Serie;
+            impuestosTotal.Traslados = trasladosTotal;
 
 
 
-            D.addECFD = false;
-            D.SubTotal = subtotal.ToString("F2"); //Poner los valores con formato deseado
-            D.Impuestos = Im;
-            D.Total = pretotal.ToString("F2"); //Poner los valores con formato deseado
+            datosFactura.FormaPago = despacho.ClaveFormaPago;
+            datosFactura.Version = "3.3";
+            datosFactura.TipoCambio = "1";
+            datosFactura.MetodoPago = "PUE";
+
+            datosFactura.RegimenFiscal = estacion.RegimenFiscal;
+            datosFactura.LugarExpedicion = estacion.LugarExpedicion;
+
+
+            datosFactura.Moneda = "MXN";
+            datosFactura.TipoDeComprobante = "I";
+            datosFactura.condicionesDePago = "";
+            datosFactura.no_sucursal = estacion.NoEstacion;
+            datosFactura.Serie = estacion.Serie;
+
+
+
+            datosFactura.addECFD = false;
+            datosFactura.SubTotal = subtotal.ToString("F2"); //Poner los valores con formato deseado
+            datosFactura.Impuestos = impuestosTotal;
+            datosFactura.Total = total.ToString("F2"); //Poner los valores con formato deseado
 
 
 
@@ -135,9 +135,9 @@ namespace Total.Business
             json.user = estacion.UsuarioTimbrado;
             json.password = estacion.PasswordTimbrado;
             json.getPdf = false;
-            json.conceptos = C;
+            json.conceptos = conceptos;
             json.method = "nueva_factura";
-            json.datos_factura = D;
+            json.datos_factura = datosFactura;
 
             return json;
         }
@@ -158,19 +158,18 @@ namespace Total.Business
 
 
                 //Ascii encoding
-                ASCIIEncoding encoding = new ASCIIEncoding();
                 string postData = "q=" + WebUtility.UrlEncode(json); // UTF-8 codificado para URL: queda en ASCII
-                byte[] data = encoding.GetBytes(postData);
+                byte[] cuerpo = Encoding.ASCII.GetBytes(postData);
                 //Asignamos configuración header
 
                 http.Method = "POST";
                 http.ContentType = "application/x-www-form-urlencoded";
-                http.ContentLength = data.Length;
+                http.ContentLength = cuerpo.Length;
                 http.Timeout = 300000;
 
                 using (Stream stream = http.GetRequestStream())
                 {
-                    stream.Write(data, 0, data.Length);
+                    stream.Write(cuerpo, 0, cuerpo.Length);
                 }
 
                 //Respuesta
@@ -180,12 +179,11 @@ namespace Total.Business
                     respuesta = lector.ReadToEnd();
 
                 var jsonSerializer = new JavaScriptSerializer();
-                var dic = jsonSerializer.Deserialize<Dictionary<string, object>>(respuesta);
-                dynamic Aprobada = (dic["result"]);
-                if (Aprobada["retcode"] == 1)
+                var respuestaJson = jsonSerializer.Deserialize<Dictionary<string, object>>(respuesta);
+                dynamic resultado = respuestaJson["result"];
+                if (resultado["retcode"] == 1)
                 {
-                    dynamic data2 = dic["result"];
-                    factura = DesglosarRespuesta(data2["data"]);
+                    factura = DesglosarRespuesta(resultado["data"]);
 
 
                     factura.CodigoError = 0;
@@ -201,9 +199,8 @@ namespace Total.Business
                 }
                 else
                 {
-                    dynamic dataError = dic["result"];
-                    factura.CodigoError = Aprobada["retcode"];
-                    factura.Error = dataError["error"];
+                    factura.CodigoError = resultado["retcode"];
+                    factura.Error = resultado["error"];
                 }
             }
             catch (Exception e)

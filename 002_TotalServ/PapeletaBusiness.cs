@@ -31,7 +31,7 @@ namespace Total.Business
             SeguridadRepository = new SeguridadRepository();
         }
 
-        public List<Models.Papeleta> GetRegistrosPapeletas(string fecha, int turno, int gasolinera)
+        public List<Papeleta> GetRegistrosPapeletas(string fecha, int turno, int gasolinera)
         {
             this.ConnectionStringTG = DataRepository.ConexionTG();
             return PapeletaRepository.GetRegistrosPapeletas(ConnectionStringTG, fecha, turno, gasolinera);
@@ -57,7 +57,7 @@ namespace Total.Business
             return PapeletaRepository.GetTiposImporte(ConnectionStringTG);
         }
 
-        public RespuestaGenerica<Models.Common.RespuestaProcedimiento> SetPapeletaRemision(int folioPapeleta, string numeroRemision, string notas)
+        public RespuestaGenerica<RespuestaProcedimiento> SetPapeletaRemision(int folioPapeleta, string numeroRemision, string notas)
         {
             this.ConnectionStringTG = DataRepository.ConexionTG();
             return PapeletaRepository.SetPapeletaRemision(ConnectionStringTG, folioPapeleta, numeroRemision, notas);
@@ -79,9 +79,9 @@ namespace Total.Business
 
                 var papeleta = this.PapeletaRepository.GetPapeleta(ConnectionStringTG, FolioPapeleta);
 
-                if (System.IO.File.Exists(ruta + "ImpresionPapeletaMonedaNacional.pdf"))
+                if (File.Exists(ruta + "ImpresionPapeletaMonedaNacional.pdf"))
                 {
-                    System.IO.File.Delete(ruta + "ImpresionPapeletaMonedaNacional.pdf");
+                    File.Delete(ruta + "ImpresionPapeletaMonedaNacional.pdf");
                 }
                 try
                 {
@@ -93,7 +93,7 @@ namespace Total.Business
                         Font fuenteNegrita10 = new Font(Font.UNDEFINED, 10, Font.BOLD);
 
                         //variable que sea igual a la ruta. no tiene que ser existente
-                        using System.IO.FileStream archivo = new System.IO.FileStream(ruta + "ImpresionPapeletaMonedaNacional.pdf", System.IO.FileMode.Create);
+                        using FileStream archivo = new FileStream(ruta + "ImpresionPapeletaMonedaNacional.pdf", FileMode.Create);
                         PdfWriter.GetInstance(doc, archivo);
                         doc.Open();
 
@@ -126,8 +126,7 @@ namespace Total.Business
 
                         doc.Add(new Paragraph($"              {"1(uno)"}", fuenteNegrita10));
 
-                        Paragraph datos;
-                        datos = new Paragraph();
+                        Paragraph datos = new Paragraph();
                         datos.SpacingBefore = 3;
                         datos.Font = fuenteNegrita10;
                         datos.Add(new Chunk(
@@ -224,9 +223,9 @@ namespace Total.Business
 
                 var papeleta = this.PapeletaRepository.GetPapeleta(ConnectionStringTG, FolioPapeleta);
 
-                if (System.IO.File.Exists(ruta + "ImpresionPapeletaDolares.pdf"))
+                if (File.Exists(ruta + "ImpresionPapeletaDolares.pdf"))
                 {
-                    System.IO.File.Delete(ruta + "ImpresionPapeletaDolares.pdf");
+                    File.Delete(ruta + "ImpresionPapeletaDolares.pdf");
                 }
                 try
                 {
@@ -238,7 +237,7 @@ namespace Total.Business
                         Font fuenteNegrita10 = new Font(Font.UNDEFINED, 10, Font.BOLD);
 
                         //variable que sea igual a la ruta. no tiene que ser existente
-                        using System.IO.FileStream archivo = new System.IO.FileStream(ruta + "ImpresionPapeletaDolares.pdf", System.IO.FileMode.Create);
+                        using FileStream archivo = new FileStream(ruta + "ImpresionPapeletaDolares.pdf", FileMode.Create);
                         PdfWriter.GetInstance(doc, archivo);
                         doc.Open();
 
@@ -271,8 +270,7 @@ namespace Total.Business
 
                         doc.Add(new Paragraph($"              {"1(uno)"}", fuenteNegrita10));
 
-                        Paragraph datos;
-                        datos = new Paragraph();
+                        Paragraph datos = new Paragraph();
                         datos.SpacingBefore = 3;
                         datos.Font = fuenteNegrita10;
                         doc.Add(new Paragraph(

@@ -42,7 +42,7 @@ namespace Total.Business
             return SeguridadRepository.GetMenuPermisos(ConnectionStringTG, IdPerfil, Permisos, NuevoPerfil);
         }
 
-        public Models.Common.RespuestaProcedimiento SetPermisos(int IdPerfil, string NombrePerfil, bool SuperUser, bool AdminUser, bool PermiteConsultarUnaEstacion, bool PermiteConsultarMultiplesEstaciones, bool PermiteConsultarTodasEstaciones, List<MenuPermisos> Permisos)
+        public RespuestaProcedimiento SetPermisos(int IdPerfil, string NombrePerfil, bool SuperUser, bool AdminUser, bool PermiteConsultarUnaEstacion, bool PermiteConsultarMultiplesEstaciones, bool PermiteConsultarTodasEstaciones, List<MenuPermisos> Permisos)
         {
             string xml = this.PrepararXMLPermisos(Permisos);
 
@@ -51,7 +51,7 @@ namespace Total.Business
         }
 
 
-        public Models.RespuestaPerfil SetPerfil(int IdPerfil, string NombrePerfil, bool SuperUser, bool AdminUser, bool PermiteConsultarUnaEstacion, bool PermiteConsultarMultiplesEstaciones, bool PermiteConsultarTodasEstaciones, List<MenuPermisos> Permisos)
+        public RespuestaPerfil SetPerfil(int IdPerfil, string NombrePerfil, bool SuperUser, bool AdminUser, bool PermiteConsultarUnaEstacion, bool PermiteConsultarMultiplesEstaciones, bool PermiteConsultarTodasEstaciones, List<MenuPermisos> Permisos)
         {
             string xml = this.PrepararXMLPermisos(Permisos);
 
@@ -60,37 +60,37 @@ namespace Total.Business
         }
 
         #region Módulos, SubModulos y Vistas
-        public List<Models.Modulo> GetModulos(int IdPerfil, int? IdModulo)
+        public List<Modulo> GetModulos(int IdPerfil, int? IdModulo)
         { 
             this.ConnectionStringTG = DataRepository.ConexionTG();
             return this.SeguridadRepository.GetModulos(this.ConnectionStringTG, IdPerfil, IdModulo);
         }
 
-         public List<Models.SubModulo> GetSubModulos(int IdPerfil, int? IdModulo, int? IdSubModulo)
+         public List<SubModulo> GetSubModulos(int IdPerfil, int? IdModulo, int? IdSubModulo)
         { 
             this.ConnectionStringTG = DataRepository.ConexionTG();
             return this.SeguridadRepository.GetSubModulos(this.ConnectionStringTG, IdPerfil, IdModulo, IdSubModulo);
         }
 
-        public List<Models.Vista> GetVistas(int IdPerfil, int? IdVista)
+        public List<Vista> GetVistas(int IdPerfil, int? IdVista)
         {
             this.ConnectionStringTG = DataRepository.ConexionTG();
             return this.SeguridadRepository.GetVistas(this.ConnectionStringTG, IdPerfil, IdVista);
         }
 
-        public Models.RespuestaModulo SetModulo(int? IdModulo, string Nombre)
+        public RespuestaModulo SetModulo(int? IdModulo, string Nombre)
         {
             this.ConnectionStringTG = DataRepository.ConexionTG();
             return this.SeguridadRepository.SetModulo(this.ConnectionStringTG, Nombre, IdModulo);
         }
 
-        public Models.RespuestaSubModulo SetSubModulo(int? IdSubModulo, string Nombre, int IdModulo, string RouteURL)
+        public RespuestaSubModulo SetSubModulo(int? IdSubModulo, string Nombre, int IdModulo, string RouteURL)
         {
             this.ConnectionStringTG = DataRepository.ConexionTG();
             return this.SeguridadRepository.SetSubModulo(this.ConnectionStringTG, Nombre, IdModulo, RouteURL, IdSubModulo);
         }
 
-        public Models.RespuestaVista SetVista(int? IdVista, string Nombre, int IdModulo, int IdSubModulo, string RouteURL)
+        public RespuestaVista SetVista(int? IdVista, string Nombre, int IdModulo, int IdSubModulo, string RouteURL)
         {
             this.ConnectionStringTG = DataRepository.ConexionTG();
             return this.SeguridadRepository.SetVista(this.ConnectionStringTG, Nombre, IdModulo, IdSubModulo, RouteURL, IdVista);

@@ -90,26 +90,25 @@ namespace Total.Business
         public Tabulador getTabulador(int Id)
         {
             ConnectionStringTG = DataRepository.ConexionTG();
-            Tabulador oTabulador = new Tabulador();
-            oTabulador = TabuladorRepository.getTabulador(ConnectionStringTG, Id);
+            Tabulador tabulador = TabuladorRepository.getTabulador(ConnectionStringTG, Id);
 
-            if (oTabulador != null)
+            if (tabulador != null)
             {
-                oTabulador.TotalFajillas = oTabulador.Detalle.Where(d => d.Efectivo == 1 && d.CodigoValor == 6).ToList().Sum(d => d.Valor);
-                oTabulador.TotalFajillasDLLS = oTabulador.Detalle.Where(d => d.Efectivo == 1 && d.CodigoValor == 5).ToList().Sum(d => d.Valor);
-                oTabulador.TotalDenominaciones = oTabulador.Denominacion.ToList().Select(d => d.Total).Sum();
-                oTabulador.TotalFajillasRecolectar = oTabulador.Detalle.Where(d => d.Efectivo == 1 && d.IdRecolecta == 0 && d.CodigoValor ==6).ToList().Sum(d => d.Valor);
-                oTabulador.TotalFajillasRecolectarDLLS = oTabulador.Detalle.Where(d => d.Efectivo == 1 && d.IdRecolecta == 0 && d.CodigoValor == 5).ToList().Sum(d => d.Valor);
+                tabulador.TotalFajillas = tabulador.Detalle.Where(d => d.Efectivo == 1 && d.CodigoValor == 6).ToList().Sum(d => d.Valor);
+                tabulador.TotalFajillasDLLS = tabulador.Detalle.Where(d => d.Efectivo == 1 && d.CodigoValor == 5).ToList().Sum(d => d.Valor);
+                tabulador.TotalDenominaciones = tabulador.Denominacion.ToList().Select(d => d.Total).Sum();
+                tabulador.TotalFajillasRecolectar = tabulador.Detalle.Where(d => d.Efectivo == 1 && d.IdRecolecta == 0 && d.CodigoValor ==6).ToList().Sum(d => d.Valor);
+                tabulador.TotalFajillasRecolectarDLLS = tabulador.Detalle.Where(d => d.Efectivo == 1 && d.IdRecolecta == 0 && d.CodigoValor == 5).ToList().Sum(d => d.Valor);
 
                 Asignacion request = new Asignacion();
-                request.Gasolinera = oTabulador.CodigoEstacion;
-                request.Fecha = oTabulador.FechaTabular.ToString("yyyyMMdd");
-                request.Turno = oTabulador.Turno;
-                oTabulador.Asignaciones = GasolineraBusiness.GetAsignaciones(request);
+                request.Gasolinera = tabulador.CodigoEstacion;
+                request.Fecha = tabulador.FechaTabular.ToString("yyyyMMdd");
+                request.Turno = tabulador.Turno;
+                tabulador.Asignaciones = GasolineraBusiness.GetAsignaciones(request);
 
             }
 
-            return oTabulador;
+            return tabulador;
         }
 
         public List<Tabulador> getTabuladores(int codigoEstacion, string fecha, int turno)
@@ -150,14 +149,14 @@ namespace Total.Business
 
         public RespuestaGenerica<string> ImprimirTabulador(int id)
         {
-            RespuestaGenerica<string> oRespuesta = new RespuestaGenerica<string>();
+            RespuestaGenerica<string> respuesta = new RespuestaGenerica<string>();
 
             lock (ImpresionEnCurso)
             try
             {                 
                 ConnectionStringTG = DataRepository.ConexionTG();
                 String rutaReportes = WebConfigurationManager.AppSettings["RutaReportes"];
-                Tabulador papeleta = TabuladorRepository.getTabulador(ConnectionStringTG, id);
+                Tabulador tabulador = TabuladorRepository.getTabulador(ConnectionStringTG, id);
 
                 if (File.Exists(rutaReportes + "ImpresionTabulador.pdf"))
                 {
@@ -166,57 +165,56 @@ namespace Total.Business
                
                 try
                 {
-                    if (papeleta != null)
+                    if (tabulador != null)
                     {
 
                         Document doc = new Document();
                         doc.SetMargins(0, 0, 70, 0);
                         Font titleFont = new Font(Font.UNDEFINED, 10, Font.BOLD);
-                        Font productosFont = new Font(Font.UNDEFINED, 6, Font.BOLD);
 
                         using FileStream archivo = new FileStream(rutaReportes + "ImpresionTabulador.pdf", FileMode.Create);
                         PdfWriter.GetInstance(doc, archivo);
                         doc.Open();
 
-                        Paragraph parrafo3 = new Paragraph();
-                        parrafo3.SpacingAfter = 15;
-                        parrafo3.Font = titleFont;
-                        doc.Add(parrafo3);
+                        Paragraph espacioSuperior = new Paragraph();
+                        espacioSuperior.SpacingAfter = 15;
+                        espacioSuperior.Font = titleFont;
+                        doc.Add(espacioSuperior);
 
-                        doc.Add(new Paragraph(String.Format("Total: {0}", papeleta.Total), titleFont));
+                        doc.Add(new Paragraph(String.Format("Total: {0}", tabulador.Total), titleFont));
 
-                        Paragraph parrafo = new Paragraph();
-                        parrafo.SpacingAfter = 5;
-                        parrafo.Font = titleFont;
-                        parrafo.Add(new Chunk(String.Format("{0}", papeleta.FechaTabular)));
-                        doc.Add(parrafo);
+                        Paragraph parrafoFecha = new Paragraph();
+                        parrafoFecha.SpacingAfter = 5;
+                        parrafoFecha.Font = titleFont;
+                        parrafoFecha.Add(new Chunk(String.Format("{0}", tabulador.FechaTabular)));
+                        doc.Add(parrafoFecha);
 
-                        doc.Add(new Paragraph(String.Format("                               {0}", papeleta.CodigoEstacion), titleFont));
+                        doc.Add(new Paragraph(String.Format("                               {0}", tabulador.CodigoEstacion), titleFont));
 
-                        Paragraph parrafo2 = new Paragraph();
-                        parrafo2.SpacingBefore = 2;
-                        parrafo2.SpacingAfter = 2;
-                        parrafo2.Font = titleFont;
-                        parrafo2.Add(new Chunk(String.Format("                {0}", papeleta.CodigoEstacion)));
-                        doc.Add(parrafo2);
+                        Paragraph parrafoEstacion = new Paragraph();
+                        parrafoEstacion.SpacingBefore = 2;
+                        parrafoEstacion.SpacingAfter = 2;
+                        parrafoEstacion.Font = titleFont;
+                        parrafoEstacion.Add(new Chunk(String.Format("                {0}", tabulador.CodigoEstacion)));
+                        doc.Add(parrafoEstacion);
 
                         doc.Add(new Paragraph(String.Format("              {0}", "1(uno)"), titleFont));
 
-                        Paragraph parrafo5 = new Paragraph();
-                        parrafo5.SpacingBefore = 3;
-                        parrafo5.Font = titleFont;
-                        doc.Add(parrafo5);
+                        Paragraph espacio1 = new Paragraph();
+                        espacio1.SpacingBefore = 3;
+                        espacio1.Font = titleFont;
+                        doc.Add(espacio1);
 
 
-                        Paragraph parrafo6 = new Paragraph();
-                        parrafo6.Font = titleFont;
-                        parrafo6.SpacingBefore = 2;
-                        doc.Add(parrafo6);
+                        Paragraph espacio2 = new Paragraph();
+                        espacio2.Font = titleFont;
+                        espacio2.SpacingBefore = 2;
+                        doc.Add(espacio2);
 
-                        Paragraph parrafo7 = new Paragraph();
-                        parrafo7.SpacingBefore = 28;
-                        parrafo7.Font = titleFont;
-                        doc.Add(parrafo7);
+                        Paragraph espacioPie = new Paragraph();
+                        espacioPie.SpacingBefore = 28;
+                        espacioPie.Font = titleFont;
+                        doc.Add(espacioPie);
 
 
                         doc.Close();
@@ -225,9 +223,9 @@ namespace Total.Business
                     }
                     else
                     {
-                        oRespuesta.exito = false;
-                        oRespuesta.mensaje = "No se encontró la papeleta con el folio " + id.ToString();
-                        return oRespuesta;
+                        respuesta.exito = false;
+                        respuesta.mensaje = "No se encontró la papeleta con el folio " + id.ToString();
+                        return respuesta;
                     }
                 }
                 catch (Exception)
@@ -236,17 +234,17 @@ namespace Total.Business
                 }
                 
 
-                byte[] ReadByte = File.ReadAllBytes(rutaReportes + "ImpresionTabulador.pdf");
-                string base64String = Convert.ToBase64String(ReadByte, 0, ReadByte.Length);
-                oRespuesta.exito = true;
-                oRespuesta.respuesta.Add(base64String);
+                byte[] pdfBytes = File.ReadAllBytes(rutaReportes + "ImpresionTabulador.pdf");
+                string base64String = Convert.ToBase64String(pdfBytes, 0, pdfBytes.Length);
+                respuesta.exito = true;
+                respuesta.respuesta.Add(base64String);
             }
             catch (Exception e)
             {
-                oRespuesta.exito = false;
-                oRespuesta.mensaje = "Ocurrió un error al imprimir el tabulador " + e.Message;
+                respuesta.exito = false;
+                respuesta.mensaje = "Ocurrió un error al imprimir el tabulador " + e.Message;
             }
-            return oRespuesta;
+            return respuesta;
 
         }
 
@@ -299,10 +297,10 @@ namespace Total.Business
             ConnectionStringTG = DataRepository.ConexionTG();
             return TabuladorRepository.GetVentasFormaPagoTotalizado(ConnectionStringTG, fechaInicial, fechaFinal, gasolinera, turno, isla);
         }
-        public List<DespachosDetalleClientes> GetVentasFormaPagCli(string fechaInicial, string fechaFinal, int gasolinera, int turno, int isla, int valorw)
+        public List<DespachosDetalleClientes> GetVentasFormaPagCli(string fechaInicial, string fechaFinal, int gasolinera, int turno, int isla, int valor)
         {
             ConnectionStringTG = DataRepository.ConexionTG();
-            return TabuladorRepository.GetVentasFormaPagoClientes(ConnectionStringTG, fechaInicial, fechaFinal, gasolinera, turno, isla, valorw);
+            return TabuladorRepository.GetVentasFormaPagoClientes(ConnectionStringTG, fechaInicial, fechaFinal, gasolinera, turno, isla, valor);
         }
 
         public List<DespachosDetalleClientes> GetVentasTotIsla(string fechaInicial, string fechaFinal, int gasolinera, int turno)
