@@ -9,7 +9,7 @@ namespace Total.Api
         {
             // Web API routes
             config.MapHttpAttributeRoutes();
-            config.ParameterBindingRules.Add(typeof(IFormFile), d => new ArchivoFormularioBinding(d));
+            config.ParameterBindingRules.Add(typeof(IFormFile), descriptor => new ArchivoFormularioBinding(descriptor));
 
             config.Routes.MapHttpRoute(
                 name: "DefaultApi",

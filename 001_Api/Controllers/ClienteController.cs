@@ -20,11 +20,11 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<Cliente> l = new List<Cliente>();
-                ClienteBusiness nB = new ClienteBusiness();
-                l = nB.ObtenerClientes(Peticion.Datos);
+                List<Cliente> clientes = new List<Cliente>();
+                ClienteBusiness clienteBusiness = new ClienteBusiness();
+                clientes = clienteBusiness.ObtenerClientes(Peticion.Datos);
 
-                resp.respuesta = l;
+                resp.respuesta = clientes;
                 resp.exito = true;
                 resp.mensaje = "OK";
             }
@@ -46,12 +46,12 @@ namespace Total.Api.Controllers
 
             try
             {
-                Cliente c = Peticion.Datos;
-                Cliente nC = new Cliente();
-                ClienteBusiness nB = new ClienteBusiness();
-                nC = nB.ObtenerCliente(c.Id , c.Tarjeta);
+                Cliente filtro = Peticion.Datos;
+                Cliente cliente = new Cliente();
+                ClienteBusiness clienteBusiness = new ClienteBusiness();
+                cliente = clienteBusiness.ObtenerCliente(filtro.Id , filtro.Tarjeta);
 
-                resp.respuesta.Add(nC);
+                resp.respuesta.Add(cliente);
                 resp.exito = true;
                 resp.mensaje = "OK";
             }
@@ -74,8 +74,8 @@ namespace Total.Api.Controllers
 
             try
             {
-                ClienteBusiness nB = new ClienteBusiness();
-                resp.respuesta = nB.ObtenerSaldoClientes();
+                ClienteBusiness clienteBusiness = new ClienteBusiness();
+                resp.respuesta = clienteBusiness.ObtenerSaldoClientes();
 
                 resp.exito = true;
                 resp.mensaje = "OK";
@@ -98,8 +98,8 @@ namespace Total.Api.Controllers
 
             try
             {
-                ClienteBusiness nB = new ClienteBusiness();
-                resp.respuesta = nB.ObtenerFacturasAVencer();
+                ClienteBusiness clienteBusiness = new ClienteBusiness();
+                resp.respuesta = clienteBusiness.ObtenerFacturasAVencer();
 
                 resp.exito = true;
                 resp.mensaje = "OK";

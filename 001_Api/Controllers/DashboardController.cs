@@ -15,8 +15,8 @@ namespace Total.Api.Controllers
             RespuestaGenerica<DashboardGral> resp = new RespuestaGenerica<DashboardGral>();
             try
             {
-                DashboardBusiness nD = new DashboardBusiness();
-                resp.respuesta = nD.GetDashboardTanques();
+                DashboardBusiness dashboardBusiness = new DashboardBusiness();
+                resp.respuesta = dashboardBusiness.GetDashboardTanques();
 
                 resp.exito = true;
                 resp.mensaje = "OK";

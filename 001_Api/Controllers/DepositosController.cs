@@ -21,11 +21,11 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<Depositos> l = new List<Depositos>();
-                DepositosBusiness nB = new DepositosBusiness();
-                l = nB.GetDepositos(Peticion.Datos);
+                List<Depositos> depositos = new List<Depositos>();
+                DepositosBusiness depositosBusiness = new DepositosBusiness();
+                depositos = depositosBusiness.GetDepositos(Peticion.Datos);
 
-                resp.respuesta = l;
+                resp.respuesta = depositos;
                 resp.exito = true;
                 resp.mensaje = "Ok";
             }
@@ -47,11 +47,11 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<DepositosEstacion> l = new List<DepositosEstacion>();
-                DepositosBusiness nB = new DepositosBusiness();
-                l = nB.GetDepositosEstacion(Peticion.Datos.Gasolinera, Peticion.Datos.FechaInicial, Peticion.Datos.FechaFinal);
+                List<DepositosEstacion> depositos = new List<DepositosEstacion>();
+                DepositosBusiness depositosBusiness = new DepositosBusiness();
+                depositos = depositosBusiness.GetDepositosEstacion(Peticion.Datos.Gasolinera, Peticion.Datos.FechaInicial, Peticion.Datos.FechaFinal);
 
-                resp.respuesta = l;
+                resp.respuesta = depositos;
                 resp.exito = true;
                 resp.mensaje = "Ok";
             }

@@ -19,12 +19,12 @@ namespace Total.Api.Controllers
 
             try
             {
-                DCPeticionDespacho p = Peticion.Datos;
-                List<Despacho> l = new List<Despacho>();
-                DespachoBusiness nD = new DespachoBusiness();
-                l = nD.ObtenerDespachos(p.Gasolinera , p.Bomba);
+                DCPeticionDespacho datos = Peticion.Datos;
+                List<Despacho> despachos = new List<Despacho>();
+                DespachoBusiness despachoBusiness = new DespachoBusiness();
+                despachos = despachoBusiness.ObtenerDespachos(datos.Gasolinera , datos.Bomba);
 
-                resp.respuesta = l;
+                resp.respuesta = despachos;
                 resp.mensaje = "Ok";
                 resp.exito = true;
             }
@@ -46,12 +46,12 @@ namespace Total.Api.Controllers
 
             try
             {
-                int p = Peticion.Datos;
-                List<Bombas> l = new List<Bombas>();
-                BombasBusiness nD = new BombasBusiness();
-                l = nD.ObtenerBombas(p);
+                int gasolinera = Peticion.Datos;
+                List<Bombas> bombas = new List<Bombas>();
+                BombasBusiness bombasBusiness = new BombasBusiness();
+                bombas = bombasBusiness.ObtenerBombas(gasolinera);
 
-                resp.respuesta = l;
+                resp.respuesta = bombas;
                 resp.exito = true;
                 resp.mensaje = "Ok";
             }
@@ -71,12 +71,12 @@ namespace Total.Api.Controllers
             RespuestaGenerica<Jarreo> resp = new RespuestaGenerica<Jarreo>();
             try
             {
-                DespachoBusiness d = new DespachoBusiness();
-                Jarreo j = Peticion.Datos;
-                List<Jarreo> l = d.getJarreos(j.Gasolinera, j.Fecha, j.FechaFin);
-                if (l.Count > 0)
+                DespachoBusiness despachoBusiness = new DespachoBusiness();
+                Jarreo filtro = Peticion.Datos;
+                List<Jarreo> jarreos = despachoBusiness.getJarreos(filtro.Gasolinera, filtro.Fecha, filtro.FechaFin);
+                if (jarreos.Count > 0)
                 {
-                    resp.respuesta = l;
+                    resp.respuesta = jarreos;
                     resp.exito = true;
                     resp.mensaje = "OK";
                 }
@@ -84,7 +84,7 @@ namespace Total.Api.Controllers
                 {
                     resp.exito = false;
                     resp.mensaje = "No fue posible encontrar la lista de Jarreos ";
-                    resp.respuesta = l;
+                    resp.respuesta = jarreos;
                 }
 
             }

@@ -19,13 +19,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                DCPeticionEstimulo p = Peticion.Datos;
-                List<Estimulo> l = new List<Estimulo>();
-                EstimuloBusiness b = new EstimuloBusiness();
-                l = b.GetEstimulo(p.FechaInicial, p.FechaFinal, p.Estimulo87,p.Estimulo91);
+                DCPeticionEstimulo datos = Peticion.Datos;
+                List<Estimulo> estimulos = new List<Estimulo>();
+                EstimuloBusiness estimuloBusiness = new EstimuloBusiness();
+                estimulos = estimuloBusiness.GetEstimulo(datos.FechaInicial, datos.FechaFinal, datos.Estimulo87,datos.Estimulo91);
 
 
-                resp.respuesta = l;
+                resp.respuesta = estimulos;
                 resp.exito = true;
                 resp.mensaje = "OK";
 

@@ -21,11 +21,11 @@ namespace Total.Api.Controllers
 
             try
             {
-                Estacion e = new Estacion();
-                GasolineraBusiness nG = new GasolineraBusiness();
-                e = nG.GetEstacion(Peticion.Datos);
+                Estacion estacion = new Estacion();
+                GasolineraBusiness gasolineraBusiness = new GasolineraBusiness();
+                estacion = gasolineraBusiness.GetEstacion(Peticion.Datos);
 
-                resp.respuesta.Add(e);
+                resp.respuesta.Add(estacion);
                 resp.exito = true;
                 resp.mensaje = "OK";
             }
@@ -47,11 +47,11 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<Estacion> l = new List<Estacion>();
-                GasolineraBusiness nG = new GasolineraBusiness();
-                l = nG.GetEstacionesCG();
+                List<Estacion> estaciones = new List<Estacion>();
+                GasolineraBusiness gasolineraBusiness = new GasolineraBusiness();
+                estaciones = gasolineraBusiness.GetEstacionesCG();
 
-                resp.respuesta = l;
+                resp.respuesta = estaciones;
                 resp.exito = true;
                 resp.mensaje = "OK";
             }
@@ -73,11 +73,11 @@ namespace Total.Api.Controllers
 
             try
             {
-                CentroCostos cc = new CentroCostos();
-                GasolineraBusiness nG = new GasolineraBusiness();
-                cc = nG.GetCentroCosto(Peticion.Datos);
+                CentroCostos centroCostos = new CentroCostos();
+                GasolineraBusiness gasolineraBusiness = new GasolineraBusiness();
+                centroCostos = gasolineraBusiness.GetCentroCosto(Peticion.Datos);
 
-                resp.respuesta.Add(cc);
+                resp.respuesta.Add(centroCostos);
                 resp.exito = true;
                 resp.mensaje = "OK";
             }
@@ -99,11 +99,11 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<CentroCostos> l = new List<CentroCostos>();
-                GasolineraBusiness nG = new GasolineraBusiness();
-                l = nG.GetCentroCostos();
+                List<CentroCostos> centrosCostos = new List<CentroCostos>();
+                GasolineraBusiness gasolineraBusiness = new GasolineraBusiness();
+                centrosCostos = gasolineraBusiness.GetCentroCostos();
 
-                resp.respuesta = l;
+                resp.respuesta = centrosCostos;
                 resp.exito = true;
                 resp.mensaje = "OK";
             }
@@ -125,11 +125,11 @@ namespace Total.Api.Controllers
 
             try
             {
-                GasolineraBusiness nG = new GasolineraBusiness();
-                TipoCambio tc = new TipoCambio();
-                tc = nG.GetTipoDeCambio(Peticion.Datos);
+                GasolineraBusiness gasolineraBusiness = new GasolineraBusiness();
+                TipoCambio tipoCambio = new TipoCambio();
+                tipoCambio = gasolineraBusiness.GetTipoDeCambio(Peticion.Datos);
 
-                resp.respuesta.Add(tc);
+                resp.respuesta.Add(tipoCambio);
                 resp.exito = true;
                 resp.mensaje = "OK";
             }
@@ -151,11 +151,11 @@ namespace Total.Api.Controllers
 
             try
             {
-                GasolineraBusiness nG = new GasolineraBusiness();
-                List<Responsable> l = new List<Responsable>();
-                l = nG.GetResponsables(Peticion.Datos);
+                GasolineraBusiness gasolineraBusiness = new GasolineraBusiness();
+                List<Responsable> responsables = new List<Responsable>();
+                responsables = gasolineraBusiness.GetResponsables(Peticion.Datos);
 
-                resp.respuesta = l;
+                resp.respuesta = responsables;
                 resp.exito = true;
                 resp.mensaje = "OK";
             }
@@ -177,11 +177,11 @@ namespace Total.Api.Controllers
 
             try
             {
-                GasolineraBusiness nG = new GasolineraBusiness();
-                List<Bombas> l = new List<Bombas>();
-                l = nG.getIslas(Peticion.Datos);
+                GasolineraBusiness gasolineraBusiness = new GasolineraBusiness();
+                List<Bombas> islas = new List<Bombas>();
+                islas = gasolineraBusiness.getIslas(Peticion.Datos);
 
-                resp.respuesta = l;
+                resp.respuesta = islas;
                 resp.exito = true;
                 resp.mensaje = "Ok";
             }
@@ -204,11 +204,11 @@ namespace Total.Api.Controllers
 
             try
             {
-                GasolineraBusiness nG = new GasolineraBusiness();
-                RespuestaProcedimiento r = new RespuestaProcedimiento();
-                r = nG.SetResponsableAsignacion(Peticion.Datos);
+                GasolineraBusiness gasolineraBusiness = new GasolineraBusiness();
+                RespuestaProcedimiento resultado = new RespuestaProcedimiento();
+                resultado = gasolineraBusiness.SetResponsableAsignacion(Peticion.Datos);
 
-                resp.respuesta.Add(r);
+                resp.respuesta.Add(resultado);
                 resp.exito = true;
                 resp.mensaje = "OK";
             }
@@ -230,11 +230,11 @@ namespace Total.Api.Controllers
 
             try
             {
-                GasolineraBusiness nG = new GasolineraBusiness();
-                List<Asignacion> l = new List<Asignacion>();
-                l = nG.GetAsignaciones(Peticion.Datos);
+                GasolineraBusiness gasolineraBusiness = new GasolineraBusiness();
+                List<Asignacion> asignaciones = new List<Asignacion>();
+                asignaciones = gasolineraBusiness.GetAsignaciones(Peticion.Datos);
 
-                resp.respuesta = l;
+                resp.respuesta = asignaciones;
                 resp.exito = true;
                 resp.mensaje = "OK";
             }

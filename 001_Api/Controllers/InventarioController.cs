@@ -21,13 +21,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                Empleado verify = new Empleado();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                Empleado empleado = new Empleado();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.GetEmpleado(Peticion.Datos);
+                empleado = inventarioBusiness.GetEmpleado(Peticion.Datos);
 
-                respuesta.respuesta.Add(verify);
+                respuesta.respuesta.Add(empleado);
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -47,13 +47,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                Empleado verify = new Empleado();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                Empleado empleado = new Empleado();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.GetEmpleadoBuscar(Peticion.Datos);
+                empleado = inventarioBusiness.GetEmpleadoBuscar(Peticion.Datos);
 
-                respuesta.respuesta.Add(verify);
+                respuesta.respuesta.Add(empleado);
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -73,12 +73,12 @@ namespace Total.Api.Controllers
 
             try
             {
-                SelectCambiosAnti verify = new SelectCambiosAnti();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                SelectCambiosAnti empleado = new SelectCambiosAnti();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.GetEmpleadoBuscarAnticipada(Peticion.Datos.EmpleadoId, Peticion.Datos.MovimientoId, Peticion.Datos.MovimientoFechaCambio);
-                respuesta.respuesta.Add(verify);
+                empleado = inventarioBusiness.GetEmpleadoBuscarAnticipada(Peticion.Datos.EmpleadoId, Peticion.Datos.MovimientoId, Peticion.Datos.MovimientoFechaCambio);
+                respuesta.respuesta.Add(empleado);
 
 
 
@@ -102,13 +102,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                Empleado verify = new Empleado();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                Empleado empleado = new Empleado();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.GetEmpleadoOtraSolicitud(Peticion.Datos);
+                empleado = inventarioBusiness.GetEmpleadoOtraSolicitud(Peticion.Datos);
 
-                respuesta.respuesta.Add(verify);
+                respuesta.respuesta.Add(empleado);
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -128,13 +128,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<TipoMovimiento> verify = new List<TipoMovimiento>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<TipoMovimiento> tiposMovimiento = new List<TipoMovimiento>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.GetTipoMovimiento();
+                tiposMovimiento = inventarioBusiness.GetTipoMovimiento();
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = tiposMovimiento;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -154,13 +154,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<Articulo> verify = new List<Articulo>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<Articulo> articulos = new List<Articulo>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.GetArticulo();
+                articulos = inventarioBusiness.GetArticulo();
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = articulos;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -180,13 +180,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<Area> verify = new List<Area>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<Area> areas = new List<Area>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.GetArea();
+                areas = inventarioBusiness.GetArea();
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = areas;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -206,13 +206,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<Departamento> verify = new List<Departamento>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<Departamento> departamentos = new List<Departamento>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.GetDepartamento();
+                departamentos = inventarioBusiness.GetDepartamento();
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = departamentos;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -232,13 +232,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<Puesto> verify = new List<Puesto>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<Puesto> puestos = new List<Puesto>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.GetPuesto();
+                puestos = inventarioBusiness.GetPuesto();
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = puestos;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -258,13 +258,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<Empresa> verify = new List<Empresa>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<Empresa> empresas = new List<Empresa>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.GetEmpresa();
+                empresas = inventarioBusiness.GetEmpresa();
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = empresas;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -284,13 +284,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<Estaciones> verify = new List<Estaciones>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<Estaciones> estaciones = new List<Estaciones>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.GetEstacion();
+                estaciones = inventarioBusiness.GetEstacion();
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = estaciones;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -307,20 +307,20 @@ namespace Total.Api.Controllers
         public IHttpActionResult InsertSolicitud(PeticionGenerica<SolicitudRH> Peticion)
         {
             RespuestaGenerica<int> respuesta = new RespuestaGenerica<int>();
-            int verify = 0;
+            int solicitudId = 0;
             try
             {
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
-                verify = wsDatos.InsertSolicitud(Peticion.Datos.Solicitud.SolicitudFecha, Peticion.Datos.Solicitud.EmpleadoId, Peticion.Datos.Solicitud.EstadoSolicitudId, Peticion.Datos.Solicitud.SolicitudObservaciones);
+                solicitudId = inventarioBusiness.InsertSolicitud(Peticion.Datos.Solicitud.SolicitudFecha, Peticion.Datos.Solicitud.EmpleadoId, Peticion.Datos.Solicitud.EstadoSolicitudId, Peticion.Datos.Solicitud.SolicitudObservaciones);
 
-                if (verify > 0)
+                if (solicitudId > 0)
                 {
-                    respuesta.respuesta.Add(verify);
-                    foreach (var obj in Peticion.Datos.SolicitudDetalle)
+                    respuesta.respuesta.Add(solicitudId);
+                    foreach (var detalle in Peticion.Datos.SolicitudDetalle)
                     {
-                        wsDatos.InsertSolicitudDetalle(verify, obj.ArticuloId, obj.SolicitudDetalleArticuloDescr,
-                      obj.SolicitudDetalleArticuloCantidad, obj.TipoMovimientoId, obj.SolicitudDetalleArticuloTipoDescr, obj.SolicitudDetalleFecha, obj.SolicitudDetalleObservaciones, obj.EstadoSolicitudId);
+                        inventarioBusiness.InsertSolicitudDetalle(solicitudId, detalle.ArticuloId, detalle.SolicitudDetalleArticuloDescr,
+                      detalle.SolicitudDetalleArticuloCantidad, detalle.TipoMovimientoId, detalle.SolicitudDetalleArticuloTipoDescr, detalle.SolicitudDetalleFecha, detalle.SolicitudDetalleObservaciones, detalle.EstadoSolicitudId);
                     }
                     respuesta.exito = true;
                     respuesta.mensaje = "OK";
@@ -348,13 +348,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<SolicitudesView> verify = new List<SolicitudesView>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<SolicitudesView> solicitudes = new List<SolicitudesView>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
                 
-                verify = wsDatos.GetRecepcionSolicitud(Peticion.Datos.gasolinera);
+                solicitudes = inventarioBusiness.GetRecepcionSolicitud(Peticion.Datos.gasolinera);
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = solicitudes;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -375,13 +375,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<InventarioView> verify = new List<InventarioView>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<InventarioView> inventario = new List<InventarioView>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.GetInventarioCantidades();
+                inventario = inventarioBusiness.GetInventarioCantidades();
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = inventario;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -401,13 +401,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<RecepcionSolicitudDetalle> verify = new List<RecepcionSolicitudDetalle>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<RecepcionSolicitudDetalle> detalles = new List<RecepcionSolicitudDetalle>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.GetRecepcionSolicitudDetalle(Peticion.Datos.SolDetalleId);
+                detalles = inventarioBusiness.GetRecepcionSolicitudDetalle(Peticion.Datos.SolDetalleId);
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = detalles;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -427,13 +427,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                CancelarSolicitud verify = new CancelarSolicitud();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                CancelarSolicitud cancelacion = new CancelarSolicitud();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.CancelarSolicitud(Peticion.Datos.SolDetalleId);
+                cancelacion = inventarioBusiness.CancelarSolicitud(Peticion.Datos.SolDetalleId);
 
-                respuesta.respuesta.Add(verify);
+                respuesta.respuesta.Add(cancelacion);
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -450,21 +450,21 @@ namespace Total.Api.Controllers
         public IHttpActionResult InsertMovimiento(PeticionGenerica<MovimientoSolicitud> Peticion)
         {
             RespuestaGenerica<int> respuesta = new RespuestaGenerica<int>();
-            int verify = 0;
+            int movimientoId = 0;
             try
             {
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
-                verify = wsDatos.InsertMovimiento(Peticion.Datos.Movimiento.MovimientoFecha,Peticion.Datos.Movimiento.SolicitudId, Peticion.Datos.Movimiento.EmpleadoId, 
+                movimientoId = inventarioBusiness.InsertMovimiento(Peticion.Datos.Movimiento.MovimientoFecha,Peticion.Datos.Movimiento.SolicitudId, Peticion.Datos.Movimiento.EmpleadoId, 
                     Peticion.Datos.Movimiento.EstadoSolicitudId, Peticion.Datos.Movimiento.MovimientoObservaciones);
 
-                if (verify > 0)
+                if (movimientoId > 0)
                 {
-                    respuesta.respuesta.Add(verify);
-                    foreach (var obj in Peticion.Datos.MovimientoDetalle)
+                    respuesta.respuesta.Add(movimientoId);
+                    foreach (var detalle in Peticion.Datos.MovimientoDetalle)
                     {
-                        wsDatos.InsertMovimientoDetalle(verify, obj.SolicitudId, obj.ArticuloId, obj.MovimientoDetalleArticuloDescr,
-                      obj.MovimientoDetalleArticuloCantidad, obj.TipoMovimientoId, obj.MovimientoDetalleArticuloTipoDescr, obj.MovimientoDetalleFecha, obj.MovimientoDetalleObservaciones, obj.EstadoSolicitudId);
+                        inventarioBusiness.InsertMovimientoDetalle(movimientoId, detalle.SolicitudId, detalle.ArticuloId, detalle.MovimientoDetalleArticuloDescr,
+                      detalle.MovimientoDetalleArticuloCantidad, detalle.TipoMovimientoId, detalle.MovimientoDetalleArticuloTipoDescr, detalle.MovimientoDetalleFecha, detalle.MovimientoDetalleObservaciones, detalle.EstadoSolicitudId);
                     }                    
                     respuesta.exito = true;
                     respuesta.mensaje = "OK";
@@ -491,18 +491,17 @@ namespace Total.Api.Controllers
             RespuestaGenerica<int> respuesta = new RespuestaGenerica<int>();
             try
             {
-                int verify = Peticion.Datos.movimiento.SolicitudId;
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
-                verify = wsDatos.AutorizarMovimiento(Peticion.Datos.movimiento.MovimientoFecha,Peticion.Datos.movimiento.MovimientoId, Peticion.Datos.movimiento.SolicitudId, Peticion.Datos.movimiento.EmpleadoId,
+                int movimientoId = inventarioBusiness.AutorizarMovimiento(Peticion.Datos.movimiento.MovimientoFecha,Peticion.Datos.movimiento.MovimientoId, Peticion.Datos.movimiento.SolicitudId, Peticion.Datos.movimiento.EmpleadoId,
                     Peticion.Datos.movimiento.EstadoSolicitudId, Peticion.Datos.movimiento.MovimientoObservaciones);
 
                 
-                    respuesta.respuesta.Add(verify);
-                    foreach (var obj in Peticion.Datos.movimientoDetalle)
+                    respuesta.respuesta.Add(movimientoId);
+                    foreach (var detalle in Peticion.Datos.movimientoDetalle)
                     {
-                        wsDatos.AutorizarMovimientoDetalle(verify, obj.SolicitudId, obj.ArticuloId, obj.MovimientoDetalleArticuloDescr,
-                      obj.MovimientoDetalleArticuloCantidad, obj.TipoMovimientoId, obj.MovimientoDetalleArticuloTipoDescr, obj.MovimientoDetalleFecha, obj.MovimientoDetalleObservaciones, obj.EstadoSolicitudId);
+                        inventarioBusiness.AutorizarMovimientoDetalle(movimientoId, detalle.SolicitudId, detalle.ArticuloId, detalle.MovimientoDetalleArticuloDescr,
+                      detalle.MovimientoDetalleArticuloCantidad, detalle.TipoMovimientoId, detalle.MovimientoDetalleArticuloTipoDescr, detalle.MovimientoDetalleFecha, detalle.MovimientoDetalleObservaciones, detalle.EstadoSolicitudId);
                     }
                     respuesta.exito = true;
                     respuesta.mensaje = "OK";
@@ -525,13 +524,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<RecepcionMovimientoDetalle> verify = new List<RecepcionMovimientoDetalle>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<RecepcionMovimientoDetalle> detalles = new List<RecepcionMovimientoDetalle>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.GetRecepcionMovimientoDetalle(Peticion.Datos.SolDetalleId);
+                detalles = inventarioBusiness.GetRecepcionMovimientoDetalle(Peticion.Datos.SolDetalleId);
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = detalles;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -551,15 +550,15 @@ namespace Total.Api.Controllers
 
             try
             {
-                EliminarArticulos verify = new EliminarArticulos();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                EliminarArticulos eliminado = new EliminarArticulos();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.EliminarArticulos(Peticion.Datos.MovimientoDetalleId, Peticion.Datos.MovimientoId, Peticion.Datos.SolicitudId,
+                eliminado = inventarioBusiness.EliminarArticulos(Peticion.Datos.MovimientoDetalleId, Peticion.Datos.MovimientoId, Peticion.Datos.SolicitudId,
                     Peticion.Datos.ArticuloId, Peticion.Datos.MovimientoDetalleArticuloDescr, Peticion.Datos.MovimientoDetalleArticuloCantidad,
                     Peticion.Datos.TipoMovimientoId, Peticion.Datos.MovimientoDetalleArticuloTipoDescr, Peticion.Datos.MovimientoDetalleFecha, Peticion.Datos.MovimientoDetalleObservaciones);
 
-                respuesta.respuesta.Add(verify);
+                respuesta.respuesta.Add(eliminado);
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -579,13 +578,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<InventarioCantidadesView> verify = new List<InventarioCantidadesView>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<InventarioCantidadesView> detalles = new List<InventarioCantidadesView>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.GetSelectInventarioDetalle(Peticion.Datos.InventarioId);
+                detalles = inventarioBusiness.GetSelectInventarioDetalle(Peticion.Datos.InventarioId);
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = detalles;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -602,15 +601,15 @@ namespace Total.Api.Controllers
         public IHttpActionResult InsertInventarioDetalle(PeticionGenerica<InventarioCantidadesTransito> Peticion)
         {
             RespuestaGenerica<int> respuesta = new RespuestaGenerica<int>();
-            int verify = 0;
+            int resultado = 0;
             try
             {
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
-                verify = wsDatos.InsertInventarioCantidadesTransito(Peticion.Datos.InventarioId, Peticion.Datos.ArticuloId,
+                resultado = inventarioBusiness.InsertInventarioCantidadesTransito(Peticion.Datos.InventarioId, Peticion.Datos.ArticuloId,
                     Peticion.Datos.TipoMovimientoId, Peticion.Datos.InventarioDetalleTransitoFecha, Peticion.Datos.InventarioDetalleTransitoCantidad, Peticion.Datos.EstadoSolicitudId);
 
-                respuesta.respuesta.Add(verify);
+                respuesta.respuesta.Add(resultado);
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -629,13 +628,13 @@ namespace Total.Api.Controllers
             RespuestaGenerica<InventarioCantidadesTransitoDetalle> respuesta = new RespuestaGenerica<InventarioCantidadesTransitoDetalle>();
             try
             {
-                List<InventarioCantidadesTransitoDetalle> verify = new List<InventarioCantidadesTransitoDetalle>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<InventarioCantidadesTransitoDetalle> transitos = new List<InventarioCantidadesTransitoDetalle>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.SelectInventarioCantidadesTransitoDetalle(Peticion.Datos.InventarioId);
+                transitos = inventarioBusiness.SelectInventarioCantidadesTransitoDetalle(Peticion.Datos.InventarioId);
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = transitos;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -654,13 +653,13 @@ namespace Total.Api.Controllers
             RespuestaGenerica<InventarioCantidadesEntradaDetalle> respuesta = new RespuestaGenerica<InventarioCantidadesEntradaDetalle>();
             try
             {
-                List<InventarioCantidadesEntradaDetalle> verify = new List<InventarioCantidadesEntradaDetalle>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<InventarioCantidadesEntradaDetalle> entradas = new List<InventarioCantidadesEntradaDetalle>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.SelectInventarioCantidadesEntradaDetalle(Peticion.Datos.InventarioDetalleTransitoId);
+                entradas = inventarioBusiness.SelectInventarioCantidadesEntradaDetalle(Peticion.Datos.InventarioDetalleTransitoId);
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = entradas;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -679,13 +678,13 @@ namespace Total.Api.Controllers
             RespuestaGenerica<Proveedor> respuesta = new RespuestaGenerica<Proveedor>();
             try
             {
-                List<Proveedor> verify = new List<Proveedor>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<Proveedor> proveedores = new List<Proveedor>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.GetProveedor();
+                proveedores = inventarioBusiness.GetProveedor();
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = proveedores;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -702,15 +701,15 @@ namespace Total.Api.Controllers
         public IHttpActionResult InventarioCantidadesEntrada(PeticionGenerica<InventarioCantidadesEntrada> Peticion)
         {
             RespuestaGenerica<int> respuesta = new RespuestaGenerica<int>();
-            int verify = 0;
+            int resultado = 0;
             try
             {
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
-                verify = wsDatos.InsertInventarioCantidadesEntrada(Peticion.Datos.InventarioDetalleTransitoId, Peticion.Datos.InventarioId, Peticion.Datos.ArticuloId,
+                resultado = inventarioBusiness.InsertInventarioCantidadesEntrada(Peticion.Datos.InventarioDetalleTransitoId, Peticion.Datos.InventarioId, Peticion.Datos.ArticuloId,
                   Peticion.Datos.TipoMovimientoId, Peticion.Datos.InventarioDetalleEntradaFecha, Peticion.Datos.InventarioDetalleEntradaCantidad, Peticion.Datos.AlmacenId, Peticion.Datos.ProveedorId, Peticion.Datos.NoOrden, Peticion.Datos.NoFactura);
 
-                respuesta.respuesta.Add(verify);
+                respuesta.respuesta.Add(resultado);
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -727,15 +726,15 @@ namespace Total.Api.Controllers
         public IHttpActionResult EliminarInventarioTransito(PeticionGenerica<EliminarInventarioTransito> Peticion)
         {
             RespuestaGenerica<int> respuesta = new RespuestaGenerica<int>();
-            int verify = 0;
+            int eliminado = 0;
             try
             {
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
-                verify = wsDatos.EliminarInventarioTransito(Peticion.Datos.InventarioDetalleTransitoId, Peticion.Datos.InventarioId, Peticion.Datos.ArticuloId,
+                eliminado = inventarioBusiness.EliminarInventarioTransito(Peticion.Datos.InventarioDetalleTransitoId, Peticion.Datos.InventarioId, Peticion.Datos.ArticuloId,
                     Peticion.Datos.TipoMovimientoId, Peticion.Datos.InventarioDetalleTransitoFecha, Peticion.Datos.InventarioDetalleTransitoCantidad, Peticion.Datos.EstadoSolicitudId);
 
-                respuesta.respuesta.Add(verify);
+                respuesta.respuesta.Add(eliminado);
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -756,12 +755,12 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<SelectCambios> verify = new List<SelectCambios>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<SelectCambios> cambios = new List<SelectCambios>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
-                verify = wsDatos.GetSelectCambiosInv(Peticion.Datos.Ejercicio, Peticion.Datos.Periodo, Peticion.Datos.gasolinera);
+                cambios = inventarioBusiness.GetSelectCambiosInv(Peticion.Datos.Ejercicio, Peticion.Datos.Periodo, Peticion.Datos.gasolinera);
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = cambios;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -781,12 +780,12 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<SelectCambios> verify = new List<SelectCambios>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<SelectCambios> cambios = new List<SelectCambios>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
-                verify = wsDatos.GetSelectCambiosInvAnticipada(Peticion.Datos.EmpleadoId);
+                cambios = inventarioBusiness.GetSelectCambiosInvAnticipada(Peticion.Datos.EmpleadoId);
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = cambios;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -805,12 +804,12 @@ namespace Total.Api.Controllers
             RespuestaGenerica<RecepcionCambioEncabezado> respuesta = new RespuestaGenerica<RecepcionCambioEncabezado>();
             try
             {
-                List<RecepcionCambioEncabezado> verify = new List<RecepcionCambioEncabezado>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<RecepcionCambioEncabezado> encabezados = new List<RecepcionCambioEncabezado>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
-                verify = wsDatos.GetRecepcionCambioEncabezado(Peticion.Datos.Ejercicio, Peticion.Datos.Periodo);
+                encabezados = inventarioBusiness.GetRecepcionCambioEncabezado(Peticion.Datos.Ejercicio, Peticion.Datos.Periodo);
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = encabezados;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -829,12 +828,12 @@ namespace Total.Api.Controllers
             RespuestaGenerica<RecepcionCambioEncabezado> respuesta = new RespuestaGenerica<RecepcionCambioEncabezado>();
             try
             {
-                List<RecepcionCambioEncabezado> verify = new List<RecepcionCambioEncabezado>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<RecepcionCambioEncabezado> encabezados = new List<RecepcionCambioEncabezado>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
-                verify = wsDatos.GetRecepcionCambioEncabezadoAnti(Peticion.Datos.EmpleadoId, Peticion.Datos.MovimientoId);
+                encabezados = inventarioBusiness.GetRecepcionCambioEncabezadoAnti(Peticion.Datos.EmpleadoId, Peticion.Datos.MovimientoId);
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = encabezados;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -853,10 +852,10 @@ namespace Total.Api.Controllers
             RespuestaGenerica<int> respuesta = new RespuestaGenerica<int>();
             try
             {
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
-                    int verify = wsDatos.InsertCambioMovimiento(Peticion.Datos);
-                    respuesta.respuesta.Add(verify);
+                    int movimientoId = inventarioBusiness.InsertCambioMovimiento(Peticion.Datos);
+                    respuesta.respuesta.Add(movimientoId);
                     respuesta.exito = true;
                     respuesta.mensaje = "OK";
              
@@ -878,13 +877,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<ReporteMovimientoEmpleado> verify = new List<ReporteMovimientoEmpleado>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<ReporteMovimientoEmpleado> movimientos = new List<ReporteMovimientoEmpleado>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.GetMovimientoEmpleado();
+                movimientos = inventarioBusiness.GetMovimientoEmpleado();
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = movimientos;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -904,13 +903,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<RecepcionCambioUniforme> verify = new List<RecepcionCambioUniforme>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<RecepcionCambioUniforme> uniformes = new List<RecepcionCambioUniforme>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.GetRecepcionCambioUni(Peticion.Datos.EmpleadoId);
+                uniformes = inventarioBusiness.GetRecepcionCambioUni(Peticion.Datos.EmpleadoId);
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = uniformes;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -931,13 +930,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                EliminarCambioUniformes verify = new EliminarCambioUniformes();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                EliminarCambioUniformes eliminado = new EliminarCambioUniformes();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.EliminarUniforme(Peticion.Datos.EmpleadoUniformesDetalleId);
+                eliminado = inventarioBusiness.EliminarUniforme(Peticion.Datos.EmpleadoUniformesDetalleId);
 
-                respuesta.respuesta.Add(verify);
+                respuesta.respuesta.Add(eliminado);
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -955,17 +954,17 @@ namespace Total.Api.Controllers
         public IHttpActionResult InsertCambioMovimientos(PeticionGenerica<cambioUniforme> Peticion)
         {
             RespuestaGenerica<int> respuesta = new RespuestaGenerica<int>();
-            int verify = 0;
+            int resultado = 0;
             try
             {
-                InventarioBusiness wsDatos = new InventarioBusiness();
-                    foreach (var obj in Peticion.Datos.uniforme)
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
+                    foreach (var uniforme in Peticion.Datos.uniforme)
                     {
-                        verify = wsDatos.InsertCambioUniformes(obj.EmpleadoId, obj.EmpresaId, obj.CentroCostosId, obj.AreaId,
-                      obj.ArticuloId, obj.EmpleadoUniformesDetalleCantidad, obj.EmpleadoUniformesDetalleFecha,
-                        obj.ArticuloDescripcion, obj.TipoMovimientoId, obj.EmpleadoUniformesDetalleArticuloTipoDescr, obj.EstadoSolicitudId, obj.EmpleadoUniformesDetalleId);
+                        resultado = inventarioBusiness.InsertCambioUniformes(uniforme.EmpleadoId, uniforme.EmpresaId, uniforme.CentroCostosId, uniforme.AreaId,
+                      uniforme.ArticuloId, uniforme.EmpleadoUniformesDetalleCantidad, uniforme.EmpleadoUniformesDetalleFecha,
+                        uniforme.ArticuloDescripcion, uniforme.TipoMovimientoId, uniforme.EmpleadoUniformesDetalleArticuloTipoDescr, uniforme.EstadoSolicitudId, uniforme.EmpleadoUniformesDetalleId);
                     }
-                respuesta.respuesta.Add(verify);
+                respuesta.respuesta.Add(resultado);
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
 
@@ -983,17 +982,17 @@ namespace Total.Api.Controllers
         public IHttpActionResult InsertNuevoMovimientos(PeticionGenerica<cambioUniformenuevo> Peticion)
         {
             RespuestaGenerica<int> respuesta = new RespuestaGenerica<int>();
-            int verify = 0;
+            int resultado = 0;
             try
             {
-                InventarioBusiness wsDatos = new InventarioBusiness();
-                foreach (var obj in Peticion.Datos.uniforme)
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
+                foreach (var uniforme in Peticion.Datos.uniforme)
                 {
-                    verify = wsDatos.InsertNuevoMovimientos(obj.EmpleadoId, obj.EmpresaId, obj.CentroCostosId, obj.AreaId,
-                  obj.ArticuloId, obj.EmpleadoUniformesDetalleCantidad, obj.EmpleadoUniformesDetalleFecha,
-                    obj.ArticuloDescripcion, obj.TipoMovimientoId, obj.EmpleadoUniformesDetalleArticuloTipoDescr, obj.EstadoSolicitudId, obj.EmpleadoUniformesDetalleId);
+                    resultado = inventarioBusiness.InsertNuevoMovimientos(uniforme.EmpleadoId, uniforme.EmpresaId, uniforme.CentroCostosId, uniforme.AreaId,
+                  uniforme.ArticuloId, uniforme.EmpleadoUniformesDetalleCantidad, uniforme.EmpleadoUniformesDetalleFecha,
+                    uniforme.ArticuloDescripcion, uniforme.TipoMovimientoId, uniforme.EmpleadoUniformesDetalleArticuloTipoDescr, uniforme.EstadoSolicitudId, uniforme.EmpleadoUniformesDetalleId);
                 }
-                respuesta.respuesta.Add(verify);
+                respuesta.respuesta.Add(resultado);
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
 
@@ -1015,12 +1014,12 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<EntregaUniformesMes> verify = new List<EntregaUniformesMes>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<EntregaUniformesMes> entregas = new List<EntregaUniformesMes>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
                 
-                verify = wsDatos.GetSelectCambiosUni(Peticion.Datos.FechaInicial, Peticion.Datos.FechaFinal, Peticion.Datos.Gasolinera);
+                entregas = inventarioBusiness.GetSelectCambiosUni(Peticion.Datos.FechaInicial, Peticion.Datos.FechaFinal, Peticion.Datos.Gasolinera);
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = entregas;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -1041,12 +1040,12 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<SelectCambiosCompras> verify = new List<SelectCambiosCompras>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<SelectCambiosCompras> compras = new List<SelectCambiosCompras>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
-                verify = wsDatos.GetSelectCambiosInvCompras(Peticion.Datos.Ejercicio, Peticion.Datos.Periodo);
+                compras = inventarioBusiness.GetSelectCambiosInvCompras(Peticion.Datos.Ejercicio, Peticion.Datos.Periodo);
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = compras;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -1064,17 +1063,17 @@ namespace Total.Api.Controllers
         public IHttpActionResult GetValidaEmpleado(PeticionGenerica<EmpleadoUniforme> Peticion)
         {
             RespuestaGenerica<int> respuesta = new RespuestaGenerica<int>();
-            int verify = 0;
+            int validacion = 0;
 
 
 
             try
             {
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
-                verify = wsDatos.GetEmpleadoValida(Peticion.Datos.EmpleadoId);
+                validacion = inventarioBusiness.GetEmpleadoValida(Peticion.Datos.EmpleadoId);
 
-                respuesta.respuesta.Add(verify);
+                respuesta.respuesta.Add(validacion);
 
 
 
@@ -1101,13 +1100,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                CancelarSolicitud verify = new CancelarSolicitud();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                CancelarSolicitud cancelacion = new CancelarSolicitud();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.CancelarSolicitudPre(Peticion.Datos.SolDetalleId);
+                cancelacion = inventarioBusiness.CancelarSolicitudPre(Peticion.Datos.SolDetalleId);
 
-                respuesta.respuesta.Add(verify);
+                respuesta.respuesta.Add(cancelacion);
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -1127,13 +1126,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                CancelarSolicitud verify = new CancelarSolicitud();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                CancelarSolicitud cancelacion = new CancelarSolicitud();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.CancelarSolicitudAutor(Peticion.Datos.SolDetalleId);
+                cancelacion = inventarioBusiness.CancelarSolicitudAutor(Peticion.Datos.SolDetalleId);
 
-                respuesta.respuesta.Add(verify);
+                respuesta.respuesta.Add(cancelacion);
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -1153,13 +1152,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<EmpleadoDevolucion> verify = new List<EmpleadoDevolucion>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<EmpleadoDevolucion> devoluciones = new List<EmpleadoDevolucion>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.GetEmpleadoDevolucion(Peticion.Datos.EmpleadoId, Peticion.Datos.gasolinera);
+                devoluciones = inventarioBusiness.GetEmpleadoDevolucion(Peticion.Datos.EmpleadoId, Peticion.Datos.gasolinera);
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = devoluciones;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -1178,12 +1177,12 @@ namespace Total.Api.Controllers
             RespuestaGenerica<RespuestaDevolucionEncabezado> respuesta = new RespuestaGenerica<RespuestaDevolucionEncabezado>();
             try
             {
-                List<RespuestaDevolucionEncabezado> verify = new List<RespuestaDevolucionEncabezado>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<RespuestaDevolucionEncabezado> encabezados = new List<RespuestaDevolucionEncabezado>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
-                verify = wsDatos.GetRecepcionDevolucionEncabezado(Peticion.Datos.EmpleadoId, Peticion.Datos.MovimientoId);
+                encabezados = inventarioBusiness.GetRecepcionDevolucionEncabezado(Peticion.Datos.EmpleadoId, Peticion.Datos.MovimientoId);
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = encabezados;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -1204,15 +1203,15 @@ namespace Total.Api.Controllers
 
             try
             {
-                DevolucionArticulos verify = new DevolucionArticulos();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                DevolucionArticulos devolucion = new DevolucionArticulos();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.DevolucionArticulos(Peticion.Datos.MovimientoDetalleId, Peticion.Datos.MovimientoId, Peticion.Datos.SolicitudId,
+                devolucion = inventarioBusiness.DevolucionArticulos(Peticion.Datos.MovimientoDetalleId, Peticion.Datos.MovimientoId, Peticion.Datos.SolicitudId,
                     Peticion.Datos.ArticuloId, Peticion.Datos.MovimientoDetalleArticuloDescr, Peticion.Datos.MovimientoDetalleArticuloCantidad,
                     Peticion.Datos.TipoMovimientoId, Peticion.Datos.MovimientoDetalleArticuloTipoDescr, Peticion.Datos.MovimientoDetalleFecha, Peticion.Datos.MovimientoDetalleObservaciones);
 
-                respuesta.respuesta.Add(verify);
+                respuesta.respuesta.Add(devolucion);
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -1232,15 +1231,15 @@ namespace Total.Api.Controllers
 
             try
             {
-                DevolucionArticulos verify = new DevolucionArticulos();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                DevolucionArticulos devolucion = new DevolucionArticulos();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.DevolucionArticulosdb(Peticion.Datos.MovimientoDetalleId, Peticion.Datos.MovimientoId, Peticion.Datos.SolicitudId,
+                devolucion = inventarioBusiness.DevolucionArticulosdb(Peticion.Datos.MovimientoDetalleId, Peticion.Datos.MovimientoId, Peticion.Datos.SolicitudId,
                     Peticion.Datos.ArticuloId, Peticion.Datos.MovimientoDetalleArticuloDescr, Peticion.Datos.MovimientoDetalleArticuloCantidad,
                     Peticion.Datos.TipoMovimientoId, Peticion.Datos.MovimientoDetalleArticuloTipoDescr, Peticion.Datos.MovimientoDetalleFecha, Peticion.Datos.MovimientoDetalleObservaciones);
 
-                respuesta.respuesta.Add(verify);
+                respuesta.respuesta.Add(devolucion);
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }
@@ -1259,12 +1258,12 @@ namespace Total.Api.Controllers
             RespuestaGenerica<int> respuesta = new RespuestaGenerica<int>();
             try
             {
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
                
-                    foreach (var obj in Peticion.Datos.MovimientoDetalle)
+                    foreach (var detalle in Peticion.Datos.MovimientoDetalle)
                     {
-                        wsDatos.InsertDevolucionDetalle(obj.MovimientoDetalleId, obj.MovimientoId, obj.SolicitudId, obj.ArticuloId,
-                      obj.MovimientoDetalleArticuloDescr, obj.MovimientoDetalleArticuloCantidad, obj.TipoMovimientoId, obj.MovimientoDetalleArticuloTipoDescr, obj.MovimientoDetalleFecha, obj.MovimientoDetalleObservaciones, obj.EstadoSolicitudId);
+                        inventarioBusiness.InsertDevolucionDetalle(detalle.MovimientoDetalleId, detalle.MovimientoId, detalle.SolicitudId, detalle.ArticuloId,
+                      detalle.MovimientoDetalleArticuloDescr, detalle.MovimientoDetalleArticuloCantidad, detalle.TipoMovimientoId, detalle.MovimientoDetalleArticuloTipoDescr, detalle.MovimientoDetalleFecha, detalle.MovimientoDetalleObservaciones, detalle.EstadoSolicitudId);
                     }
                     respuesta.exito = true;
                     respuesta.mensaje = "OK";
@@ -1288,24 +1287,22 @@ namespace Total.Api.Controllers
 
             try
             {
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
-                RespuestaGenerica<InventarioResponse> verify = wsDatos.GetInventario(Peticion.Datos.ArticuloId, Peticion.Datos.SolicitudDetalleArticuloCantidad);
+                RespuestaGenerica<InventarioResponse> resultado = inventarioBusiness.GetInventario(Peticion.Datos.ArticuloId, Peticion.Datos.SolicitudDetalleArticuloCantidad);
 
 
 
-                respuesta.mensaje = "OK";
-
-                if (verify.exito == true)
+                if (resultado.exito)
                 {
-                    respuesta.respuesta = verify.respuesta;
+                    respuesta.respuesta = resultado.respuesta;
                     respuesta.exito = true;
                     respuesta.mensaje = "Se agrego a la lista ";
                 }
                 else 
                 {
                     respuesta.exito = false;
-                    respuesta.mensaje = "No fue posible registrar " + verify.mensaje;
+                    respuesta.mensaje = "No fue posible registrar " + resultado.mensaje;
                 }
             }
             catch (Exception ex)
@@ -1326,9 +1323,9 @@ namespace Total.Api.Controllers
             try
             {
                 List<InventarioExistenciaResponse> lista = new List<InventarioExistenciaResponse>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
-                lista = wsDatos.GetInventarioEmpleado(Peticion.Datos);
+                lista = inventarioBusiness.GetInventarioEmpleado(Peticion.Datos);
 
 
                 respuesta.respuesta = lista;
@@ -1348,13 +1345,12 @@ namespace Total.Api.Controllers
         public IHttpActionResult InsertEmpleados(PeticionGenerica<Empleado> Peticion)
         {
             RespuestaGenerica<int> respuesta = new RespuestaGenerica<int>();
-            int verify = 0;
             try
             {
-                var lista = Peticion.Datos;
-                InventarioBusiness wsDatos = new InventarioBusiness();
-                verify = wsDatos.InsertEmpleados(lista.EmpleadoId, lista.EmpleadoNombre, lista.EmpleadoRFC, lista.EmpleadoPaterno, lista.EmpleadoMaterno,
-                lista.EmpleadoFechaIngreso, lista.DepartamentoId, lista.AreaId, lista.PuestoId, lista.EmpresaId, lista.EstacionesId, lista.EmpleadoEstatus);
+                var empleado = Peticion.Datos;
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
+                inventarioBusiness.InsertEmpleados(empleado.EmpleadoId, empleado.EmpleadoNombre, empleado.EmpleadoRFC, empleado.EmpleadoPaterno, empleado.EmpleadoMaterno,
+                empleado.EmpleadoFechaIngreso, empleado.DepartamentoId, empleado.AreaId, empleado.PuestoId, empleado.EmpresaId, empleado.EstacionesId, empleado.EmpleadoEstatus);
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
 
@@ -1372,13 +1368,12 @@ namespace Total.Api.Controllers
         public IHttpActionResult ModificarEmpleado(PeticionGenerica<Empleado> Peticion)
         {
             RespuestaGenerica<int> respuesta = new RespuestaGenerica<int>();
-            int verify = 0;
             try
             {
-                var lista = Peticion.Datos;
-                InventarioBusiness wsDatos = new InventarioBusiness();
-                verify = wsDatos.ModificarEmpleados(lista.EmpleadoId, lista.EmpleadoNombre, lista.EmpleadoRFC, lista.EmpleadoPaterno, lista.EmpleadoMaterno,
-                lista.EmpleadoFechaIngreso, lista.DepartamentoId, lista.AreaId, lista.PuestoId, lista.EmpresaId, lista.EstacionesId, lista.EmpleadoEstatus);
+                var empleado = Peticion.Datos;
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
+                inventarioBusiness.ModificarEmpleados(empleado.EmpleadoId, empleado.EmpleadoNombre, empleado.EmpleadoRFC, empleado.EmpleadoPaterno, empleado.EmpleadoMaterno,
+                empleado.EmpleadoFechaIngreso, empleado.DepartamentoId, empleado.AreaId, empleado.PuestoId, empleado.EmpresaId, empleado.EstacionesId, empleado.EmpleadoEstatus);
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
 
@@ -1400,13 +1395,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<Empleado> verify = new List<Empleado>();
-                InventarioBusiness wsDatos = new InventarioBusiness();
+                List<Empleado> empleados = new List<Empleado>();
+                InventarioBusiness inventarioBusiness = new InventarioBusiness();
 
 
-                verify = wsDatos.GetSelectAltaEmpleados();
+                empleados = inventarioBusiness.GetSelectAltaEmpleados();
 
-                respuesta.respuesta = verify;
+                respuesta.respuesta = empleados;
                 respuesta.exito = true;
                 respuesta.mensaje = "OK";
             }

@@ -19,19 +19,19 @@ namespace Total.Api.Controllers
             RespuestaGenerica<JsonItimbre> resp = new RespuestaGenerica<JsonItimbre>();
             try
             {
-                DCPeticionJson pet = Peticion.Datos;
-                JsonBusiness jsB = new JsonBusiness();
-                ClienteBusiness cliB = new ClienteBusiness();
-                GasolineraBusiness gasB = new GasolineraBusiness();
-                DespachoBusiness despB = new DespachoBusiness();
+                DCPeticionJson datos = Peticion.Datos;
+                JsonBusiness jsonBusiness = new JsonBusiness();
+                ClienteBusiness clienteBusiness = new ClienteBusiness();
+                GasolineraBusiness gasolineraBusiness = new GasolineraBusiness();
+                DespachoBusiness despachoBusiness = new DespachoBusiness();
 
-                Cliente cli = cliB.ObtenerCliente(pet.Cliente, null);
-                Estacion gas = gasB.GetEstacion(pet.Gasolinera);
-                Despacho desp = despB.ObtenerDespacho(pet.Gasolinera, pet.Despacho);
+                Cliente cliente = clienteBusiness.ObtenerCliente(datos.Cliente, null);
+                Estacion estacion = gasolineraBusiness.GetEstacion(datos.Gasolinera);
+                Despacho despacho = despachoBusiness.ObtenerDespacho(datos.Gasolinera, datos.Despacho);
 
-                JsonItimbre jitBus = new JsonItimbre();
-                jitBus = jsB.GetJson(cli, gas, desp);
-                resp.respuesta.Add(jitBus);
+                JsonItimbre jsonTimbrado = new JsonItimbre();
+                jsonTimbrado = jsonBusiness.GetJson(cliente, estacion, despacho);
+                resp.respuesta.Add(jsonTimbrado);
                 resp.exito = true;
                 resp.mensaje = "Ok";
             }
@@ -50,18 +50,18 @@ namespace Total.Api.Controllers
             RespuestaGenerica<Factura> resp = new RespuestaGenerica<Factura>();
             try
             {
-                DCPeticionJson pet = Peticion.Datos;
-                JsonBusiness jsB = new JsonBusiness();
-                ClienteBusiness cliB = new ClienteBusiness();
-                GasolineraBusiness gasB = new GasolineraBusiness();
-                DespachoBusiness despB = new DespachoBusiness();
+                DCPeticionJson datos = Peticion.Datos;
+                JsonBusiness jsonBusiness = new JsonBusiness();
+                ClienteBusiness clienteBusiness = new ClienteBusiness();
+                GasolineraBusiness gasolineraBusiness = new GasolineraBusiness();
+                DespachoBusiness despachoBusiness = new DespachoBusiness();
 
-                Cliente cli = cliB.ObtenerCliente(pet.Cliente, null);
-                Estacion gas = gasB.GetEstacion(pet.Gasolinera);
-                Despacho desp = despB.ObtenerDespacho(pet.Gasolinera, pet.Despacho);
+                Cliente cliente = clienteBusiness.ObtenerCliente(datos.Cliente, null);
+                Estacion estacion = gasolineraBusiness.GetEstacion(datos.Gasolinera);
+                Despacho despacho = despachoBusiness.ObtenerDespacho(datos.Gasolinera, datos.Despacho);
 
                 Factura factura = new Factura();
-                factura = jsB.Timbrar(cli, gas, desp);
+                factura = jsonBusiness.Timbrar(cliente, estacion, despacho);
                 resp.respuesta.Add(factura);
                 resp.exito = true;
                 resp.mensaje = "Ok";

@@ -22,13 +22,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                LealtadCentral pet = Peticion.Datos;
-                LealtadBusiness lealB = new LealtadBusiness();
-                RespuestaGenerica<LealtadResponse> rg = lealB.InsertClientes(pet.cod, pet.den, pet.dom, pet.col, pet.del, pet.ciu, pet.est, pet.tel, pet.rfc, pet.codext, pet.CodVal);
+                LealtadCentral datos = Peticion.Datos;
+                LealtadBusiness lealtadBusiness = new LealtadBusiness();
+                RespuestaGenerica<LealtadResponse> resultado = lealtadBusiness.InsertClientes(datos.cod, datos.den, datos.dom, datos.col, datos.del, datos.ciu, datos.est, datos.tel, datos.rfc, datos.codext, datos.CodVal);
 
-                if (rg.exito)
+                if (resultado.exito)
                 {
-                    resp.respuesta = rg.respuesta;
+                    resp.respuesta = resultado.respuesta;
                     resp.exito = true;
                     resp.mensaje = "OK";
                 }
@@ -36,7 +36,7 @@ namespace Total.Api.Controllers
                 {
                     resp.exito = false;
                     resp.mensaje = "No se puede registrar ";
-                    resp.respuesta = rg.respuesta;
+                    resp.respuesta = resultado.respuesta;
                 }
 
             }

@@ -24,13 +24,13 @@ namespace Total.Api.Controllers
 
             try
             {
-                LecturaBusiness lecB = new LecturaBusiness();
-                Lectura lect = Peticion.Datos;
-                List<Lectura> l = lecB.getLecturas(lect);
+                LecturaBusiness lecturaBusiness = new LecturaBusiness();
+                Lectura lectura = Peticion.Datos;
+                List<Lectura> lecturas = lecturaBusiness.getLecturas(lectura);
 
-                if (l.Count > 0)
+                if (lecturas.Count > 0)
                 {
-                    resp.respuesta = l;
+                    resp.respuesta = lecturas;
                     resp.exito = true;
                     resp.mensaje = "OK";
                 }
@@ -38,7 +38,7 @@ namespace Total.Api.Controllers
                 {
                     resp.exito = false;
                     resp.mensaje = "No fue posible encontrar la lista de Lecturas ";
-                    resp.respuesta = l;
+                    resp.respuesta = lecturas;
                 }
             }
             catch (Exception e)
@@ -59,21 +59,21 @@ namespace Total.Api.Controllers
 
             try
             {
-                LecturaBusiness lecB = new LecturaBusiness();
-                Lectura lect = Peticion.Datos;
-                RespuestaGenerica<LecturaResponse> l = lecB.setLecturas(lect);
+                LecturaBusiness lecturaBusiness = new LecturaBusiness();
+                Lectura lectura = Peticion.Datos;
+                RespuestaGenerica<LecturaResponse> resultado = lecturaBusiness.setLecturas(lectura);
 
-                if (l.exito)
+                if (resultado.exito)
                 {
-                    resp.respuesta = l .respuesta;
+                    resp.respuesta = resultado .respuesta;
                     resp.exito = true;
                     resp.mensaje = "OK";
                 }
                 else
                 {
                     resp.exito = false;
-                    resp.mensaje = "No fue posible registrar la Lectura " + l.mensaje;
-                    resp.respuesta = l.respuesta;
+                    resp.mensaje = "No fue posible registrar la Lectura " + resultado.mensaje;
+                    resp.respuesta = resultado.respuesta;
                 }
             }
             catch (Exception e)

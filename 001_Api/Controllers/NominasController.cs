@@ -15,7 +15,7 @@ namespace Total.Api.Controllers
         [HttpPost]
         public async Task<IHttpActionResult> PostImage(IFormFile image)
         {
-            var tempName = System.IO.Path.GetTempFileName();
+            var tempName = Path.GetTempFileName();
             using (var stream = new FileStream(tempName, FileMode.Create))
                 await image.CopyToAsync(stream);
             File.Delete(tempName);

@@ -40,17 +40,17 @@ namespace Total.Api.Controllers
             try
             {
                 PapeletaBusiness papeletaBusiness = new PapeletaBusiness();
-                var resultadoPapeletas = papeletaBusiness.SetPapeleta(Peticion.Datos.CodigoEstacion.Value, Peticion.Datos.IdTipoImporte, Peticion.Datos.NumeroRemision, Peticion.Datos.Turno.Value, Peticion.Datos.TipoCambio.Value, Peticion.Datos.Selladora, Peticion.Datos.Fajillas.Value, Peticion.Datos.Encargado, Peticion.Datos.FechaRegistro, Peticion.Datos.FechaValoresTexto, Peticion.Datos.IdUsuario, Peticion.Datos.Descripcion);
-                if (resultadoPapeletas.exito)
+                var resultado = papeletaBusiness.SetPapeleta(Peticion.Datos.CodigoEstacion.Value, Peticion.Datos.IdTipoImporte, Peticion.Datos.NumeroRemision, Peticion.Datos.Turno.Value, Peticion.Datos.TipoCambio.Value, Peticion.Datos.Selladora, Peticion.Datos.Fajillas.Value, Peticion.Datos.Encargado, Peticion.Datos.FechaRegistro, Peticion.Datos.FechaValoresTexto, Peticion.Datos.IdUsuario, Peticion.Datos.Descripcion);
+                if (resultado.exito)
                 {
-                    respuesta.respuesta = resultadoPapeletas.respuesta;
+                    respuesta.respuesta = resultado.respuesta;
                     respuesta.exito = true;
                     respuesta.mensaje = "OK";
                 }
                 else
                 {
                     respuesta.exito = false;
-                    respuesta.mensaje = "No fue posible registrar la papeleta " + resultadoPapeletas.mensaje;
+                    respuesta.mensaje = "No fue posible registrar la papeleta " + resultado.mensaje;
                 }               
             }
             catch (System.Exception e)
@@ -142,17 +142,17 @@ namespace Total.Api.Controllers
             try
             {
                 PapeletaBusiness papeletaBusiness = new PapeletaBusiness();
-                var resultadoPapeletas = papeletaBusiness.SetPapeletaRemision(Peticion.Datos.FolioPapeleta.Value, Peticion.Datos.NumeroRemision, Peticion.Datos.Notas );
-                if (resultadoPapeletas.exito)
+                var resultado = papeletaBusiness.SetPapeletaRemision(Peticion.Datos.FolioPapeleta.Value, Peticion.Datos.NumeroRemision, Peticion.Datos.Notas );
+                if (resultado.exito)
                 {
-                    respuesta.respuesta = resultadoPapeletas.respuesta;
+                    respuesta.respuesta = resultado.respuesta;
                     respuesta.exito = true;
                     respuesta.mensaje = "OK";
                 }
                 else
                 {
                     respuesta.exito = false;
-                    respuesta.mensaje = "No fue posible registrar la papeleta " + resultadoPapeletas.mensaje;
+                    respuesta.mensaje = "No fue posible registrar la papeleta " + resultado.mensaje;
                 }
 
             }

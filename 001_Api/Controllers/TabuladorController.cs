@@ -15,7 +15,7 @@ namespace Total.Api.Controllers
         [HttpPost]
         public IHttpActionResult SetTabulador(PeticionGenerica<Tabulador> Peticion) 
         {
-            var ocInternalAPIResponse = new RespuestaGenerica<TabuladorResponse>();
+            var respuesta = new RespuestaGenerica<TabuladorResponse>();
             try 
             {
                 var tabuladorBusiness= new TabuladorBusiness();
@@ -27,37 +27,37 @@ namespace Total.Api.Controllers
                                                              tabulador.Usuario);
                 if (result.exito)
                 {
-                    ocInternalAPIResponse.respuesta = result.respuesta;
-                    ocInternalAPIResponse.exito = true;
-                    ocInternalAPIResponse.mensaje = "OK";
+                    respuesta.respuesta = result.respuesta;
+                    respuesta.exito = true;
+                    respuesta.mensaje = "OK";
                 }
                 else 
                 { 
-                    ocInternalAPIResponse.exito = false;
-                    ocInternalAPIResponse.mensaje = "No fue posible registrar el Tabulador " + result.mensaje;
-                    ocInternalAPIResponse.respuesta = result.respuesta;
+                    respuesta.exito = false;
+                    respuesta.mensaje = "No fue posible registrar el Tabulador " + result.mensaje;
+                    respuesta.respuesta = result.respuesta;
                 }
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = "Ocurrió un error en SetTabulador " + ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = "Ocurrió un error en SetTabulador " + ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
 
         [HttpPost]
         public IHttpActionResult SetTabuladorDetalle(PeticionGenerica<TabuladorDetalle> Peticion) 
         {
-            var ocInternalAPIResponse = new RespuestaGenerica<TabuladorResponse>();
+            var respuesta = new RespuestaGenerica<TabuladorResponse>();
             try 
             {
                 var tabuladorBusiness = new TabuladorBusiness();
                 var tabuladorDetalle = Peticion.Datos;
 
-                var tab = tabuladorBusiness.SetTabuladorDetalle(tabuladorDetalle.Id,
+                var resultado = tabuladorBusiness.SetTabuladorDetalle(tabuladorDetalle.Id,
                                                                           tabuladorDetalle.IdIsla,
                                                                           tabuladorDetalle.CodigoValor,
                                                                           tabuladorDetalle.Cantidad,
@@ -68,196 +68,196 @@ namespace Total.Api.Controllers
                                                                           tabuladorDetalle.Turno,
                                                                           tabuladorDetalle.Estacion,
                                                                           tabuladorDetalle.Usuario);
-                if (tab.exito)
+                if (resultado.exito)
                 {
-                    ocInternalAPIResponse.respuesta = tab.respuesta;
-                    ocInternalAPIResponse.exito = true;
-                    ocInternalAPIResponse.mensaje = "OK";
+                    respuesta.respuesta = resultado.respuesta;
+                    respuesta.exito = true;
+                    respuesta.mensaje = "OK";
                 }
                 else 
                 { 
-                    ocInternalAPIResponse.exito = false;
-                    ocInternalAPIResponse.mensaje = "No fue posible registrar el Tabulador " + tab.mensaje;
-                    ocInternalAPIResponse.respuesta = tab.respuesta;
+                    respuesta.exito = false;
+                    respuesta.mensaje = "No fue posible registrar el Tabulador " + resultado.mensaje;
+                    respuesta.respuesta = resultado.respuesta;
                 }
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = "Ocurrió un error en SetTabuladorDetalle " + ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = "Ocurrió un error en SetTabuladorDetalle " + ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
 
         [HttpPost]
         public IHttpActionResult SetTabuladorDetalleEliminar(PeticionGenerica<TabuladorDetalle> Peticion) 
         {
-            var ocInternalAPIResponse = new RespuestaGenerica<TabuladorResponse>();
+            var respuesta = new RespuestaGenerica<TabuladorResponse>();
             try 
             {
                 var tabuladorBusiness = new TabuladorBusiness();
                 var tabuladorDetalle = Peticion.Datos;
 
-                var tab = tabuladorBusiness.SetTabuladorDetalleEliminar(tabuladorDetalle.Id,
+                var resultado = tabuladorBusiness.SetTabuladorDetalleEliminar(tabuladorDetalle.Id,
                                                                         tabuladorDetalle.Secuencial,
                                                                         tabuladorDetalle.UsuarioCambio, tabuladorDetalle.IdIsla,
                                                                         tabuladorDetalle.CodigoValor, tabuladorDetalle.Despacho, tabuladorDetalle.Turno);
-                if (tab.exito)
+                if (resultado.exito)
                 {
-                    ocInternalAPIResponse.respuesta = tab.respuesta;
-                    ocInternalAPIResponse.exito = true;
-                    ocInternalAPIResponse.mensaje = "OK";
+                    respuesta.respuesta = resultado.respuesta;
+                    respuesta.exito = true;
+                    respuesta.mensaje = "OK";
                 }
                 else 
                 { 
-                    ocInternalAPIResponse.exito = false;
-                    ocInternalAPIResponse.mensaje = "No fue posible registrar el Tabulador " + tab.mensaje;
-                    ocInternalAPIResponse.respuesta = tab.respuesta;
+                    respuesta.exito = false;
+                    respuesta.mensaje = "No fue posible registrar el Tabulador " + resultado.mensaje;
+                    respuesta.respuesta = resultado.respuesta;
                 }
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = "Ocurrió un error en SetTabuladorDetalleEliminar " + ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = "Ocurrió un error en SetTabuladorDetalleEliminar " + ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
 
         [HttpPost]
         public IHttpActionResult SetTabuladorDenominacion(PeticionGenerica<DCPeticionTabuladorDenominaciones> Peticion) 
         {
-            var ocInternalAPIResponse = new RespuestaGenerica<List<(string, bool)>>();
+            var respuesta = new RespuestaGenerica<List<(string, bool)>>();
             try 
             {
                 var tabuladorBusiness = new TabuladorBusiness();
                 var tabuladorDenominacion = Peticion.Datos;
 
-                var dn = tabuladorBusiness.SetTabuladorDenominacion(tabuladorDenominacion);
+                var resultados = tabuladorBusiness.SetTabuladorDenominacion(tabuladorDenominacion);
                 
-                ocInternalAPIResponse.respuesta.Add(dn);
-                ocInternalAPIResponse.exito = true;
-                ocInternalAPIResponse.mensaje = "OK";
+                respuesta.respuesta.Add(resultados);
+                respuesta.exito = true;
+                respuesta.mensaje = "OK";
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = "Ocurrió un error en SetTabuladorDenominacion " + ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = "Ocurrió un error en SetTabuladorDenominacion " + ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
 
         [HttpPost]
         public IHttpActionResult SetTabuladorRecolecta(PeticionGenerica<TabuladorRecolectas> Peticion) 
         {
-            var ocInternalAPIResponse = new RespuestaGenerica<TabuladorResponse>();
+            var respuesta = new RespuestaGenerica<TabuladorResponse>();
             try 
             {
                 var tabuladorBusiness = new TabuladorBusiness();
                 var recolecta = Peticion.Datos;
 
-                var dn = tabuladorBusiness.SetTabuladorRecolecta(recolecta.IdTabulador, recolecta.CodigoValor);
-                if (dn.exito)
+                var resultado = tabuladorBusiness.SetTabuladorRecolecta(recolecta.IdTabulador, recolecta.CodigoValor);
+                if (resultado.exito)
                 {
-                    ocInternalAPIResponse.respuesta = dn.respuesta;
-                    ocInternalAPIResponse.exito = true;
-                    ocInternalAPIResponse.mensaje = "OK";
+                    respuesta.respuesta = resultado.respuesta;
+                    respuesta.exito = true;
+                    respuesta.mensaje = "OK";
                 }
                 else 
                 { 
-                    ocInternalAPIResponse.exito = false;
-                    ocInternalAPIResponse.mensaje = "No fue posible registrar el Deposito " + dn.mensaje;
-                    ocInternalAPIResponse.respuesta = dn.respuesta;
+                    respuesta.exito = false;
+                    respuesta.mensaje = "No fue posible registrar el Deposito " + resultado.mensaje;
+                    respuesta.respuesta = resultado.respuesta;
                 }
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = "Ocurrió un error en SetTabuladorRecolecta " + ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = "Ocurrió un error en SetTabuladorRecolecta " + ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
 
         [HttpPost]
         public IHttpActionResult SetTabuladorDetalleEliminarDenominacion(PeticionGenerica<TabuladorDenominacion> Peticion) 
         {
-            var ocInternalAPIResponse = new RespuestaGenerica<TabuladorResponse>();
+            var respuesta = new RespuestaGenerica<TabuladorResponse>();
             try 
             {
                 var tabuladorBusiness = new TabuladorBusiness();
                 var tabuladorDenominacion = Peticion.Datos;
 
-                var tab = tabuladorBusiness.SetTabuladorDetalleEliminarDenominacion(
+                var resultado = tabuladorBusiness.SetTabuladorDetalleEliminarDenominacion(
                                                                         tabuladorDenominacion.Id,
                                                                         tabuladorDenominacion.Denominacion);
-                if (tab.exito)
+                if (resultado.exito)
                 {
-                    ocInternalAPIResponse.respuesta = tab.respuesta;
-                    ocInternalAPIResponse.exito = true;
-                    ocInternalAPIResponse.mensaje = "OK";
+                    respuesta.respuesta = resultado.respuesta;
+                    respuesta.exito = true;
+                    respuesta.mensaje = "OK";
                 }
                 else 
                 { 
-                    ocInternalAPIResponse.exito = false;
-                    ocInternalAPIResponse.mensaje = "No fue posible registrar el Tabulador " + tab.mensaje;
-                    ocInternalAPIResponse.respuesta = tab.respuesta;
+                    respuesta.exito = false;
+                    respuesta.mensaje = "No fue posible registrar el Tabulador " + resultado.mensaje;
+                    respuesta.respuesta = resultado.respuesta;
                 }
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = "Ocurrió un error en SetTabuladorDetalleEliminarDenominacion " + ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = "Ocurrió un error en SetTabuladorDetalleEliminarDenominacion " + ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
 
         [HttpPost]
         public IHttpActionResult getTabulador(PeticionGenerica<Tabulador> Peticion) 
         { 
-            var ocInternalAPIResponse = new RespuestaGenerica<Tabulador>();
+            var respuesta = new RespuestaGenerica<Tabulador>();
             try 
             {
 
                 var tabuladorBusiness = new TabuladorBusiness();
                 var tabulador = Peticion.Datos;
 
-                var tab = tabuladorBusiness.getTabulador(tabulador.Id);
-                if (tab != null && tab.Id > 0)
+                var encontrado = tabuladorBusiness.getTabulador(tabulador.Id);
+                if (encontrado != null && encontrado.Id > 0)
                 {
-                    ocInternalAPIResponse.respuesta.Add(tab);
-                    ocInternalAPIResponse.exito = true;
-                    ocInternalAPIResponse.mensaje = "OK";
+                    respuesta.respuesta.Add(encontrado);
+                    respuesta.exito = true;
+                    respuesta.mensaje = "OK";
                 }
                 else 
                 { 
-                    ocInternalAPIResponse.exito = false;
-                    ocInternalAPIResponse.mensaje = "No fue posible encontrar el Tabulador ";
-                    ocInternalAPIResponse.respuesta.Add(tab);
+                    respuesta.exito = false;
+                    respuesta.mensaje = "No fue posible encontrar el Tabulador ";
+                    respuesta.respuesta.Add(encontrado);
                 }
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = "Ocurrió un error en getTabulador " + ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = "Ocurrió un error en getTabulador " + ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
 
         [HttpPost]
         public IHttpActionResult getTabuladores(PeticionGenerica<Tabulador> Peticion) 
         { 
-            var ocInternalAPIResponse = new RespuestaGenerica<Tabulador>();
+            var respuesta = new RespuestaGenerica<Tabulador>();
             try 
             {
 
@@ -265,137 +265,137 @@ namespace Total.Api.Controllers
                 
                 var tabulador = Peticion.Datos;
 
-                var tab = tabuladorBusiness.getTabuladores(tabulador.CodigoEstacion, tabulador.FechaTabular.ToString("yyyy-MM-dd"), tabulador.Turno);
+                var tabuladores = tabuladorBusiness.getTabuladores(tabulador.CodigoEstacion, tabulador.FechaTabular.ToString("yyyy-MM-dd"), tabulador.Turno);
 
-                if (tab.Count > 0)
+                if (tabuladores.Count > 0)
                 {
-                    ocInternalAPIResponse.respuesta = tab;
-                    ocInternalAPIResponse.exito = true;
-                    ocInternalAPIResponse.mensaje = "OK";
+                    respuesta.respuesta = tabuladores;
+                    respuesta.exito = true;
+                    respuesta.mensaje = "OK";
                 }
                 else 
                 { 
-                    ocInternalAPIResponse.exito = false;
-                    ocInternalAPIResponse.mensaje = "No fue posible encontrar la lista Tabuladores ";
-                    ocInternalAPIResponse.respuesta = tab;
+                    respuesta.exito = false;
+                    respuesta.mensaje = "No fue posible encontrar la lista Tabuladores ";
+                    respuesta.respuesta = tabuladores;
                 }
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = "Ocurrió un error en getTabuladores " + ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = "Ocurrió un error en getTabuladores " + ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
 
         [HttpPost]
         public IHttpActionResult getDenominaciones() 
         { 
-            var ocInternalAPIResponse = new RespuestaGenerica<TabuladorDenominacion>();
+            var respuesta = new RespuestaGenerica<TabuladorDenominacion>();
             try 
             {
 
                 var tabuladorBusiness = new TabuladorBusiness();
 
-                var tab = tabuladorBusiness.getDenominaciones();
+                var denominaciones = tabuladorBusiness.getDenominaciones();
 
-                if (tab.Count > 0)
+                if (denominaciones.Count > 0)
                 {
-                    ocInternalAPIResponse.respuesta = tab;
-                    ocInternalAPIResponse.exito = true;
-                    ocInternalAPIResponse.mensaje = "OK";
+                    respuesta.respuesta = denominaciones;
+                    respuesta.exito = true;
+                    respuesta.mensaje = "OK";
                 }
                 else 
                 { 
-                    ocInternalAPIResponse.exito = false;
-                    ocInternalAPIResponse.mensaje = "No fue posible encontrar el Tabulador ";
-                    ocInternalAPIResponse.respuesta = tab;
+                    respuesta.exito = false;
+                    respuesta.mensaje = "No fue posible encontrar el Tabulador ";
+                    respuesta.respuesta = denominaciones;
                 }
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = "Ocurrió un error en getDenominaciones " + ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = "Ocurrió un error en getDenominaciones " + ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
 
         [HttpPost]
         public IHttpActionResult GetDenominacionesRecolecta(PeticionGenerica<TabuladorDenominacion> Peticion) 
         { 
-            var ocInternalAPIResponse = new RespuestaGenerica<TabuladorDenominacion>();
+            var respuesta = new RespuestaGenerica<TabuladorDenominacion>();
             try 
             {
 
                 var tabuladorBusiness = new TabuladorBusiness();
                 var tabuladorDenominacion = Peticion.Datos;
 
-                var tab = tabuladorBusiness.getDenominacionesRecolecta(tabuladorDenominacion.Id,tabuladorDenominacion.IdRecolecta);
+                var denominaciones = tabuladorBusiness.getDenominacionesRecolecta(tabuladorDenominacion.Id,tabuladorDenominacion.IdRecolecta);
 
-                if (tab.Count > 0)
+                if (denominaciones.Count > 0)
                 {
-                    ocInternalAPIResponse.respuesta = tab;
-                    ocInternalAPIResponse.exito = true;
-                    ocInternalAPIResponse.mensaje = "OK";
+                    respuesta.respuesta = denominaciones;
+                    respuesta.exito = true;
+                    respuesta.mensaje = "OK";
                 }
                 else 
                 { 
-                    ocInternalAPIResponse.exito = false;
-                    ocInternalAPIResponse.mensaje = "No fue posible encontrar el Tabulador ";
-                    ocInternalAPIResponse.respuesta = tab;
+                    respuesta.exito = false;
+                    respuesta.mensaje = "No fue posible encontrar el Tabulador ";
+                    respuesta.respuesta = denominaciones;
                 }
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = "Ocurrió un error en getDenominaciones " + ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = "Ocurrió un error en getDenominaciones " + ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
 
 
         [HttpPost]
         public IHttpActionResult getValores() 
         { 
-            var ocInternalAPIResponse = new RespuestaGenerica<Valores>();
+            var respuesta = new RespuestaGenerica<Valores>();
             try 
             {
                 var tabuladorBusiness = new TabuladorBusiness();
-                var tab = tabuladorBusiness.getValores();
+                var valores = tabuladorBusiness.getValores();
 
-                if (tab.Count > 0)
+                if (valores.Count > 0)
                 {
-                    ocInternalAPIResponse.respuesta = tab;
-                    ocInternalAPIResponse.exito = true;
-                    ocInternalAPIResponse.mensaje = "OK";
+                    respuesta.respuesta = valores;
+                    respuesta.exito = true;
+                    respuesta.mensaje = "OK";
                 }
                 else 
                 { 
-                    ocInternalAPIResponse.exito = false;
-                    ocInternalAPIResponse.mensaje = "No fue posible encontrar el Tabulador ";
-                    ocInternalAPIResponse.respuesta = tab;
+                    respuesta.exito = false;
+                    respuesta.mensaje = "No fue posible encontrar el Tabulador ";
+                    respuesta.respuesta = valores;
                 }
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = "Ocurrió un error en getValores " + ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = "Ocurrió un error en getValores " + ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
 
         [HttpPost]
         public IHttpActionResult SetCerrarTabulador(PeticionGenerica<Tabulador> Peticion) 
         {
-            var ocInternalAPIResponse = new RespuestaGenerica<TabuladorResponse>();
+            var respuesta = new RespuestaGenerica<TabuladorResponse>();
             try 
             {
                 var tabuladorBusiness = new TabuladorBusiness();
@@ -404,31 +404,31 @@ namespace Total.Api.Controllers
                 var result = tabuladorBusiness.SetCerrarTabulador(tabulador.Id);
                 if (result.exito)
                 {
-                    ocInternalAPIResponse.respuesta = result.respuesta;
-                    ocInternalAPIResponse.exito = true;
-                    ocInternalAPIResponse.mensaje = "OK";
+                    respuesta.respuesta = result.respuesta;
+                    respuesta.exito = true;
+                    respuesta.mensaje = "OK";
                 }
                 else 
                 { 
-                    ocInternalAPIResponse.exito = false;
-                    ocInternalAPIResponse.mensaje = "No fue posible Cerar el Tabulador " + result.mensaje;
-                    ocInternalAPIResponse.respuesta = result.respuesta;
+                    respuesta.exito = false;
+                    respuesta.mensaje = "No fue posible Cerar el Tabulador " + result.mensaje;
+                    respuesta.respuesta = result.respuesta;
                 }
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = "Ocurrió un error en SetCerrarTabulador " + ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = "Ocurrió un error en SetCerrarTabulador " + ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
 
         [HttpPost]
         public IHttpActionResult SetAbrirTabulador(PeticionGenerica<Tabulador> Peticion) 
         {
-            var ocInternalAPIResponse = new RespuestaGenerica<TabuladorResponse>();
+            var respuesta = new RespuestaGenerica<TabuladorResponse>();
             try 
             {
                 var tabuladorBusiness = new TabuladorBusiness();
@@ -437,189 +437,186 @@ namespace Total.Api.Controllers
                 var result = tabuladorBusiness.SetAbrirTabulador(tabulador.Id);
                 if (result.exito)
                 {
-                    ocInternalAPIResponse.respuesta = result.respuesta;
-                    ocInternalAPIResponse.exito = true;
-                    ocInternalAPIResponse.mensaje = "OK";
+                    respuesta.respuesta = result.respuesta;
+                    respuesta.exito = true;
+                    respuesta.mensaje = "OK";
                 }
                 else 
                 { 
-                    ocInternalAPIResponse.exito = false;
-                    ocInternalAPIResponse.mensaje = "No fue posible Abrir el Tabulador " + result.mensaje;
-                    ocInternalAPIResponse.respuesta = result.respuesta;
+                    respuesta.exito = false;
+                    respuesta.mensaje = "No fue posible Abrir el Tabulador " + result.mensaje;
+                    respuesta.respuesta = result.respuesta;
                 }
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = "Ocurrió un error en SetCerrarTabulador " + ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = "Ocurrió un error en SetCerrarTabulador " + ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
 
         [HttpPost]
         public IHttpActionResult ImprimirTabulador(PeticionGenerica<Tabulador> Peticion) 
         {
-            var ocInternalAPIResponse = new RespuestaGenerica<string>();
+            var respuesta = new RespuestaGenerica<string>();
             try 
             {
                 var tabuladorBusiness = new TabuladorBusiness();
-                var tabulador= Peticion.Datos;
-
-                var response = tabuladorBusiness.ImprimirTabulador(tabulador.Id);
-                ocInternalAPIResponse=response;
+                respuesta = tabuladorBusiness.ImprimirTabulador(Peticion.Datos.Id);
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = "Ocurrió un error en ImprimirTabulador " + ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = "Ocurrió un error en ImprimirTabulador " + ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
 
         [HttpPost]
         public IHttpActionResult GetTabuladorDespachos(PeticionGenerica<DCPeticionVentasEstacionFecha> Peticion) 
         {
-            var ocInternalAPIResponse = new RespuestaGenerica<TabuladorDespachos>();
+            var respuesta = new RespuestaGenerica<TabuladorDespachos>();
             try 
             {
-                var ctComparacion = Peticion.Datos;
+                var filtro = Peticion.Datos;
                 var lstresp = new List<TabuladorDespachos>();
                 var negocio = new TabuladorBusiness();
                 lstresp = negocio.GetTabuladorDespachostj(
-                                            ctComparacion.FechaIni,
-                                            ctComparacion.FechaFin,
-                                            ctComparacion.Gasolinera,
-                                            ctComparacion.Turno);
+                                            filtro.FechaIni,
+                                            filtro.FechaFin,
+                                            filtro.Gasolinera,
+                                            filtro.Turno);
 
-                ocInternalAPIResponse.respuesta = lstresp;
-                ocInternalAPIResponse.exito = true;
-                ocInternalAPIResponse.mensaje = "OK";
+                respuesta.respuesta = lstresp;
+                respuesta.exito = true;
+                respuesta.mensaje = "OK";
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
 
         [HttpPost]
         public IHttpActionResult GetTabuladorButton(PeticionGenerica<DCPeticionVentasEstacionFecha> Peticion) 
         {
-            var ocInternalAPIResponse = new RespuestaGenerica<TabuladorButton>();
+            var respuesta = new RespuestaGenerica<TabuladorButton>();
             try 
             {
-                var ctComparacion = Peticion.Datos;
+                var filtro = Peticion.Datos;
                 var lstresp = new List<TabuladorButton>();
                 var negocio = new TabuladorBusiness();
                 lstresp = negocio.ListTabuladorButtonGral();
 
-                ocInternalAPIResponse.respuesta = lstresp;
-                ocInternalAPIResponse.exito = true;
-                ocInternalAPIResponse.mensaje = "OK";
+                respuesta.respuesta = lstresp;
+                respuesta.exito = true;
+                respuesta.mensaje = "OK";
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
 
         [HttpPost]
         public IHttpActionResult SelectGetTabuladorButton(PeticionGenerica<TabuladorButton> Peticion) 
         {
-            var ocInternalAPIResponse = new RespuestaGenerica<TabuladorButton>();
+            var respuesta = new RespuestaGenerica<TabuladorButton>();
             try 
             {
                 var lstresp = new List<TabuladorButton>();
                 var negocio = new TabuladorBusiness();
                 lstresp = negocio.GetSelectValores(Peticion.Datos.ValorCodigo);
 
-                ocInternalAPIResponse.respuesta = lstresp;
-                ocInternalAPIResponse.exito = true;
-                ocInternalAPIResponse.mensaje = "OK";
+                respuesta.respuesta = lstresp;
+                respuesta.exito = true;
+                respuesta.mensaje = "OK";
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
 
 
         [HttpPost]
         public IHttpActionResult GetSelectGetValorEstacion(PeticionGenerica<TabuladorEstaciones> Peticion) 
         {
-            var ocInternalAPIResponse = new RespuestaGenerica<TabuladorEstaciones>();
+            var respuesta = new RespuestaGenerica<TabuladorEstaciones>();
             try 
             {
                 var lstresp = new List<TabuladorEstaciones>();
                 var negocio = new TabuladorBusiness();
                 lstresp = negocio.GetSelectValoresEstacion(Peticion.Datos.EstacionId);
 
-                ocInternalAPIResponse.respuesta = lstresp;
-                ocInternalAPIResponse.exito = true;
-                ocInternalAPIResponse.mensaje = "OK";
+                respuesta.respuesta = lstresp;
+                respuesta.exito = true;
+                respuesta.mensaje = "OK";
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
 
         [HttpPost]
         public IHttpActionResult GetSelectGetValorIsla(PeticionGenerica<TabuladorIsla> Peticion) 
         {
-            var ocInternalAPIResponse = new RespuestaGenerica<TabuladorIsla>();
+            var respuesta = new RespuestaGenerica<TabuladorIsla>();
             try 
             {
                 var lstresp = new List<TabuladorIsla>();
                 var negocio = new TabuladorBusiness();
                 lstresp = negocio.GetSelectValoresIsla(Peticion.Datos.EstacionId, Peticion.Datos.IslaId);
 
-                ocInternalAPIResponse.respuesta = lstresp;
-                ocInternalAPIResponse.exito = true;
-                ocInternalAPIResponse.mensaje = "OK";
+                respuesta.respuesta = lstresp;
+                respuesta.exito = true;
+                respuesta.mensaje = "OK";
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
 
 
         [HttpPost]
         public IHttpActionResult InsertSolicitudValores(PeticionGenerica<TabuladorGral> Peticion) 
         {
-            var ocInternalAPIResponse = new RespuestaGenerica<TabuladorGral>();
+            var respuesta = new RespuestaGenerica<TabuladorGral>();
             try 
             {
                 var tabuladorBusiness = new TabuladorBusiness();
                 bool conFalla = false;
                 
-                foreach(var listval in Peticion.Datos.finalvalores)
+                foreach(var despacho in Peticion.Datos.finalvalores)
                 {
-                    var tab = tabuladorBusiness.SetTabuladorDetalleVal(Peticion.Datos.datosusuario.Id,
+                    var resultado = tabuladorBusiness.SetTabuladorDetalleVal(Peticion.Datos.datosusuario.Id,
                                                                           Peticion.Datos.datosusuario.CodigoEstacion,
                                                                           Peticion.Datos.datosusuario.CodigoRut,
                                                                           Peticion.Datos.datosusuario.CodigoTar,
@@ -631,36 +628,36 @@ namespace Total.Api.Controllers
                                                                           Peticion.Datos.datosusuario.Turno,
                                                                           Peticion.Datos.datosusuario.TipoCambio,
                                                                           Peticion.Datos.datosusuario.ValorInternoTarj,
-                                                                          listval.Despacho,
-                                                                          listval.Fecha,
-                                                                          listval.Monto, //Monto
-                                                                          listval.Producto,//Producto
-                                                                          listval.Litros);//Litros
+                                                                          despacho.Despacho,
+                                                                          despacho.Fecha,
+                                                                          despacho.Monto, //Monto
+                                                                          despacho.Producto,//Producto
+                                                                          despacho.Litros);//Litros
                     // la primera falla se conserva: los despachos siguientes no la ocultan
                     if (!conFalla)
-                        ocInternalAPIResponse = tab;
-                    conFalla = !ocInternalAPIResponse.exito;
+                        respuesta = resultado;
+                    conFalla = !respuesta.exito;
                 }
        
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = "Ocurrió un error en SetTabuladorDetalle " + ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = "Ocurrió un error en SetTabuladorDetalle " + ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
 
         [HttpPost]
         public IHttpActionResult updateIslaFajilla(PeticionGenerica<TabuladorDetalleDTO> Peticion) 
         {
-            var ocInternalAPIResponse = new RespuestaGenerica<TabuladorDetalleDTO>();
+            var respuesta = new RespuestaGenerica<TabuladorDetalleDTO>();
             try 
             {
                 var tabuladorBusiness = new TabuladorBusiness();                
-                ocInternalAPIResponse=tabuladorBusiness.setActualizarIsla(Peticion.Datos.Id,
+                respuesta=tabuladorBusiness.setActualizarIsla(Peticion.Datos.Id,
                                                                                 Peticion.Datos.Secuencial,
                                                                                 Peticion.Datos.IdIsla,                                                                         
                                                                                 Peticion.Datos.CodigoEstacion,
@@ -668,103 +665,103 @@ namespace Total.Api.Controllers
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = "Ocurrió un error en updateIslaFajilla " + ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = "Ocurrió un error en updateIslaFajilla " + ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
 
         [HttpPost]
         public IHttpActionResult GetVentasFormaPagoTotalizadoTab(PeticionGenerica<DCPeticionVentasEstacionFecha> Peticion) 
         {
-            var ocInternalAPIResponse = new RespuestaGenerica<VentasFormaPagoTotalizado>();
+            var respuesta = new RespuestaGenerica<VentasFormaPagoTotalizado>();
             try 
             {
-                var ctComparacion = Peticion.Datos;
+                var filtro = Peticion.Datos;
                 var lstresp = new List<VentasFormaPagoTotalizado>();
                 var negocio = new TabuladorBusiness();
                 lstresp = negocio.GetVentasFormaPag(
-                                            ctComparacion.FechaInicial,
-                                            ctComparacion.FechaFinal, 
-                                            ctComparacion.Gasolinera, 
-                                            ctComparacion.Turno, 
-                                            ctComparacion.Isla);
+                                            filtro.FechaInicial,
+                                            filtro.FechaFinal, 
+                                            filtro.Gasolinera, 
+                                            filtro.Turno, 
+                                            filtro.Isla);
 
-                ocInternalAPIResponse.respuesta = lstresp;
-                ocInternalAPIResponse.exito = true;
-                ocInternalAPIResponse.mensaje = "OK";
+                respuesta.respuesta = lstresp;
+                respuesta.exito = true;
+                respuesta.mensaje = "OK";
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
         
         [HttpPost]
         public IHttpActionResult GetVentasFormaPagoClientesDetalle(PeticionGenerica<DCPeticionVentasEstacionFecha> Peticion) 
         {
-            var ocInternalAPIResponse = new RespuestaGenerica<DespachosDetalleClientes>();
+            var respuesta = new RespuestaGenerica<DespachosDetalleClientes>();
             try 
             {
-                var ctComparacion = Peticion.Datos;
+                var filtro = Peticion.Datos;
                 var lstresp = new List<DespachosDetalleClientes>();
                 var negocio = new TabuladorBusiness();
                 lstresp = negocio.GetVentasFormaPagCli(
-                                            ctComparacion.FechaInicial,
-                                            ctComparacion.FechaFinal,
-                                            ctComparacion.Gasolinera,
-                                            ctComparacion.Turno,
-                                            ctComparacion.Isla,
-                                            ctComparacion.Valor);
+                                            filtro.FechaInicial,
+                                            filtro.FechaFinal,
+                                            filtro.Gasolinera,
+                                            filtro.Turno,
+                                            filtro.Isla,
+                                            filtro.Valor);
 
-                ocInternalAPIResponse.respuesta = lstresp;
-                ocInternalAPIResponse.exito = true;
-                ocInternalAPIResponse.mensaje = "OK";
+                respuesta.respuesta = lstresp;
+                respuesta.exito = true;
+                respuesta.mensaje = "OK";
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
         
         
         [HttpPost]
         public IHttpActionResult GetVentasTotalIsla(PeticionGenerica<DCPeticionVentasEstacionFecha> Peticion) 
         {
-            var ocInternalAPIResponse = new RespuestaGenerica<DespachosDetalleClientes>();
+            var respuesta = new RespuestaGenerica<DespachosDetalleClientes>();
             try 
             {
-                var ctComparacion = Peticion.Datos;
+                var filtro = Peticion.Datos;
                 var lstresp = new List<DespachosDetalleClientes>();
                 var negocio = new TabuladorBusiness();
                 lstresp = negocio.GetVentasTotIsla(
-                                            ctComparacion.FechaInicial,
-                                            ctComparacion.FechaFinal,
-                                            ctComparacion.Gasolinera,
-                                            ctComparacion.Turno);
+                                            filtro.FechaInicial,
+                                            filtro.FechaFinal,
+                                            filtro.Gasolinera,
+                                            filtro.Turno);
 
-                ocInternalAPIResponse.respuesta = lstresp;
-                ocInternalAPIResponse.exito = true;
-                ocInternalAPIResponse.mensaje = "OK";
+                respuesta.respuesta = lstresp;
+                respuesta.exito = true;
+                respuesta.mensaje = "OK";
             }
             catch(Exception ex) 
             { 
-                ocInternalAPIResponse.exito = false;
-                ocInternalAPIResponse.mensaje = ex.Message;
-                ocInternalAPIResponse.codigo = CodigoID.ERROR;
+                respuesta.exito = false;
+                respuesta.mensaje = ex.Message;
+                respuesta.codigo = CodigoID.ERROR;
             }
 
-            return Ok(ocInternalAPIResponse);
+            return Ok(respuesta);
         }
         
     }

@@ -21,17 +21,15 @@ namespace Total.Api.Controllers
 
             try
             {
-                DCPeticionUsuario _usuario = Peticion.Datos;
-
-                List<Datos_usuario> UsuarioConsultado = new List<Datos_usuario>();
+                List<Datos_usuario> usuarios = new List<Datos_usuario>();
 
                 UsuarioBusiness _business = new UsuarioBusiness();
 
-                UsuarioConsultado = _business.GetUsuarios(Peticion.Datos.IdUsuarioLogeado, Peticion.Datos.Nombre);
+                usuarios = _business.GetUsuarios(Peticion.Datos.IdUsuarioLogeado, Peticion.Datos.Nombre);
 
-                if (UsuarioConsultado.Count > 0)
+                if (usuarios.Count > 0)
                 {
-                    _res.respuesta.Add(UsuarioConsultado);
+                    _res.respuesta.Add(usuarios);
                     _res.exito = true;
                     _res.mensaje = "OK";
                 }
@@ -58,15 +56,15 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<Perfil> UsuarioConsultado = new List<Perfil>();
+                List<Perfil> perfiles = new List<Perfil>();
 
                 UsuarioBusiness _business = new UsuarioBusiness();
 
-                UsuarioConsultado = _business.GetPerfiles(Peticion.Datos.IdUsuarioLogeado, Peticion.Datos.IdPerfil);
+                perfiles = _business.GetPerfiles(Peticion.Datos.IdUsuarioLogeado, Peticion.Datos.IdPerfil);
 
-                if (UsuarioConsultado.Count > 0)
+                if (perfiles.Count > 0)
                 {
-                    _res.respuesta.Add(UsuarioConsultado);
+                    _res.respuesta.Add(perfiles);
                     _res.exito = true;
                     _res.mensaje = "OK";
                 }
@@ -93,15 +91,15 @@ namespace Total.Api.Controllers
 
             try
             {
-                Datos_usuario UsuarioConsultado = new Datos_usuario();
+                Datos_usuario usuario = new Datos_usuario();
 
                 UsuarioBusiness _business = new UsuarioBusiness();
 
-                UsuarioConsultado = _business.GetUsuario(Peticion.Datos.Id);
+                usuario = _business.GetUsuario(Peticion.Datos.Id);
 
-                if (UsuarioConsultado != null)
+                if (usuario != null)
                 {
-                    _res.respuesta.Add(UsuarioConsultado);
+                    _res.respuesta.Add(usuario);
                     _res.exito = true;
                     _res.mensaje = "OK";
                 }
@@ -128,22 +126,22 @@ namespace Total.Api.Controllers
 
             try
             {
-                Datos_usuario UsuarioConsultado = new Datos_usuario();
+                Datos_usuario usuarioGuardado = new Datos_usuario();
 
                 UsuarioBusiness _business = new UsuarioBusiness();
 
-                UsuarioConsultado = _business.SetUsuario(Peticion.Datos);
+                usuarioGuardado = _business.SetUsuario(Peticion.Datos);
 
-                if (UsuarioConsultado.Exitoso)
+                if (usuarioGuardado.Exitoso)
                 {
-                    _res.respuesta.Add(UsuarioConsultado);
+                    _res.respuesta.Add(usuarioGuardado);
                     _res.exito = true;
                     _res.mensaje = "OK";
                 }
                 else
                 {
                     _res.exito = false;
-                    _res.mensaje = UsuarioConsultado.ErrorMensaje;
+                    _res.mensaje = usuarioGuardado.ErrorMensaje;
                 }
             }
             catch (Exception ex)
@@ -163,22 +161,22 @@ namespace Total.Api.Controllers
 
             try
             {
-                UsuarioEstaciones UsuarioConsultado = new UsuarioEstaciones();
+                UsuarioEstaciones usuarioEstaciones = new UsuarioEstaciones();
 
                 UsuarioBusiness _business = new UsuarioBusiness();
 
-                UsuarioConsultado = _business.SetUsuarioEstacion(Peticion.Datos);
+                usuarioEstaciones = _business.SetUsuarioEstacion(Peticion.Datos);
 
-                if (UsuarioConsultado.Exitoso)
+                if (usuarioEstaciones.Exitoso)
                 {
-                    _res.respuesta.Add(UsuarioConsultado);
+                    _res.respuesta.Add(usuarioEstaciones);
                     _res.exito = true;
                     _res.mensaje = "OK";
                 }
                 else
                 {
                     _res.exito = false;
-                    _res.mensaje = UsuarioConsultado.ErrorMensaje;
+                    _res.mensaje = usuarioEstaciones.ErrorMensaje;
                 }
             }
             catch (Exception ex)
@@ -198,15 +196,15 @@ namespace Total.Api.Controllers
 
             try
             {
-                List<UsuarioEstacion> UsuarioConsultado = new List<UsuarioEstacion>();
+                List<UsuarioEstacion> estaciones = new List<UsuarioEstacion>();
 
                 UsuarioBusiness _business = new UsuarioBusiness();
 
-                UsuarioConsultado = _business.GetUsuarioEstacion(Peticion.Datos);
+                estaciones = _business.GetUsuarioEstacion(Peticion.Datos);
 
-                if (UsuarioConsultado.Count > 0)
+                if (estaciones.Count > 0)
                 {
-                    _res.respuesta = UsuarioConsultado;
+                    _res.respuesta = estaciones;
                     _res.exito = true;
                     _res.mensaje = "OK";
                 }

@@ -49,12 +49,12 @@ namespace Total.Api.Controllers
             try
             {
                 DCPeticionVentasCredito Dato = Peticion.Datos;
-                List<VentasCredito> VentasEstacionFecha = new List<VentasCredito>();
+                List<VentasCredito> ventasCredito = new List<VentasCredito>();
                 VentasBusiness _business = new VentasBusiness();
 
-                VentasEstacionFecha = _business.GetVentasCredito(Dato.FechaInicial, Dato.FechaFinal, Dato.tipo);
+                ventasCredito = _business.GetVentasCredito(Dato.FechaInicial, Dato.FechaFinal, Dato.tipo);
 
-                _res.respuesta = VentasEstacionFecha;
+                _res.respuesta = ventasCredito;
                 _res.exito = true;
                 _res.mensaje = "OK";
             }
@@ -76,12 +76,12 @@ namespace Total.Api.Controllers
             try
             {
                 DCBase Dato = Peticion.Datos;
-                List<VentasFormaPago> VentasEstacionFecha = new List<VentasFormaPago>();
+                List<VentasFormaPago> ventasFormaPago = new List<VentasFormaPago>();
                 VentasBusiness _business = new VentasBusiness();
 
-                VentasEstacionFecha = _business.GetVentasFormaPago(Dato.FechaInicial, Dato.FechaFinal);
+                ventasFormaPago = _business.GetVentasFormaPago(Dato.FechaInicial, Dato.FechaFinal);
 
-                _res.respuesta = VentasEstacionFecha;
+                _res.respuesta = ventasFormaPago;
                 _res.exito = true;
                 _res.mensaje = "OK";
             }
@@ -103,12 +103,12 @@ namespace Total.Api.Controllers
             try
             {
                 DCBase Dato = Peticion.Datos;
-                List<TickVales> VentasEstacionFecha = new List<TickVales>();
+                List<TickVales> tickVales = new List<TickVales>();
                 VentasBusiness _business = new VentasBusiness();
 
-                VentasEstacionFecha = _business.GetTickVales(Dato.FechaInicial, Dato.FechaFinal, Dato.Gasolinera);
+                tickVales = _business.GetTickVales(Dato.FechaInicial, Dato.FechaFinal, Dato.Gasolinera);
 
-                _res.respuesta = VentasEstacionFecha;
+                _res.respuesta = tickVales;
                 _res.exito = true;
                 _res.mensaje = "OK";
             }
@@ -130,12 +130,12 @@ namespace Total.Api.Controllers
             try
             {
                 DCPeticionVentasEstacionFecha Dato = Peticion.Datos;
-                List<GastosAEstacion> ventasMasCiens = new List<GastosAEstacion>();
+                List<GastosAEstacion> gastos = new List<GastosAEstacion>();
                 VentasBusiness _business = new VentasBusiness();
 
-                ventasMasCiens = _business.GetGastosAEstacion(Dato.FechaInicial, Dato.FechaFinal, Dato.Gasolinera);
+                gastos = _business.GetGastosAEstacion(Dato.FechaInicial, Dato.FechaFinal, Dato.Gasolinera);
 
-                _res.respuesta = ventasMasCiens;
+                _res.respuesta = gastos;
                 _res.exito = true;
                 _res.mensaje = "OK";
             }
@@ -291,12 +291,12 @@ namespace Total.Api.Controllers
             try
             {
                 DCPeticionVentasEstacionFecha Dato = Peticion.Datos;
-                List<VentasFormaPagoTotalizado> VfT = new List<VentasFormaPagoTotalizado>();
+                List<VentasFormaPagoTotalizado> ventasFormaPagoTotalizado = new List<VentasFormaPagoTotalizado>();
                 VentasBusiness _business = new VentasBusiness();
 
-                VfT = _business.GetVentasFormaPag(Dato.FechaInicial, Dato.FechaFinal, Dato.Gasolinera);
+                ventasFormaPagoTotalizado = _business.GetVentasFormaPag(Dato.FechaInicial, Dato.FechaFinal, Dato.Gasolinera);
 
-                _res.respuesta = VfT;
+                _res.respuesta = ventasFormaPagoTotalizado;
                 _res.exito = true;
                 _res.mensaje = "OK";
             }
@@ -318,12 +318,12 @@ namespace Total.Api.Controllers
             try
             {
                 DCPeticionVentasEstacionFecha Dato = Peticion.Datos;
-                List<VentasFormaPagoProductos> VfT = new List<VentasFormaPagoProductos>();
+                List<VentasFormaPagoProductos> ventasFormaPagoProductos = new List<VentasFormaPagoProductos>();
                 VentasBusiness _business = new VentasBusiness();
 
-                VfT = _business.GetVentasFormaPagProducto(Dato.FechaInicial, Dato.FechaFinal, Dato.Gasolinera, Dato.Producto);
+                ventasFormaPagoProductos = _business.GetVentasFormaPagProducto(Dato.FechaInicial, Dato.FechaFinal, Dato.Gasolinera, Dato.Producto);
 
-                _res.respuesta = VfT;
+                _res.respuesta = ventasFormaPagoProductos;
                 _res.exito = true;
                 _res.mensaje = "OK";
             }
@@ -345,12 +345,12 @@ namespace Total.Api.Controllers
             try
             {
                 DCPeticionVentasEstacionFecha Dato = Peticion.Datos;
-                List<VentasFormaPagoDetalle> VfT = new List<VentasFormaPagoDetalle>();
+                List<VentasFormaPagoDetalle> ventasFormaPagoDetalle = new List<VentasFormaPagoDetalle>();
                 VentasBusiness _business = new VentasBusiness();
 
-                VfT = _business.GetVentasFormaPagDeta(Dato.FechaInicial, Dato.FechaFinal, Dato.Gasolinera);
+                ventasFormaPagoDetalle = _business.GetVentasFormaPagDeta(Dato.FechaInicial, Dato.FechaFinal, Dato.Gasolinera);
 
-                _res.respuesta = VfT;
+                _res.respuesta = ventasFormaPagoDetalle;
                 _res.exito = true;
                 _res.mensaje = "OK";
             }
@@ -372,12 +372,12 @@ namespace Total.Api.Controllers
             try
             {
                 DCPeticionVentasEstacionFecha Dato = Peticion.Datos;
-                List<VentasCombustibleProductosDetalle> VfT = new List<VentasCombustibleProductosDetalle>();
+                List<VentasCombustibleProductosDetalle> ventasCombustibleDetalle = new List<VentasCombustibleProductosDetalle>();
                 VentasBusiness _business = new VentasBusiness();
 
-                VfT = _business.GetVentasProdCombDetalle(Dato.FechaInicial, Dato.FechaFinal, Dato.Gasolinera, Dato.Unidad);
+                ventasCombustibleDetalle = _business.GetVentasProdCombDetalle(Dato.FechaInicial, Dato.FechaFinal, Dato.Gasolinera, Dato.Unidad);
 
-                _res.respuesta = VfT;
+                _res.respuesta = ventasCombustibleDetalle;
                 _res.exito = true;
                 _res.mensaje = "OK";
             }
@@ -399,12 +399,12 @@ namespace Total.Api.Controllers
             try
             {
                 DCPeticionVentasEstacionFecha Dato = Peticion.Datos;
-                List<VentasManuales> ventasMasCien = new List<VentasManuales>();
+                List<VentasManuales> ventasManuales = new List<VentasManuales>();
                 VentasBusiness _business = new VentasBusiness();
 
-                ventasMasCien = _business.GetConceptosManual(Dato.FechaInicial, Dato.FechaFinal, Dato.Gasolinera);
+                ventasManuales = _business.GetConceptosManual(Dato.FechaInicial, Dato.FechaFinal, Dato.Gasolinera);
 
-                _res.respuesta = ventasMasCien;
+                _res.respuesta = ventasManuales;
                 _res.exito = true;
                 _res.mensaje = "OK";
             }
@@ -426,12 +426,12 @@ namespace Total.Api.Controllers
             try
             {
                 DCPeticionVentasEstacionFecha Dato = Peticion.Datos;
-                List<VentasFacturas> VC = new List<VentasFacturas>();
+                List<VentasFacturas> ventasFacturas = new List<VentasFacturas>();
                 VentasBusiness _business = new VentasBusiness();
 
-                VC = _business.GetVentasFacturas(Dato.FechaInicial, Dato.FechaFinal, Dato.Gasolinera);
+                ventasFacturas = _business.GetVentasFacturas(Dato.FechaInicial, Dato.FechaFinal, Dato.Gasolinera);
 
-                _res.respuesta = VC;
+                _res.respuesta = ventasFacturas;
                 _res.exito = true;
                 _res.mensaje = "OK";
             }
