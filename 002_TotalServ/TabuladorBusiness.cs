@@ -200,16 +200,16 @@ namespace Total.Business
 
                         doc.Add(new Paragraph(String.Format("              {0}", "1(uno)"), titleFont));
 
-                        Paragraph espacio1 = new Paragraph();
-                        espacio1.SpacingBefore = 3;
-                        espacio1.Font = titleFont;
-                        doc.Add(espacio1);
+                        Paragraph espacioTrasCantidad = new Paragraph();
+                        espacioTrasCantidad.SpacingBefore = 3;
+                        espacioTrasCantidad.Font = titleFont;
+                        doc.Add(espacioTrasCantidad);
 
 
-                        Paragraph espacio2 = new Paragraph();
-                        espacio2.Font = titleFont;
-                        espacio2.SpacingBefore = 2;
-                        doc.Add(espacio2);
+                        Paragraph espacioAntesDelPie = new Paragraph();
+                        espacioAntesDelPie.Font = titleFont;
+                        espacioAntesDelPie.SpacingBefore = 2;
+                        doc.Add(espacioAntesDelPie);
 
                         Paragraph espacioPie = new Paragraph();
                         espacioPie.SpacingBefore = 28;
